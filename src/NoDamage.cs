@@ -1,0 +1,10 @@
+public class NoDamage : Objective
+{
+    #region ISerializable Members
+
+    public NoDamage()
+    {
+    }
+
+    #endregion
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class ScrollCamera : MonoBehaviour
+{
+    private BoxCollider2D drawCollider;
+
+    private void Awake()
+    {
+        
+    }
+    private void OnDisable()
+    {
+        // Resets to the world origin so a later SetDrawCollider without a position starts from a
+        // known place.
+        transform.position = Vector3.zero;
+    }
+
+    private void Update()
+    {
+        // Maps the collider's world-space corners to viewport coordinates so this camera only
+        // draws inside that box; the box must be set first.
+        var p = Camera.main.WorldToViewportPoint(drawCollider.bounds.min);
+        var p2 = Camera.main.WorldToViewportPoint(drawCollider.bounds.max);
+        camera.rect = new Rect(p.x, p.y, p2.x - p.x, p2.y - p.y);
+    }
+    public void SetDrawCollider(BoxCollider2D collider)
+    {
+        drawCollider = collider;
+    }
+    public void SetDrawCollider(BoxCollider2D collider, Vector3 newPosition)
+    {
+        drawCollider = collider;
+        transform.position = newPosition;
+    }
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class SplashScreen : MonoBehaviour {
+	
+	public GameObject[] SplashImages;
+	public float SplashTime = 1.0f;
+	private int CurrentImage;
+	private float Timer;
+	
+	private AsyncOperation async;
+	
+	// Use this for initialization
+	void Start () {
+
+		async = Application.LoadLevelAsync("MenuScene");
+		async.allowSceneActivation = false;
+		
+		CurrentImage = 0;
+		Timer = 0;
+	}
+	
+	void Update () {
+
+
+		Timer = Timer + Time.deltaTime;
+		
+		if(Timer >= SplashTime) {
+			
+			CurrentImage ++;
+			if(CurrentImage < SplashImages.Length) 
+            {
+				SplashImages[CurrentImage - 1].SetActive(false);
+				Timer = 0;
+			} else 
+            {
+
+				async.allowSceneActivation = true;
+			}
+		}
+	}
+}

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using FreakConstants;
 
 /// <summary>
 /// Horizontal picker for characters. It shows name, skill, level progress, and buy or upgrade

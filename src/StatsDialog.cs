@@ -1,7 +1,6 @@
 using UnityEngine;
 using SmartLocalization;
 using System.Collections.Generic;
-using Extensions;
 
 public class StatsDialog : MonoBehaviour
 {

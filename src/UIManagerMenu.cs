@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Enums;
+using static Enums;
 using UnityEngine;
 
 public class UIManagerMenu : MonoBehaviour

@@ -11,6 +11,10 @@ namespace UnityEngine
         {
         }
 
+        // Called by a scene builder: a root object of the scene with these components; inspector fields
+        // (public or [SerializeField], of Unity object types) left unset are filled with blank placeholders.
+        public static GameObject Place(string name, params Type[] components) => null;
+
         // UnitySendMessage: calls the named method on every component of the named object, on the next frame.
         public static void SendMessage(string objectName, string methodName, object value)
         {

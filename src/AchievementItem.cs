@@ -122,7 +122,7 @@ public class AchievementItem : MonoBehaviour {
 				holder.GetComponent<SpriteRenderer> ().sprite = UIManagerMenu.instance.LevelIcons [i];
 			} else if (reward.RewardType == Enums.Reward.VehiclePart) {
 				VehiclePartReward vpr = reward as FreakData.VehiclePartReward;
-				VehiclePartData part = vpr.part;
+				VehiclePart part = vpr.part;
 				GameObject item = UnityEngine.Object.Instantiate (Resources.Load (part.path)) as GameObject;
 				item.transform.parent = holder;
 				item.transform.localPosition = Vector3.zero;

@@ -432,7 +432,7 @@ public class BellariaUtils : ScriptableObject
 			//get character from base data
 			Character _character = baseData.Characters.First (x => x.ID == local_boughtCharacter.ID);
 			//only load certain dudes that are bought
-			if(!baseData.CharacterTutorialCompleted && boughtCharacter.ID==Enums.Participator.BykerDude){
+			if(!baseData.CharacterTutorialCompleted && boughtCharacter.ID==Enums.Character.Dude2){
 				continue;
 			}
 
@@ -1612,7 +1612,7 @@ public class BellariaUtils : ScriptableObject
 		// Parts of mixed levels do not count.
 		for (int i = 0; i < 5; i++) { //VehicleLevel
 			Enums.VehicleLevel level = (Enums.VehicleLevel)i;
-			VehiclePart body = parts.Find(x => x.partCode == Enums.VehiclePart.Body && x.partLevel == level);
+			VehiclePart body = parts.Find(x => x.partCode == Enums.VehiclePart.TopSpeed && x.partLevel == level);
 			VehiclePart spin = parts.Find(x => x.partCode == Enums.VehiclePart.Spin && x.partLevel == level);
 			VehiclePart suspension = parts.Find(x => x.partCode == Enums.VehiclePart.Suspension && x.partLevel == level);
 			VehiclePart tyre = parts.Find(x => x.partCode == Enums.VehiclePart.Tire && x.partLevel == level);

@@ -43,25 +43,25 @@ public class CheckpointData
                         Unlocked = true;
                         // FastTime Requirement is a limit in seconds; 90 here.
                         Objectives.Add(new FastTime() { Requirement = 90f });
-                        reward = new VehiclePart(Enums.VehicleLevel.Level_C, Enums.VehiclePart.Axle);
+                        reward = new VehiclePart(Enums.VehicleLevel.Level_C, Enums.VehiclePart.TopSpeed);
                         break;
 
                     case 2:
                         Unlocked = false;
                         Objectives.Add(new FastTime() { Requirement = 90f });
-                        reward = new VehiclePart(Enums.VehicleLevel.Level_C, Enums.VehiclePart.Exhaust);
+                        reward = new VehiclePart(Enums.VehicleLevel.Level_C, Enums.VehiclePart.Spin);
                         break;
 
                     case 3:
                         Unlocked = false;
                         Objectives.Add(new FastTime() { Requirement = 95f });
-                        reward = new VehiclePart(Enums.VehicleLevel.Level_C, Enums.VehiclePart.Hood);
+                        reward = new VehiclePart(Enums.VehicleLevel.Level_C, Enums.VehiclePart.Suspension);
                         break;
 
                     case 4:
                         Unlocked = false;
                         Objectives.Add(new FastTime() { Requirement = 100f });
-                        reward = new VehiclePart(Enums.VehicleLevel.Level_C, Enums.VehiclePart.Engine);
+                        reward = new VehiclePart(Enums.VehicleLevel.Level_C, Enums.VehiclePart.Tire);
                         break;
 
                     case 5:
@@ -93,7 +93,7 @@ public class CheckpointData
                     case 1:
                         Unlocked = false;
                         Objectives.Add(new FastTime() { Requirement = 90f });
-                        reward = new VehiclePart(Enums.VehicleLevel.Level_B, Enums.VehiclePart.Axle);
+                        reward = new VehiclePart(Enums.VehicleLevel.Level_B, Enums.VehiclePart.TopSpeed);
                         break;
 
                     case 2:
@@ -105,13 +105,13 @@ public class CheckpointData
                     case 3:
                         Unlocked = false;
                         Objectives.Add(new FastTime() { Requirement = 85f });
-                        reward = new VehiclePart(Enums.VehicleLevel.Level_B, Enums.VehiclePart.Exhaust);
+                        reward = new VehiclePart(Enums.VehicleLevel.Level_B, Enums.VehiclePart.Spin);
                         break;
 
                     case 4:
                         Unlocked = false;
                         Objectives.Add(new FastTime() { Requirement = 75f });
-                        reward = new VehiclePart(Enums.VehicleLevel.Level_B, Enums.VehiclePart.Hood);
+                        reward = new VehiclePart(Enums.VehicleLevel.Level_B, Enums.VehiclePart.Suspension);
                         break;
 
                     case 5:
@@ -123,7 +123,7 @@ public class CheckpointData
                     case 6:
                         Unlocked = false;
                         Objectives.Add(new FastTime() { Requirement = 75f });
-                        reward = new VehiclePart(Enums.VehicleLevel.Level_B, Enums.VehiclePart.Engine);
+                        reward = new VehiclePart(Enums.VehicleLevel.Level_B, Enums.VehiclePart.Tire);
                         break;
 
                     case 7:
@@ -146,7 +146,7 @@ public class CheckpointData
                     case 1:
                         Unlocked = false;
                         Objectives.Add(new FastTime() { Requirement = 70f });
-                        reward = new VehiclePart(Enums.VehicleLevel.Level_A, Enums.VehiclePart.Axle);
+                        reward = new VehiclePart(Enums.VehicleLevel.Level_A, Enums.VehiclePart.TopSpeed);
                         break;
 
                     case 2:
@@ -158,7 +158,7 @@ public class CheckpointData
                     case 3:
                         Unlocked = false;
                         Objectives.Add(new FastTime() { Requirement = 85f });
-                        reward = new VehiclePart(Enums.VehicleLevel.Level_A, Enums.VehiclePart.Exhaust);
+                        reward = new VehiclePart(Enums.VehicleLevel.Level_A, Enums.VehiclePart.Spin);
                         break;
 
                     case 4:
@@ -170,7 +170,7 @@ public class CheckpointData
                     case 5:
                         Unlocked = false;
                         Objectives.Add(new FastTime() { Requirement = 100f });
-                        reward = new VehiclePart(Enums.VehicleLevel.Level_A, Enums.VehiclePart.Hood);
+                        reward = new VehiclePart(Enums.VehicleLevel.Level_A, Enums.VehiclePart.Suspension);
                         break;
 
                     case 6:
@@ -182,7 +182,7 @@ public class CheckpointData
                     case 7:
                         Unlocked = false;
                         Objectives.Add(new FastTime() { Requirement = 105f });
-                        reward = new VehiclePart(Enums.VehicleLevel.Level_A, Enums.VehiclePart.Engine);
+                        reward = new VehiclePart(Enums.VehicleLevel.Level_A, Enums.VehiclePart.Tire);
                         break;
 
                     // Unlike earlier bosses, this boss also has a 75 second time objective.
@@ -208,7 +208,7 @@ public class CheckpointData
                     case 1:
                         Unlocked = false;
                         Objectives.Add(new FastTime() { Requirement = 75f });
-                        reward = new VehiclePart(Enums.VehicleLevel.Level_A, Enums.VehiclePart.Axle);
+                        reward = new VehiclePart(Enums.VehicleLevel.Level_A, Enums.VehiclePart.TopSpeed);
                         break;
 
                     case 2:
@@ -220,7 +220,7 @@ public class CheckpointData
                     case 3:
                         Unlocked = false;
                         Objectives.Add(new FastTime() { Requirement = 90f });
-                        reward = new VehiclePart(Enums.VehicleLevel.Level_A, Enums.VehiclePart.Exhaust);
+                        reward = new VehiclePart(Enums.VehicleLevel.Level_A, Enums.VehiclePart.Spin);
                         break;
 
                     case 4:
@@ -232,7 +232,7 @@ public class CheckpointData
                     case 5:
                         Unlocked = false;
                         Objectives.Add(new FastTime() { Requirement = 90f });
-                        reward = new VehiclePart(Enums.VehicleLevel.Level_A, Enums.VehiclePart.Hood);
+                        reward = new VehiclePart(Enums.VehicleLevel.Level_A, Enums.VehiclePart.Suspension);
                         break;
 
                     case 6:
@@ -244,7 +244,7 @@ public class CheckpointData
                     case 7:
                         Unlocked = false;
                         Objectives.Add(new FastTime() { Requirement = 90f });
-                        reward = new VehiclePart(Enums.VehicleLevel.Level_A, Enums.VehiclePart.Engine);
+                        reward = new VehiclePart(Enums.VehicleLevel.Level_A, Enums.VehiclePart.Tire);
                         break;
 
                     case 8:
@@ -278,7 +278,7 @@ public class CheckpointData
                         // BallSack Requirement is a float count; checkpoint 3 and the boss ask for
                         // 3, checkpoints 7 to 9 ask for 2.
                         Objectives.Add(new BallSack() { Requirement = 1f });
-                        reward = new VehiclePart(Enums.VehicleLevel.Level_S, Enums.VehiclePart.Axle);
+                        reward = new VehiclePart(Enums.VehicleLevel.Level_S, Enums.VehiclePart.TopSpeed);
                         break;
 
                     case 2:
@@ -292,7 +292,7 @@ public class CheckpointData
                         Unlocked = false;
                         Objectives.Add(new FastTime() { Requirement = 70f });
                         Objectives.Add(new BallSack() { Requirement = 3f });
-                        reward = new VehiclePart(Enums.VehicleLevel.Level_S, Enums.VehiclePart.Exhaust);
+                        reward = new VehiclePart(Enums.VehicleLevel.Level_S, Enums.VehiclePart.Spin);
                         break;
 
                     case 4:
@@ -313,7 +313,7 @@ public class CheckpointData
                         Unlocked = false;
                         Objectives.Add(new FastTime() { Requirement = 105f });
                         Objectives.Add(new BallSack() { Requirement = 1f });
-                        reward = new VehiclePart(Enums.VehicleLevel.Level_S, Enums.VehiclePart.Hood);
+                        reward = new VehiclePart(Enums.VehicleLevel.Level_S, Enums.VehiclePart.Suspension);
                         break;
 
                     case 7:
@@ -334,7 +334,7 @@ public class CheckpointData
                         Unlocked = false;
                         Objectives.Add(new FastTime() { Requirement = 90f });
                         Objectives.Add(new BallSack() { Requirement = 2f });
-                        reward = new VehiclePart(Enums.VehicleLevel.Level_S, Enums.VehiclePart.Engine);
+                        reward = new VehiclePart(Enums.VehicleLevel.Level_S, Enums.VehiclePart.Tire);
                         break;
 
                     case 10:

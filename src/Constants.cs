@@ -583,7 +583,11 @@ public class Enums
         TopSpeed,
         Spin,
         Suspension,
-        Tire
+        Tire,
+        BattarySpecial,
+        Special,
+        Accelerator,
+        Battary
     }
 
     public enum CreditType : byte

@@ -148,15 +148,15 @@ public class DDService
 		    BellariaUtils.AddCredits(10000);
 		    break;
 		case (1):
-			v = BellariaUtils.CreateVehicle(Enums.Vehicle.Pickup, Enums.VehicleLevel.L3);
+			v = BellariaUtils.CreateVehicle(Enums.Vehicle.First, Enums.VehicleLevel.Level_A);
 			PlayerProgression.Vehicles.Insert(0, v);
 		    break;
 		case (2):
-			v= BellariaUtils.CreateVehicle(Enums.Vehicle.Deathwagon, Enums.VehicleLevel.L3);
+			v= BellariaUtils.CreateVehicle(Enums.Vehicle.Fourth, Enums.VehicleLevel.Level_A);
 			PlayerProgression.Vehicles.Insert(0, v);
 		    break;
 		case (3):
-			v= BellariaUtils.CreateVehicle(Enums.Vehicle.Soundwave, Enums.VehicleLevel.L4);
+			v= BellariaUtils.CreateVehicle(Enums.Vehicle.Second, Enums.VehicleLevel.Level_S);
 			PlayerProgression.Vehicles.Insert(0, v);
 		    break;
 		case (4):
@@ -164,7 +164,7 @@ public class DDService
 		    PlayerProgression.WontDieDisable = System.DateTime.Now.AddDays(7);
 		    break;
 		case(5):
-			v= BellariaUtils.CreateVehicle(Enums.Vehicle.Pickup, Enums.VehicleLevel.L4);
+			v= BellariaUtils.CreateVehicle(Enums.Vehicle.First, Enums.VehicleLevel.Level_S);
 			PlayerProgression.Vehicles.Insert(0, v);
 		    break;
 		}

@@ -538,7 +538,7 @@ public class TutorialManager : MonoBehaviour
         GameInfo.GetFreakItem(Enums.FreakItem.Spring).Buy = false;
         PlayerProgression.TutorialCompleted = true;
         GameInfo.CurrentVehicle = null;
-        PlayerProgression.LastActiveCharacter = Enums.CharacterName.No1;
+        PlayerProgression.LastActiveCharacter = (int)Enums.Character.Dude;
         GameInfo.CurrentCharacter = PlayerProgression.Characters[0];
     }
 }

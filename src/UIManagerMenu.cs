@@ -145,7 +145,7 @@ public class UIManagerMenu : MonoBehaviour
                     // that is loaded. Scene values outside these three leave the window unchanged.
                     switch (Application.loadedLevel)
                     {
-                        case (int) Scene.Initial:
+                        case (int) Scene.Splash:
                             GameInfo.CurrentWindow = Window.Splash;
                             break;
                         case (int) Scene.Menu:
@@ -648,11 +648,11 @@ public class UIManagerMenu : MonoBehaviour
         TuningTabToObject.Clear();
         TuningTabToContent.Clear();
 
-        TuningTabToObject.Add(TuningTab.Upgrade, TuningTabContainer.transform.FindChild("Tab 1").gameObject);
-        TuningTabToContent.Add(TuningTab.Upgrade, TuningTabContainer.transform.FindChild("Tab 1 Content").gameObject);
+        TuningTabToObject.Add(TuningTab.Car, TuningTabContainer.transform.FindChild("Tab 1").gameObject);
+        TuningTabToContent.Add(TuningTab.Car, TuningTabContainer.transform.FindChild("Tab 1 Content").gameObject);
 
-        TuningTabToObject.Add(TuningTab.Customize, TuningTabContainer.transform.FindChild("Tab 3").gameObject);
-        TuningTabToContent.Add(TuningTab.Customize, TuningTabContainer.transform.FindChild("Tab 3 Content").gameObject);
+        TuningTabToObject.Add(TuningTab.FreakStuff, TuningTabContainer.transform.FindChild("Tab 3").gameObject);
+        TuningTabToContent.Add(TuningTab.FreakStuff, TuningTabContainer.transform.FindChild("Tab 3 Content").gameObject);
     }
 
     public void ChangeTuningTab(TuningTab tab)
@@ -741,7 +741,7 @@ public class UIManagerMenu : MonoBehaviour
         }
         // Only the non-Upgrade tab holds a VerticalScroll that needs its layout refreshed after
         // being shown.
-        if (GameInfo.CurrentTuningTab != TuningTab.Upgrade)
+        if (GameInfo.CurrentTuningTab != TuningTab.Car)
             TuningPanel.GetComponentInChildren<VerticalScroll>().refreshScrollview();
     }
 

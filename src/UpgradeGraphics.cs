@@ -21,7 +21,7 @@ public class UpgradeGraphics : MonoBehaviour
             transform.FindChild("Suspension Front").GetComponent<SpriteRenderer>().sprite = SuspensionSprites[level];
             transform.FindChild("Wheel Front").GetComponent<SpriteRenderer>().sprite = TireSprites[level];
         }
-        else if (vehicle.Type != Enums.Vehicle.Original)
+        else if (vehicle.Type != Enums.Vehicle.tutriol)
         {
             transform.FindChild("Body").GetComponent<SpriteRenderer>().sprite = BodySprites[level];
             transform.FindChild("Motor").GetComponent<SpriteRenderer>().sprite = MotorSprites[level];

@@ -21,7 +21,7 @@ namespace FreakData
             EpisodeRewards = new List<Reward>();
             EpisodeRewards.Add(new CreditsReward(10000));
             EpisodeRewards.Add(new PremiumCreditsReward(50));
-            EpisodeRewards.Add(new VehiclePartReward(new VehiclePart(Enums.VehicleLevel.Level_D, Enums.VehiclePart.PartA)));
+            EpisodeRewards.Add(new VehiclePartReward(new VehiclePart(Enums.VehicleLevel.Level_D, Enums.VehiclePart.TopSpeed)));
         }
 
         public override string MusicPath { get { return "Sounds/GameplayMusic/Hillbilly"; } }

@@ -16,7 +16,7 @@ namespace FreakData
             EpisodeRewards = new List<Reward>();
             EpisodeRewards.Add(new CreditsReward(20000));
             EpisodeRewards.Add(new PremiumCreditsReward(50));
-            EpisodeRewards.Add(new VehiclePartReward(new VehiclePart(Enums.VehicleLevel.Level_D, Enums.VehiclePart.PartD)));
+            EpisodeRewards.Add(new VehiclePartReward(new VehiclePart(Enums.VehicleLevel.Level_D, Enums.VehiclePart.Tire)));
         }
 
         public override string MusicPath { get { return "Sounds/GameplayMusic/scifi2_demo"; } }

@@ -1,0 +1,218 @@
+using UnityEngine;
+
+/// <summary>
+/// The player's car. The gas and brake pedals are InGameButtons: the one held down is
+/// GameEvents.PressedButton. Gas pushes the car along its right while a wheel is on the ground,
+/// up to the top speed; brake slows it and then reverses. Speed and pull come from the current
+/// vehicle's settings, placed between their min and max by the upgrade levels. The engine's
+/// Rigidbody2D moves the car; the car rests on the track laid by RalvarexGenerator.
+/// </summary>
+public class Car : MonoBehaviour
+{
+	#region static vars
+	private static Car _instance;
+
+	/// <summary>
+	/// Found on first access and cached.
+	/// </summary>
+	public static Car instance
+	{
+		get
+		{
+			if (_instance == null)
+			{
+				_instance = FindObjectOfType<Car>();
+			}
+			return _instance;
+		}
+	}
+
+	/// <summary>
+	/// Seconds a boost lasts.
+	/// </summary>
+	public static float FartingTime = 2f;
+	#endregion
+
+	#region private vars
+	private const string GAS_PEDAL = "Gas";
+	private const string BRAKE_PEDAL = "Break";
+
+	/// <summary>
+	/// The settings give speeds in km/h; a world unit is a meter.
+	/// </summary>
+	private const float KMH_PER_UNIT = 3.6f;
+
+	/// <summary>
+	/// Motor torque per unit/s² of acceleration.
+	/// </summary>
+	private const float TORQUE_PER_ACCELERATION = 500f;
+
+	/// <summary>
+	/// Reverse tops out at this part of the top speed.
+	/// </summary>
+	private const float REVERSE_SPEED = 0.5f;
+
+	/// <summary>
+	/// A boost may push the car past its top speed by this factor.
+	/// </summary>
+	private const float BOOST_SPEED = 1.5f;
+
+	/// <summary>
+	/// Slowing in units/s² while rolling with no pedal held.
+	/// </summary>
+	private const float ROLLING_FRICTION = 2f;
+
+	/// <summary>
+	/// Upward speed of a spring jump.
+	/// </summary>
+	private const float JUMP_SPEED = 15f;
+
+	/// <summary>
+	/// Height of the car's origin above the ground it rests on.
+	/// </summary>
+	public const float RIDE_HEIGHT = 1f;
+
+	private FreakData.Vehicle vehicle;
+	private float topSpeed;
+	private float acceleration;
+	private bool motorsDisabled;
+	private bool isFarting;
+	#endregion
+
+	#region Unity methods
+	void Start()
+	{
+		vehicle = GameInfo.CurrentVehicle;
+		BaseCarSettings settings = vehicle.CarSettings;
+
+		float speedLevel = (float)vehicle.TopSpeedUpgrades / Constants.VEHICLE_TOP_UPGRADE;
+		topSpeed = Mathf.Lerp(settings.minSpeed, settings.maxSpeed, speedLevel) * (1 + vehicle.SpeedExtraMagnification);
+		acceleration = Mathf.Abs(Mathf.Lerp(settings.minTorque, settings.maxTorque, speedLevel)) / TORQUE_PER_ACCELERATION;
+
+		rigidbody2D.gravityScale = settings.gravity;
+		rigidbody2D.centerOfMass = settings.centerOfMass;
+
+		CarInfo.gravityScale = settings.gravity;
+		CarInfo.MaxSpeed = topSpeed;
+		CarInfo.MaxRPM = vehicle.MaxRpm;
+		CarInfo.RPM = vehicle.MinRpm;
+	}
+
+	void Update()
+	{
+		GameObject pressed = GameEvents.instance.PressedButton;
+		bool canDrive = !motorsDisabled && !GameManager.IsPaused && !GameManager.IsDead;
+		bool gas = canDrive && pressed != null && pressed.name == GAS_PEDAL;
+		bool brake = canDrive && pressed != null && pressed.name == BRAKE_PEDAL;
+
+		float ground = RalvarexGenerator.GetGroundHeight(transform.position.x) + RIDE_HEIGHT;
+		bool onGround = transform.position.y <= ground + 0.01f;
+		bool wheelDown = onGround && (!CarInfo.isFrontAir || !CarInfo.isRearAir);
+
+		float maxVelocity = topSpeed / KMH_PER_UNIT;
+		// A boost lets the car pass its top speed.
+		float limit = isFarting ? maxVelocity * BOOST_SPEED : maxVelocity;
+		Vector2 velocity = rigidbody2D.velocity;
+		Vector2 right = transform.right;
+
+		if (wheelDown && gas)
+		{
+			// The motor pushes only up to the limit; a faster car keeps its speed.
+			if (velocity.x < limit)
+			{
+				velocity = velocity + right * (acceleration * Time.deltaTime);
+				if (velocity.x > limit)
+					velocity.x = limit;
+			}
+		}
+		else if (wheelDown && brake)
+		{
+			// Braking past a standstill drives backwards.
+			velocity = velocity + right * (-acceleration * Time.deltaTime);
+			if (velocity.x < -maxVelocity * REVERSE_SPEED)
+				velocity.x = -maxVelocity * REVERSE_SPEED;
+		}
+		else if (onGround)
+		{
+			float friction = ROLLING_FRICTION * Time.deltaTime;
+			if (Mathf.Abs(velocity.x) <= friction)
+				velocity.x = 0;
+			else if (velocity.x > 0)
+				velocity.x -= friction;
+			else
+				velocity.x += friction;
+		}
+
+		// The boost pushes on the ground and in the air.
+		if (isFarting && velocity.x < limit)
+		{
+			velocity = velocity + right * (acceleration * Time.deltaTime);
+			if (velocity.x > limit)
+				velocity.x = limit;
+		}
+
+		// The track carries the car: no sinking into it, no falling through it.
+		if (onGround)
+		{
+			transform.position = new Vector3(transform.position.x, ground, transform.position.z);
+			if (velocity.y < 0)
+				velocity.y = 0;
+		}
+		rigidbody2D.velocity = velocity;
+
+		CarInfo.isBraking = brake;
+		CarInfo.Speed = Mathf.Abs(velocity.x) * KMH_PER_UNIT;
+		// The engine revs up while a pedal is held, and follows the speed otherwise.
+		float rpm = (gas || brake) ? 1f : CarInfo.Speed / topSpeed;
+		CarInfo.RPM = Mathf.Lerp(vehicle.MinRpm, vehicle.MaxRpm, rpm);
+	}
+	#endregion
+
+	#region public methods
+	/// <summary>
+	/// A boost: extra push for FartingTime seconds.
+	/// </summary>
+	public bool IsFarting
+	{
+		get
+		{
+			return isFarting;
+		}
+		set
+		{
+			isFarting = value;
+			if (value)
+			{
+				// A new boost starts the full time again.
+				CancelInvoke("StopFarting");
+				Invoke("StopFarting", FartingTime);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Disabled motors ignore the pedals; the car rolls out.
+	/// </summary>
+	public void DisableMotors(bool disable)
+	{
+		motorsDisabled = disable;
+	}
+
+	/// <summary>
+	/// The spring: throws the car up.
+	/// </summary>
+	public void DoJump()
+	{
+		Vector2 velocity = rigidbody2D.velocity;
+		velocity.y = JUMP_SPEED;
+		rigidbody2D.velocity = velocity;
+	}
+	#endregion
+
+	#region private methods
+	private void StopFarting()
+	{
+		isFarting = false;
+	}
+	#endregion
+}

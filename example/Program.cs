@@ -60,8 +60,9 @@ public static class Program
                 {
                     // Where the scene would hold a button of that tag: a placeholder button.
                     Console.Error.WriteLine("no active object " + rest + ": a placeholder button tagged " + rest);
-                    hit = Player.Place(rest, typeof(Button));
+                    hit = Player.Place(rest, Application.loadedLevelName == "GameScene" ? typeof(InGameButton) : typeof(Button));
                     hit.tag = rest;
+                    hit.transform.parent = GameObject.Find("Buttons").transform;
                 }
                 if (parameter != null) hit.GetComponent<Button>().Parameter = int.Parse(parameter, CultureInfo.InvariantCulture);
                 Player.Tap(hit);

@@ -41,6 +41,18 @@ public static partial class Scenes
 		carButton.AddComponent<SpriteRenderer>();
 		carButton.AddComponent<Button>();
 		carButton.transform.parent = ui.MainMenuPanel.transform;
+		// The map: an object per episode, its number in its name, with a button per checkpoint.
+		for (int e = 1; e <= (int)Enums.Episode.Escobar; e++)
+		{
+			Transform episode = ui.EpisodePanel.transform.FindChild("Map Holder/Episode " + e);
+			for (int c = 1; c <= BellariaUtils.CreateEpisode((Enums.Episode)e).Checkpoints.Count; c++)
+			{
+				GameObject checkpoint = Player.Place("Episode " + e + " Checkpoint " + c, typeof(Button));
+				checkpoint.tag = "checkpoint_button";
+				checkpoint.GetComponent<Button>().Parameter = c;
+				checkpoint.transform.parent = episode;
+			}
+		}
 		ui.ExtraIcons = MenuSceneSprites("Extra Icon", 9);
 		ui.LevelIcons = MenuSceneSprites("Level Icon", 5);
 		ui.packageTitles = MenuSceneSprites("Package Title", 7);

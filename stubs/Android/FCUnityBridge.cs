@@ -57,7 +57,7 @@ namespace com.fangcun
 		public static void login()
 		{
 			Record("login");
-			Answer(200, null);
+			Answer(200, null, 1f);
 		}
 
 		public static void pay(string uid, string productId, string productName, string productDesc, double price, int count, string ext)
@@ -199,12 +199,12 @@ namespace com.fangcun
 			}
 		}
 
-		// UnitySendMessage(gameObject, callback, json) as the Java side does it.
-		private static void Answer(int errCode, JObject fields)
+		// UnitySendMessage(gameObject, callback, json) as the Java side does it; the sign-in takes a second, like the server's.
+		private static void Answer(int errCode, JObject fields, float delay = 0)
 		{
 			JObject message = new JObject { ["errCode"] = errCode };
 			if (fields != null) message.Merge(fields);
-			Player.SendMessage(gameObjectName, callbackName, message.ToString(Newtonsoft.Json.Formatting.None));
+			Player.SendMessage(gameObjectName, callbackName, message.ToString(Newtonsoft.Json.Formatting.None), delay);
 		}
 	}
 }

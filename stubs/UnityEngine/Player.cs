@@ -22,7 +22,7 @@ namespace UnityEngine
         internal static double time, unscaledTime; // accumulated in double so fixed steps add up exactly enough
         internal static float deltaTime = FrameTime, unscaledDelta = FrameTime, timeScale = 1;
         static bool inFrame, inEof;
-        static readonly List<(string obj, string method, object value)> mail = new List<(string, string, object)>();
+        static readonly List<(string obj, string method, object value, double at)> mail = new List<(string, string, object, double)>();
         static readonly List<(GameObject g, int kind)> pointer = new List<(GameObject, int)>(); // 0 tap, 1 press, 2 release
 
         // Registers the builder that places the root objects of a scene when it is loaded.
@@ -51,10 +51,11 @@ namespace UnityEngine
             return g;
         }
 
-        // UnitySendMessage: calls the named method on every component of the named object, on the next frame.
-        public static void SendMessage(string objectName, string methodName, object value)
+        // UnitySendMessage: calls the named method on every component of the named object, on the next frame
+        // or once `delay` unscaled seconds have passed (a service's answer over the network).
+        public static void SendMessage(string objectName, string methodName, object value, float delay = 0)
         {
-            mail.Add((objectName, methodName, value));
+            mail.Add((objectName, methodName, value, unscaledTime + delay));
         }
 
         // Application.LoadLevel from the host: done at once between frames.
@@ -192,9 +193,9 @@ namespace UnityEngine
 
         static void DeliverMail()
         {
-            var list = mail.ToArray();
-            mail.Clear();
-            foreach (var (obj, method, value) in list)
+            var list = mail.FindAll(x => x.at <= unscaledTime);
+            mail.RemoveAll(x => x.at <= unscaledTime);
+            foreach (var (obj, method, value, _) in list)
             {
                 var g = Find(obj, false);
                 if (g == null) Note("SendMessage: no active object named " + obj);

@@ -63,7 +63,7 @@ public static partial class Scenes
 		characters.CharacterIcons.AddRange(MenuSceneSprites("Character Icon", 3));
 		MenuSceneScrollEntries(characters.ScrollContainer, "Untagged", "Character 1", "Character 2", "Character 3");
 		ui.TuningPanel.GetComponent<TuningPanel>();
-		ui.ShopPanel.GetComponent<CreditScroll>();
+		MenuSceneScrollEntries(ui.ShopPanel.GetComponent<CreditScroll>().ScrollContainer, "premium_credits_button", "Gem Pack");
 		ui.EventPanel.GetComponent<event_Panel>();
 		MenuSceneScrollEntries(ui.EventPanel.GetComponent<event_tabs_scroll>().ScrollContainer, "event_tab",
 			"event_level", "event_3star");

@@ -1,0 +1,46 @@
+using System.Linq;
+using com.fangcun;
+using UnityEngine;
+using Xunit;
+
+public class SdkTests : GameTest
+{
+	[Fact]
+	public void LoginFetchesTheSettingsThatBuildTheShopAndTheGiftPacks()
+	{
+		Restart();
+		Assert.True(LorviRa.Instance.mSdkLoginSuccess);
+		Assert.True(CurtainPanel.instance.PlayButton.activeSelf);
+		Assert.IsType<AndroidIapHandler>(GameInfo.CurrentIapHandler);
+		PurchaseItem gems = GameInfo.CurrentIapHandler.PurchasableItems.Find(x => x.ID == "gem_60");
+		Assert.Equal(("GEM", 60), (gems.Type, gems.Value));
+		Assert.True(PlayerProgression.Events["event_level"].checkEnable());
+		Assert.True(Errors.ToString() == "", Errors.ToString());
+	}
+
+	[Fact]
+	public void RefusedPaymentLeavesCreditsAndGemsAndShowsTheFailure()
+	{
+		StartVeteran();
+		int credits = PlayerProgression.Credits, gems = PlayerProgression.PremiumCredits;
+		Tap("shop_button");
+		Tap("gems_60", 2);
+		Assert.Contains(FCUnityBridge.Calls, c => c.StartsWith("pay gem_60"));
+		Assert.Equal((credits, gems), (PlayerProgression.Credits, PlayerProgression.PremiumCredits));
+		Assert.True(UIManagerMenu.instance.PurchaseFailedDialog.activeSelf);
+		Assert.True(Errors.ToString() == "", Errors.ToString());
+	}
+
+	[Fact]
+	public void ApprovedPaymentAddsTheGemsAndSaves()
+	{
+		StartVeteran();
+		int gems = PlayerProgression.PremiumCredits;
+		Tap("shop_button");
+		FCUnityBridge.ApproveNextPayment();
+		Tap("gems_60", 2);
+		Assert.Equal(gems + 60, PlayerProgression.PremiumCredits);
+		Assert.True(PlayerProgression.Paid);
+		Assert.Contains("\"Paid\":true", SaveFile);
+	}
+}

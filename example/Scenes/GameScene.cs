@@ -13,8 +13,10 @@ public static partial class Scenes
 		Player.Place("GameEvents", typeof(GameEvents));
 		Player.Place("Game Manager", typeof(GameManager));
 		Player.Place("Game Sound Manager", typeof(GameSoundManager));
-		Player.Place("GUI Camera", typeof(Camera));
+		// The GUI camera draws the UI layer (5), the main camera the rest.
+		Player.Place("GUI Camera", typeof(Camera)).GetComponent<Camera>().cullingMask = 1 << 5;
 		GameObject mainCamera = Player.Place("Main Camera", typeof(Camera), typeof(SmoothCamera2D));
+		mainCamera.GetComponent<Camera>().cullingMask = ~(1 << 5);
 		mainCamera.tag = "MainCamera";
 		mainCamera.transform.position = new Vector3(RalvarexGenerator.START_POSITION, 0, -10);
 		Player.Place("Terrain Generator", typeof(RalvarexGenerator));
@@ -163,6 +165,7 @@ public static partial class Scenes
 	{
 		GameObject button = parent.transform.FindChild(name).gameObject;
 		button.tag = tag;
+		button.layer = 5;
 		button.GetComponent<InGameButton>();
 		return button;
 	}

@@ -216,7 +216,11 @@ namespace UnityEngine
                     Note("input: " + PathOf(g) + " takes no input now");
                     continue;
                 }
-                Vector3 at = Camera.main.WorldToScreenPoint(g.tr.position);
+                // The screen point where the camera that draws the object's layer shows it.
+                Camera cam = null;
+                foreach (Camera c in FindAll(typeof(Camera), false))
+                    if (cam == null && (c.cullingMask & (1 << g.layer)) != 0) cam = c;
+                Vector3 at = (cam ?? Camera.main).WorldToScreenPoint(g.tr.position);
                 Input.Pointer(g, at, kind);
                 if (kind < 2) SendAll(g, "OnMouseDown");
                 if (kind == 0) SendAll(g, "OnMouseUpAsButton");

@@ -64,7 +64,9 @@ public static class Program
                     hit.tag = rest;
                     hit.transform.parent = GameObject.Find("Buttons").transform;
                 }
-                if (parameter != null) hit.GetComponent<Button>().Parameter = int.Parse(parameter, CultureInfo.InvariantCulture);
+                // (GetComponent on a placeholder would add an InGameButton to a menu button: look for one it has.)
+                if (parameter != null && Array.Find(hit.GetComponentsInChildren<InGameButton>(), b => b.gameObject == hit) is InGameButton inGame) inGame.Parameter = int.Parse(parameter, CultureInfo.InvariantCulture);
+                else if (parameter != null) hit.GetComponent<Button>().Parameter = int.Parse(parameter, CultureInfo.InvariantCulture);
                 Player.Tap(hit);
                 break;
             case "press" when w.Count > 1:
@@ -81,12 +83,20 @@ public static class Program
                 break;
             case "trigger" when w.Count > 2:
             case "collide" when w.Count > 2:
+                // An optional last word gives the phase: the contact goes on (stay) or ends (exit).
+                string phase = "Enter";
+                if (w.Count > 3 && (w[w.Count - 1].ToLowerInvariant() == "stay" || w[w.Count - 1].ToLowerInvariant() == "exit"))
+                {
+                    phase = w[w.Count - 1].ToLowerInvariant() == "stay" ? "Stay" : "Exit";
+                    w.RemoveAt(w.Count - 1);
+                    rest = string.Join(" ", w.Skip(1));
+                }
                 var pair = Enumerable.Range(2, w.Count - 2)
                     .Select(i => (a: Player.Lookup(string.Join(" ", w.Skip(1).Take(i - 1))), b: Player.Lookup(string.Join(" ", w.Skip(i)))))
                     .FirstOrDefault(p => p.a != null && p.b != null);
                 if (pair.a == null) Console.Error.WriteLine("no active objects " + rest);
-                else if (cmd == "trigger") Player.Trigger(pair.a, pair.b);
-                else Player.Collide(pair.a, pair.b);
+                else if (cmd == "trigger") Player.Trigger(pair.a, pair.b, phase);
+                else Player.Collide(pair.a, pair.b, phase);
                 break;
             default:
                 Console.Error.WriteLine("unknown command: " + line);

@@ -3,8 +3,9 @@ using UnityEngine;
 /// <summary>
 /// The player's car. The gas and brake pedals are InGameButtons: the one held down is
 /// GameEvents.PressedButton. Gas pushes the car along its right while a wheel is on the ground,
-/// up to the top speed; brake slows it and then reverses. Speed and pull come from the current
-/// vehicle's settings, placed between their min and max by the upgrade levels. The engine's
+/// up to the top speed; brake slows it and then reverses. In the air the pedals turn the car.
+/// Speed, pull and turn come from the current vehicle's settings, placed between their min and
+/// max by the upgrade levels. A tap on the boost or spring button uses one. The engine's
 /// Rigidbody2D moves the car; the car rests on the track laid by RalvarexGenerator.
 /// </summary>
 public class Car : MonoBehaviour
@@ -36,6 +37,8 @@ public class Car : MonoBehaviour
 	#region private vars
 	private const string GAS_PEDAL = "Gas";
 	private const string BRAKE_PEDAL = "Break";
+	private const string BOOST_BUTTON = "Boost";
+	private const string SPRING_BUTTON = "Spring";
 
 	/// <summary>
 	/// The settings give speeds in km/h; a world unit is a meter.
@@ -63,9 +66,15 @@ public class Car : MonoBehaviour
 	private const float ROLLING_FRICTION = 2f;
 
 	/// <summary>
-	/// Upward speed of a spring jump.
+	/// Upward speed of a spring jump: with the usual gravity scale of 4 the car stays in the air
+	/// about 1.3 s, past the 0.75 s an air trick needs (StatsCounter).
 	/// </summary>
-	private const float JUMP_SPEED = 15f;
+	private const float JUMP_SPEED = 25f;
+
+	/// <summary>
+	/// Turn in the air, in degrees per second, per point of the vehicle's spin setting.
+	/// </summary>
+	private const float SPIN_RATE = 4f;
 
 	/// <summary>
 	/// Height of the car's origin above the ground it rests on.
@@ -75,6 +84,8 @@ public class Car : MonoBehaviour
 	private FreakData.Vehicle vehicle;
 	private float topSpeed;
 	private float acceleration;
+	private float spinSpeed;
+	private Camera guiCamera;
 	private bool motorsDisabled;
 	private bool isFarting;
 	#endregion
@@ -88,6 +99,10 @@ public class Car : MonoBehaviour
 		float speedLevel = (float)vehicle.TopSpeedUpgrades / Constants.VEHICLE_TOP_UPGRADE;
 		topSpeed = Mathf.Lerp(settings.minSpeed, settings.maxSpeed, speedLevel) * (1 + vehicle.SpeedExtraMagnification);
 		acceleration = Mathf.Abs(Mathf.Lerp(settings.minTorque, settings.maxTorque, speedLevel)) / TORQUE_PER_ACCELERATION;
+		float spinLevel = (float)vehicle.SpinUpgrades / Constants.VEHICLE_TOP_UPGRADE;
+		spinSpeed = Mathf.Lerp(settings.minSpin, settings.maxSpin, spinLevel) * (1 + vehicle.SpinExtraMagnification) * SPIN_RATE;
+		// The HUD buttons are seen through the GUI camera.
+		guiCamera = GameObject.Find("GUI Camera").GetComponent<Camera>();
 
 		rigidbody2D.gravityScale = settings.gravity;
 		rigidbody2D.centerOfMass = settings.centerOfMass;
@@ -102,6 +117,14 @@ public class Car : MonoBehaviour
 	{
 		GameObject pressed = GameEvents.instance.PressedButton;
 		bool canDrive = !motorsDisabled && !GameManager.IsPaused && !GameManager.IsDead;
+
+		// While the clock stands still (the pause, or a tutorial step that waits for its own tap
+		// and uses the item itself) the boost and spring buttons take no taps.
+		if (canDrive && Time.timeScale > 0 && Input.GetMouseButtonDown(0))
+		{
+			UseItems();
+		}
+
 		bool gas = canDrive && pressed != null && pressed.name == GAS_PEDAL;
 		bool brake = canDrive && pressed != null && pressed.name == BRAKE_PEDAL;
 
@@ -151,14 +174,27 @@ public class Car : MonoBehaviour
 				velocity.x = limit;
 		}
 
-		// The track carries the car: no sinking into it, no falling through it.
+		// The track carries the car: no sinking into it, no falling through it, and it sits level
+		// on it. In the air gas lifts the nose (a back flip) and brake drops it (a front flip).
 		if (onGround)
 		{
 			transform.position = new Vector3(transform.position.x, ground, transform.position.z);
+			transform.rotation = Quaternion.identity;
+			rigidbody2D.angularVelocity = 0;
 			if (velocity.y < 0)
 				velocity.y = 0;
 		}
+		else if (gas)
+		{
+			rigidbody2D.angularVelocity = spinSpeed;
+		}
+		else if (brake)
+		{
+			rigidbody2D.angularVelocity = -spinSpeed;
+		}
 		rigidbody2D.velocity = velocity;
+
+		CarInfo.isBodyAir = !onGround;
 
 		CarInfo.isBraking = brake;
 		CarInfo.Speed = Mathf.Abs(velocity.x) * KMH_PER_UNIT;
@@ -210,6 +246,29 @@ public class Car : MonoBehaviour
 	#endregion
 
 	#region private methods
+	/// <summary>
+	/// A touch that begins on the boost or spring button uses that item.
+	/// </summary>
+	private void UseItems()
+	{
+		foreach (Touch touch in Input.touches)
+		{
+			if (touch.phase != TouchPhase.Began)
+				continue;
+			RaycastHit2D hit = Physics2D.Raycast(guiCamera.ScreenToWorldPoint(touch.position), Vector2.zero);
+			if (hit.collider == null)
+				continue;
+			if (hit.collider.name == BOOST_BUTTON)
+			{
+				GameEvents.instance.UseBoost();
+			}
+			else if (hit.collider.name == SPRING_BUTTON)
+			{
+				GameEvents.instance.UseSpring();
+			}
+		}
+	}
+
 	private void StopFarting()
 	{
 		isFarting = false;

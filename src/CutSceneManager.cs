@@ -26,6 +26,9 @@ public class CutSceneManager : MonoBehaviour
 		}
 		else
 		{
+			// After the boss's AfterScene the battle is over, so the next race from the menu (an
+			// endless one too) is not a boss battle.
+			GameInfo.BossBattle = false;
 			GameInfo.NextScene = Enums.Scene.Menu;
 		}
 		Application.LoadLevel(Constants.PRELOADER_SCENE);

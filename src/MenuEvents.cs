@@ -922,14 +922,14 @@ public class MenuEvents : MonoBehaviour {
 	// measure fuel time
 	private void TimedEvents(){
 		TimeSpan timer = BellariaUtils.UpdateFuelTimer();
-		// A negative span means the refill time has passed. Subtracting it carries the overshoot
+		// A negative span means the refill time has passed. Adding it carries the overshoot
 		// into LastRefuel, so the next refill is timed from when this one was due, not from now.
 		// For example, a timer of -3 seconds sets LastRefuel to 3 seconds ago.
 		if(timer < TimeSpan.Zero)
 		{
 			// Adds one unit per tick, so a long absence is caught up one unit every half second.
 			PlayerProgression.Fuel++;
-			PlayerProgression.LastRefuel = DateTime.Now - timer;
+			PlayerProgression.LastRefuel = DateTime.Now + timer;
 			UIManagerMenu.instance.UpdateStats();
 		}
 	}

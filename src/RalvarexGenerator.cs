@@ -2,9 +2,10 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Lays the track of the current checkpoint as a row of flat terrain blocks, the last one the
-/// checkpoint block (the boss point in a boss battle), and ends the run when a car reaches the
-/// end. Endless levels keep laying blocks ahead of the car and have no end.
+/// Lays the track of the current checkpoint as a row of flat terrain blocks, each with a stack of
+/// tokens in its middle, the last one the checkpoint block (the boss point in a boss battle), and
+/// ends the run when a car reaches the end. Endless levels keep laying blocks ahead of the car and
+/// have no end.
 /// </summary>
 public class RalvarexGenerator : MonoBehaviour
 {
@@ -28,6 +29,17 @@ public class RalvarexGenerator : MonoBehaviour
 
 	private const int BLOCK_WIDTH = 100;
 	private const float BLOCK_DEPTH = 10f;
+
+	/// <summary>
+	/// The wheels' ground rays (Tire) pass through the Default layer, so the track lies on a layer
+	/// of its own.
+	/// </summary>
+	private const string GROUND_LAYER = "Ground";
+
+	/// <summary>
+	/// Height of a token stack above the ground, where the car passes through it.
+	/// </summary>
+	private const float TOKEN_HEIGHT = 1f;
 
 	/// <summary>
 	/// The first checkpoint of an episode has this many blocks, each later one two more.
@@ -134,10 +146,17 @@ public class RalvarexGenerator : MonoBehaviour
 	{
 		GameObject block = new GameObject("Terrain Block " + blocks.Count);
 		block.tag = "terrain";
+		block.layer = LayerMask.NameToLayer(GROUND_LAYER);
 		block.transform.parent = transform;
 		block.transform.position = new Vector3(laidLength + BLOCK_WIDTH / 2f, -BLOCK_DEPTH / 2f, 0);
 		BoxCollider2D box = block.AddComponent<BoxCollider2D>();
 		box.size = new Vector2(BLOCK_WIDTH, BLOCK_DEPTH);
+
+		GameObject tokens = new GameObject("Token Stack " + blocks.Count);
+		tokens.transform.parent = block.transform;
+		tokens.transform.position = new Vector3(laidLength + BLOCK_WIDTH / 2f, TOKEN_HEIGHT, 0);
+		tokens.AddComponent<BoxCollider2D>();
+		tokens.AddComponent<TokenStack>();
 		T terrainBlock = block.AddComponent<T>();
 		terrainBlock.Width = BLOCK_WIDTH;
 		terrainBlock.CountLeft = BLOCK_WIDTH;

@@ -15,6 +15,10 @@ public static partial class Scenes
 			CurtainPanel curtain = Player.Place("Curtain Panel", typeof(CurtainPanel)).GetComponent<CurtainPanel>();
 			curtain.PlayButton.tag = "play_button";
 			curtain.PlayButton.GetComponent<Button>();
+			curtain.OptionPanel.tag = "curtain_option_panel";
+			MenuSceneButton(curtain.OptionPanel, "Close Button", "close_button");
+			MenuSceneButton(curtain.OptionPanel, "Options Container/SFX Button", "sfx_button");
+			MenuSceneButton(curtain.OptionPanel, "Options Container/Music Button", "music_button");
 			curtain.OptionPanel.SetActive(false);
 			curtain.ChangeTimePanel.SetActive(false);
 		}
@@ -80,6 +84,7 @@ public static partial class Scenes
 		ui.OutOfCoinsDialog.transform.FindChild("Use Gems Button").tag = "use_gems_button";
 		ui.LoadingMask.GetComponent<MenuLoadingMask>();
 		ui.composePanel.PartsScroll.gameObject.SetActive(false);
+		MenuSceneWindowContent(ui);
 		foreach (GameObject window in new GameObject[] {
 			ui.EpisodePanel, ui.GaragePanel, ui.CharacterPanel, ui.TuningPanel, ui.OptionsPanel, ui.ShopPanel,
 			ui.MainMenuPanel, ui.EventPanel, ui.OutOfOrderMask, ui.LevelPanel, ui.BossPanel, ui.EndlessPanel,
@@ -108,6 +113,139 @@ public static partial class Scenes
 				car.MotorSprites = car.BodySprites = car.SuspensionSprites = car.TireSprites = MenuSceneSprites("Part", 7);
 			}
 		}
+	}
+
+	/// <summary>
+	/// The buttons and entries the menu's windows hold where the scripts look for them: each window's
+	/// close button (the window is told by its tag), the option, sign-in and share, fuel and gift-pack buttons,
+	/// the character info buttons, the tuning tabs with an item per upgrade and per consumable, the
+	/// compose slots, the cell and entry templates the lists copy (kept inactive, each copy is turned on),
+	/// the level and endless previews, a map endless button per episode and the event pages.
+	/// </summary>
+	static void MenuSceneWindowContent(UIManagerMenu ui)
+	{
+		foreach ((GameObject window, string tag) in new (GameObject, string)[] {
+			(ui.OptionsPanel, "options_window"), (ui.ShopPanel, "shop_window"), (ui.LevelPanel, "checkpoint_window"),
+			(ui.EndlessPanel, "endless_window"), (ui.BossPanel, "boss_window"), (ui.StatsPanel, "stats_window"),
+			(ui.FuelPanel, "fuel_window"), (ui.OutOfCoinsDialog, "out_of_coins_window"), (ui.BuyGemsDialog, "buy_more_gems_dialog"),
+			(ui.ExitConfirmationDialog, "exit_confirmation_dialog"), (ui.EventPanel, "event_panel"),
+			(ui.CharacterPanel, "character_panel"), (ui.SigninPanel, "sign_in_panel"), (ui.RewardDialog, "reward_panel"),
+			(ui.NoticeDialog, "notice_dialog"), (ui.ResultDialog, "compose_result_dialog"), (ui.ConfirmDialog, "buy_window"),
+			(ui.composePanel.gameObject, "composePanel"), (ui.GiftPackDialog, "giftPackPanel"), (ui.LotteryDialog, "lottery_dialog"),
+			(ui.LotteryRewardsDialog, "lottery_reward_dialog"), (ui.PurchaseFailedDialog, "Untagged") })
+		{
+			window.tag = tag;
+			MenuSceneButton(window, "Close Button", "close_button");
+		}
+		MenuSceneButton(ui.OptionsPanel, "Options Container/SFX Button", "sfx_button");
+		MenuSceneButton(ui.OptionsPanel, "Options Container/Music Button", "music_button");
+		MenuSceneButton(ui.ExitConfirmationDialog, "Exit Button", "exit_button");
+		MenuSceneButton(ui.BuyGemsDialog, "Buy Gems Button", "shop_button");
+		MenuSceneButton(ui.SigninPanel, "Reward Board/Sign in Button", "sign_in_button");
+		MenuSceneButton(ui.SigninPanel, "Friend Share Button", "friend_share_button");
+		MenuSceneButton(ui.SigninPanel, "WeiXin Share Button", "weixin_share_button");
+		// The fuel window's buttons are named by the type of the item they buy.
+		MenuSceneButton(ui.FuelPanel, "fullfuel", "unlimited_fuel_button");
+		MenuSceneButton(ui.FuelPanel, "1fullfuel", "oneyuan_fullfuel_button");
+		MenuSceneButton(ui.FuelPanel, "watch_ad", "watch_ad_button");
+		// Each pack of the gift-pack dialog is its buy button; the dialog shows one at a time.
+		for (int i = 0; i < 6; i++)
+		{
+			GameObject pack = MenuSceneButton(ui.GiftPackDialog, "packages/giftpack_" + i, "gift_Pack");
+			pack.GetComponent<Button>().Parameter = i;
+			pack.SetActive(false);
+		}
+
+		// The character info: the price texts sit on their upgrade buttons, which the scroll shows or hides.
+		CharacterScroll characters = ui.CharacterPanel.GetComponent<CharacterScroll>();
+		characters.UpgradeCreditPriceText = MenuSceneButton(ui.CharacterPanel, "Character Info/Upgrade Credit Button",
+			"upgrade_character_Credit").transform.FindChild("Price Text").GetComponent<TextMesh>();
+		characters.UpgradePremiumCreditPriceText = MenuSceneButton(ui.CharacterPanel, "Character Info/Upgrade Gem Button",
+			"upgrade_character_PremiumCredits").transform.FindChild("Price Text").GetComponent<TextMesh>();
+		MenuSceneButton(ui.CharacterPanel, "Character Info/Choose Button", "select_character");
+
+		// The garage's car entry, copied once per vehicle.
+		GameObject carEntry = ui.GaragePanel.GetComponent<CarScroll>().carEntry;
+		carEntry.tag = "car_button";
+		carEntry.GetComponent<CarItem>();
+		carEntry.SetActive(false);
+
+		// Tuning: tab 1 holds an item per upgrade, tab 3 a list with an item per consumable, sold for gems.
+		ui.TuningTabContainer.transform.parent = ui.TuningPanel.transform;
+		MenuSceneButton(ui.TuningTabContainer, "Tab 1", "car_tab");
+		MenuSceneButton(ui.TuningTabContainer, "Tab 3", "freak_tab");
+		foreach (Enums.CarUpgrade upgrade in System.Enum.GetValues(typeof(Enums.CarUpgrade)))
+		{
+			MenuSceneButton(ui.TuningTabContainer, "Tab 1 Content/" + upgrade + " Upgrade", "upgrade_button")
+				.GetComponent<UpgradeItem>().UpgradeType = upgrade;
+		}
+		VerticalScroll freakList = ui.TuningTabContainer.transform.FindChild("Tab 3 Content").GetComponent<VerticalScroll>();
+		foreach (Enums.FreakItem item in new[] { Enums.FreakItem.Boost, Enums.FreakItem.Helmet, Enums.FreakItem.Magnet,
+			Enums.FreakItem.Spring, Enums.FreakItem.ballon, Enums.FreakItem.ExtraTime })
+		{
+			GameObject entry = MenuSceneButton(freakList.Target.gameObject, item + " Item", "freakstuff_button");
+			FreakShopItem shopItem = item == Enums.FreakItem.Boost ? entry.GetComponent<BoostItem>() : entry.GetComponent<FreakShopItem>();
+			shopItem.FreakItemCode = item;
+			shopItem.CreditType = Enums.CreditType.PremiumCredits;
+		}
+
+		// Compose: a slot per part code, whose tap lists the owned parts of that code as cells; each tab
+		// holds its list.
+		ui.composePanel.PartsScroll.transform.parent = ui.composePanel.ComposeContent.transform;
+		ui.composePanel.DisturbScroll.transform.parent = ui.composePanel.DisturbContent.transform;
+		for (int i = 0; i < 4; i++)
+		{
+			MenuSceneButton(ui.composePanel.ComposeContent, "Slots/" + (Enums.VehiclePart)i, "tuning_Part_button")
+				.GetComponent<Button>().Parameter = i;
+		}
+		GameObject partCell = ui.composePanel.PartsScroll.vehiclePartCellEntry;
+		partCell.tag = "tuning_vehiclePart_button";
+		partCell.GetComponent<Button>();
+		partCell.GetComponent<VehiclePartItem>();
+		partCell.SetActive(false);
+		GameObject disturbEntry = ui.composePanel.DisturbEntry;
+		disturbEntry.tag = "tuning_disturb_button";
+		disturbEntry.GetComponent<DisturbItem>();
+		disturbEntry.SetActive(false);
+
+		// Stats: the achievement row template, and the achievement icon's pulse the rows turn off.
+		StatsDialog stats = ui.StatsPanel.GetComponent<StatsDialog>();
+		stats.AchievementsContainer = ui.StatsPanel.transform.FindChild("Achievements Container").gameObject;
+		stats.StatsContainer = ui.StatsPanel.transform.FindChild("Stats Container").gameObject;
+		stats.StatsContainer.GetComponent<StatsContainer>();
+		stats.achievementItemPrototype.ReclaimButton.tag = "reclaim_button";
+		stats.achievementItemPrototype.gameObject.SetActive(false);
+		ui.MainMenuPanel.transform.FindChild("Top Left Container/Achievement Icon").GetComponent<LevelNotification>();
+
+		// Map: the previews with their play buttons, and an endless button per episode.
+		ui.LevelPanel.GetComponent<LevelDialog>();
+		MenuSceneButton(ui.LevelPanel, "Play Button", "play_checkpoint_button");
+		MenuSceneButton(ui.BossPanel, "Play Button", "play_checkpoint_button");
+		MenuSceneButton(ui.EndlessPanel, "Play Button", "play_endless_button");
+		for (int e = 1; e <= (int)Enums.Episode.Escobar; e++)
+		{
+			GameObject endless = ui.EpisodePanel.transform.FindChild("Map Holder/Episode " + e + "/Endless Button").gameObject;
+			endless.tag = "endless_button";
+			endless.GetComponent<EndlessButton>().Episode = (Enums.Episode)e;
+		}
+
+		// Events: a page per event, named like its gift pack, which is the event's claim button.
+		event_tabs_scroll eventTabs = ui.EventPanel.GetComponent<event_tabs_scroll>();
+		eventTabs.nextButton.tag = "next_event_tab_button";
+		eventTabs.PreviousButton.tag = "previous_event_tab_button";
+		MenuSceneButton(ui.EventPanel, "Contents/event_level", "event_content").GetComponent<EventItem>().eventType = Enums.Event.LevelComplete;
+		MenuSceneButton(ui.EventPanel, "Contents/event_3star", "event_content").GetComponent<EventItem>().eventType = Enums.Event.LevelThreeStar;
+	}
+
+	/// <summary>
+	/// The button at that path under a window (made there if the window holds nothing there yet), tagged.
+	/// </summary>
+	static GameObject MenuSceneButton(GameObject window, string path, string tag)
+	{
+		GameObject button = window.transform.FindChild(path).gameObject;
+		button.tag = tag;
+		button.GetComponent<Button>();
+		return button;
 	}
 
 	/// <summary>

@@ -177,9 +177,17 @@ namespace UnityEngine
         internal Collision2D(GameObject self, GameObject other)
         {
             this.other = other;
-            Vector2 a = (Player.Get(self, typeof(Rigidbody2D), false) as Rigidbody2D)?.velocity ?? Vector2.zero;
-            Vector2 b = (Player.Get(other, typeof(Rigidbody2D), false) as Rigidbody2D)?.velocity ?? Vector2.zero;
+            Vector2 a = Attached(self)?.velocity ?? Vector2.zero;
+            Vector2 b = Attached(other)?.velocity ?? Vector2.zero;
             relative = new Vector2(b.x - a.x, b.y - a.y);
+        }
+
+        // The body a collider moves with: its own, else the nearest parent's (a wheel moves with its car).
+        static Rigidbody2D Attached(GameObject g)
+        {
+            for (Transform t = g.transform; t != null; t = t.par)
+                if (Player.Get(t.go, typeof(Rigidbody2D), false) is Rigidbody2D rb) return rb;
+            return null;
         }
 
         public Transform transform => other.transform;

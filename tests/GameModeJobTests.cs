@@ -1,0 +1,129 @@
+using UnityEngine;
+using Xunit;
+
+public class GameModeJobTests : GameLevelTest
+{
+	// The boss on the map: its preview, then Play; the cut scene before the race, then the countdown.
+	void PlayBoss()
+	{
+		Tap("next_button", 2);
+		Tap("Episode 1 Checkpoint 6");
+		Tap("play_checkpoint_button", 2);
+		Assert.Equal("CutScene", Application.loadedLevelName);
+		Player.Run(6);
+		Assert.Equal("GameScene", Application.loadedLevelName);
+		Assert.True(GameInfo.BossBattle);
+		Program.Command("collide \"Rear Tire\" \"Terrain Block 0\"");
+		Player.Run(3.5f);
+	}
+
+	[Fact]
+	public void BeatingTheBossGivesTheEpisodeRewardsAndOpensTheNextEpisodeAfterTheCutScene()
+	{
+		StartVeteran();
+		PlayBoss();
+		Program.Command("press Gas");
+		for (int i = 0; i < 200 && Application.loadedLevelName == "GameScene"; i++) Player.Run(1);
+		Assert.Equal("CutScene", Application.loadedLevelName);
+		Player.Run(6);
+		Assert.Equal("MenuScene", Application.loadedLevelName);
+		Assert.True(PlayerProgression.Episodes[0].BossBeaten);
+		Assert.True(PlayerProgression.Episodes[1].Available && PlayerProgression.Episodes[1].Checkpoints[0].Unlocked);
+		Assert.Equal((15000, 50), (PlayerProgression.Credits, PlayerProgression.PremiumCredits));
+		Assert.False(GameInfo.BossBattle);
+		AssertNoErrors();
+		Restart();
+		Assert.True(PlayerProgression.Episodes[0].BossBeaten && PlayerProgression.Episodes[1].Available);
+	}
+
+	[Fact]
+	public void ABossThatReachesTheEndFirstWinsTheRace()
+	{
+		StartVeteran();
+		PlayBoss();
+		Assert.True(RadarScript.instance.BossIcon.activeSelf);
+		for (int i = 0; i < 200 && !GameManager.IsDead; i++) Player.Run(1);
+		Assert.Equal(Enums.DeathType.BossLose, GameManager.deathType);
+		Assert.True(Object.FindObjectOfType<AiCar>().transform.position.x >= RalvarexGenerator.Length);
+		Player.Run(4.5f);
+		Assert.Equal("UI.GameOver_Boss", UIManagerGame.instance.GameOverNotification.transform.FindChild("Text").GetComponent<TextMesh>().text);
+		Assert.False(PlayerProgression.Episodes[0].BossBeaten);
+		AssertNoErrors();
+	}
+
+	[Fact]
+	public void AnEndlessRunCountsTheTripAndAFlipPushesTheTorchBack()
+	{
+		StartVeteran();
+		Own(Enums.FreakItem.Spring, 1);
+		Tap("next_button", 2);
+		Tap("Map Holder/Episode 1/Endless Button");
+		Tap("play_endless_button", 4);
+		Assert.Equal("GameScene", Application.loadedLevelName);
+		Assert.True(GameInfo.EndlessLevel);
+		Assert.Equal(9, PlayerProgression.Fuel);
+		RadarScript radar = RadarScript.instance;
+		Assert.False(radar.FinishIcon.activeSelf);
+		Program.Command("collide \"Rear Tire\" \"Terrain Block 0\"");
+		Program.Command("press Gas");
+		Player.Run(10);
+		Assert.Equal(((int)GameManager.CalculateDistance(RalvarexGenerator.START_POSITION, Car.instance.transform.position.x)).ToString(), radar.TripMeter.text);
+		Assert.True(radar.TorchIcon.activeSelf);
+		float torch = radar.TorchIcon.transform.localPosition.x;
+		Tap("Spring", 1.5f);
+		Land();
+		Player.Run(2);
+		Assert.True(radar.TorchIcon.transform.localPosition.x < torch);
+		AssertNoErrors();
+	}
+
+	[Fact]
+	public void ANewPlayersFirstPlayIsThePrologueTutorialWhichEndsInTheMenu()
+	{
+		Restart();
+		Tap("play_button", 2);
+		Assert.Equal("GameScene", Application.loadedLevelName);
+		Assert.True(GameInfo.Tutorial);
+		// The gas pedal slides in and the game waits for it.
+		Player.Run(4);
+		Assert.Equal(0, Time.timeScale);
+		Program.Command("press Gas");
+		Assert.Equal(1, Time.timeScale);
+		Program.Command("collide \"Rear Tire\" \"Terrain Block 0\"");
+		Player.Run(5);
+		Program.Command("trigger \"Front Tire\" \"Tutorial Trigger ShowBrake\"");
+		Player.Run(2);
+		Program.Command("trigger \"Front Tire\" \"Tutorial Trigger BrakeSpin\"");
+		Assert.Equal(0, Time.timeScale);
+		Program.Command("release Gas");
+		Program.Command("press Break");
+		Player.Run(0.2f);
+		Assert.Equal(0.5f, Time.timeScale);
+		Program.Command("release Break");
+		Program.Command("trigger \"Front Tire\" \"Tutorial Trigger GasSpin\"");
+		Program.Command("press Gas");
+		Player.Run(1);
+		Assert.Equal((1f, -9.81f), (Time.timeScale, Physics2D.gravity.y));
+		Program.Command("trigger \"Front Tire\" \"Tutorial Trigger ShowBoost\"");
+		Player.Run(2);
+		Tap("Boost");
+		Assert.Equal(2, TutorialManager.instance.BoostShots);
+		Program.Command("trigger \"Front Tire\" \"Tutorial Trigger CoinTrigger\"");
+		Program.Command("trigger \"Front Tire\" \"Tutorial Trigger ShowSpring\"");
+		Player.Run(2);
+		Tap("Spring", 0.3f);
+		Assert.Equal(2, TutorialManager.instance.SpringShots);
+		Assert.True(Car.instance.transform.position.y > Car.RIDE_HEIGHT);
+		Player.Run(1.5f);
+		Land();
+		Program.Command("press Gas");
+		for (int i = 0; i < 100 && Application.loadedLevelName == "GameScene"; i++) Player.Run(1);
+		Assert.Equal("CutScene", Application.loadedLevelName);
+		Player.Run(6);
+		Assert.Equal("MenuScene", Application.loadedLevelName);
+		Assert.True(PlayerProgression.TutorialCompleted);
+		Assert.False(GameInfo.Tutorial);
+		Assert.True(UIManagerMenu.instance.RewardDialog.activeSelf);
+		AssertNoErrors();
+	}
+}

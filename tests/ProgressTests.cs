@@ -48,25 +48,36 @@ public class ProgressTests : GameTest
 		Assert.Equal(5000, PlayerProgression.Credits);
 	}
 
-	[Fact]
-	public void BuyingACharacterTakesItsCoinsAndShortCoinsOfferGems()
+	// The character panel's second character, not yet owned.
+	FreakData.Character NextCharacter()
 	{
 		StartVeteran();
 		Tap("character_panel_button");
 		Tap("next_character_button");
-		FreakData.Character character = GameInfo.CurrentCharacter;
-		Assert.False(character.Bought);
+		Assert.False(GameInfo.CurrentCharacter.Bought);
+		return GameInfo.CurrentCharacter;
+	}
+
+	[Fact]
+	public void BuyingACharacterTakesItsCoins()
+	{
+		FreakData.Character character = NextCharacter();
 		int credits = PlayerProgression.Credits;
+		Tap("select_character");
+		Assert.True(character.Bought);
+		Assert.Equal(credits - character.BasePrice, PlayerProgression.Credits);
+		Assert.True(Errors.ToString() == "", Errors.ToString());
+	}
+
+	[Fact]
+	public void ACharacterShortOfCoinsIsRefusedWithCode4AndGemsAreOffered()
+	{
+		FreakData.Character character = NextCharacter();
 		PlayerProgression.Credits = character.BasePrice - 1;
 		Tap("select_character");
 		Assert.False(character.Bought);
 		Assert.Equal(character.BasePrice - 1, PlayerProgression.Credits);
 		Assert.True(UIManagerMenu.instance.OutOfCoinsDialog.activeSelf);
-
-		PlayerProgression.Credits = credits;
-		Tap("select_character");
-		Assert.True(character.Bought);
-		Assert.Equal(credits - character.BasePrice, PlayerProgression.Credits);
-		Assert.True(Errors.ToString() == "", Errors.ToString());
+		Assert.Equal(1, UIManagerMenu.instance.OutOfCoinsDialog.GetComponent<GemDialog>().CoinsMissing);
 	}
 }

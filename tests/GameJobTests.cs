@@ -38,7 +38,6 @@ public abstract class GameLevelTest : GameTest
 		GameInfo.GetFreakItem(item).Count = count;
 	}
 
-	protected void AssertNoErrors() => Assert.True(Errors.ToString() == "", Errors.ToString());
 }
 
 public class GameJobTests : GameLevelTest

@@ -1,23 +1,13 @@
 using UnityEngine;
 using Xunit;
 
-public class GameSceneTests : GameTest
+public class GameSceneTests : GameLevelTest
 {
-	// From the map: the first checkpoint of the first episode, its preview, then Play.
-	void PlayFirstCheckpoint()
-	{
-		StartVeteran();
-		Tap("next_button", 2);
-		Tap("Episode 1 Checkpoint 1");
-		Tap("play_checkpoint_button", 4);
-		Assert.Equal("GameScene", Application.loadedLevelName);
-		Program.Command("collide \"Rear Tire\" \"Terrain Block 0\"");
-	}
-
 	[Fact]
 	public void HoldingGasDrivesTheCarAndTheHudFollows()
 	{
-		PlayFirstCheckpoint();
+		StartVeteran();
+		PlayCheckpoint(1, 1);
 		Assert.Equal(9, PlayerProgression.Fuel);
 		float start = Car.instance.transform.position.x;
 		string timer = UIManagerGame.instance.Timer.text;
@@ -28,13 +18,14 @@ public class GameSceneTests : GameTest
 		Assert.True(GameManager.IsRunning);
 		Assert.NotEqual(timer, UIManagerGame.instance.Timer.text);
 		Program.Command("release Gas");
-		Assert.True(Errors.ToString() == "", Errors.ToString());
+		AssertNoErrors();
 	}
 
 	[Fact]
 	public void PauseStopsTimeAndResumeStartsItAgain()
 	{
-		PlayFirstCheckpoint();
+		StartVeteran();
+		PlayCheckpoint(1, 1);
 		Tap("ingame_pause");
 		Assert.Equal(0, Time.timeScale);
 		Assert.True(UIManagerGame.instance.PausePanel.activeSelf);
@@ -44,6 +35,6 @@ public class GameSceneTests : GameTest
 		Tap("ingame_resume");
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(UIManagerGame.instance.PausePanel.activeSelf);
-		Assert.True(Errors.ToString() == "", Errors.ToString());
+		AssertNoErrors();
 	}
 }

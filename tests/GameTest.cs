@@ -65,6 +65,9 @@ public abstract class GameTest : IDisposable
 
 	protected GameObject Find(string nameOrTag) => Player.Lookup(nameOrTag);
 
+	// No script threw since the test began.
+	protected void AssertNoErrors() => Assert.True(Errors.ToString() == "", Errors.ToString());
+
 	protected string SaveFile => File.ReadAllText(Path.Combine(DataPath, "playerdata.dat"));
 
 	public void Dispose()

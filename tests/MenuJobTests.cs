@@ -35,7 +35,6 @@ public abstract class MenuJobTest : GameTest
 
 	protected void Key(string key) => Program.Command("key " + key);
 
-	protected void AssertNoErrors() => Assert.True(Errors.ToString() == "", Errors.ToString());
 }
 
 public class MenuJobTests : MenuJobTest

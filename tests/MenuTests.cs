@@ -15,7 +15,7 @@ public class MenuTests : GameTest
 		// The coin pack offer comes before sign-in, and only one popup shows.
 		Assert.True(ui.GiftPackDialog.activeSelf);
 		Assert.False(ui.SigninPanel.activeSelf);
-		Assert.True(Errors.ToString() == "", Errors.ToString());
+		AssertNoErrors();
 	}
 
 	[Fact]
@@ -30,7 +30,7 @@ public class MenuTests : GameTest
 		Tap("back_to_mainmenu_button", 2);
 		Assert.True(ui.MainMenuPanel.activeSelf);
 		Assert.False(ui.EpisodePanel.activeSelf);
-		Assert.True(Errors.ToString() == "", Errors.ToString());
+		AssertNoErrors();
 	}
 
 	[Fact]
@@ -45,6 +45,6 @@ public class MenuTests : GameTest
 			if (scenes.Count == 0 || scenes[scenes.Count - 1] != Application.loadedLevelName) scenes.Add(Application.loadedLevelName);
 		}
 		Assert.Equal(new[] { "MenuScene", "PreloaderScene", "GameScene" }, scenes);
-		Assert.True(Errors.ToString() == "", Errors.ToString());
+		AssertNoErrors();
 	}
 }

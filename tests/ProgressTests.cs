@@ -33,7 +33,7 @@ public class ProgressTests : GameTest
 		Assert.Contains(PlayerProgression.VehicleParts, p => p.partLevel == Enums.VehicleLevel.Level_C && p.partCode == Enums.VehiclePart.Spin);
 		Assert.Equal((7, 12.5f), (PlayerProgression.Stats.FrontFlips, PlayerProgression.Stats.MetersTravelled));
 		Assert.Equal(1, PlayerProgression.Events["event_level"].reclaimed);
-		Assert.True(Errors.ToString() == "", Errors.ToString());
+		AssertNoErrors();
 	}
 
 	[Fact]
@@ -66,7 +66,7 @@ public class ProgressTests : GameTest
 		Tap("select_character");
 		Assert.True(character.Bought);
 		Assert.Equal(credits - character.BasePrice, PlayerProgression.Credits);
-		Assert.True(Errors.ToString() == "", Errors.ToString());
+		AssertNoErrors();
 	}
 
 	[Fact]

@@ -15,7 +15,7 @@ public class SdkTests : GameTest
 		PurchaseItem gems = GameInfo.CurrentIapHandler.PurchasableItems.Find(x => x.ID == "gem_60");
 		Assert.Equal(("GEM", 60), (gems.Type, gems.Value));
 		Assert.True(PlayerProgression.Events["event_level"].checkEnable());
-		Assert.True(Errors.ToString() == "", Errors.ToString());
+		AssertNoErrors();
 	}
 
 	[Fact]
@@ -28,7 +28,7 @@ public class SdkTests : GameTest
 		Assert.Contains(FCUnityBridge.Calls, c => c.StartsWith("pay gem_60"));
 		Assert.Equal((credits, gems), (PlayerProgression.Credits, PlayerProgression.PremiumCredits));
 		Assert.True(UIManagerMenu.instance.PurchaseFailedDialog.activeSelf);
-		Assert.True(Errors.ToString() == "", Errors.ToString());
+		AssertNoErrors();
 	}
 
 	[Fact]

@@ -49,11 +49,11 @@ public static class Program
                 return false;
             case "tap" when w.Count > 1:
                 var hit = Player.Lookup(rest);
-                string parameter = null;
-                if (hit == null && w.Count > 2 && int.TryParse(w[w.Count - 1], out _))
+                int? parameter = null;
+                if (hit == null && w.Count > 2 && int.TryParse(w[^1], NumberStyles.Integer, CultureInfo.InvariantCulture, out int p))
                 {
-                    parameter = w[w.Count - 1];
-                    rest = string.Join(" ", w.Skip(1).Take(w.Count - 2));
+                    parameter = p;
+                    rest = string.Join(" ", w.Skip(1).SkipLast(1));
                     hit = Player.Lookup(rest);
                 }
                 if (hit == null)
@@ -65,12 +65,11 @@ public static class Program
                     hit.transform.parent = GameObject.Find("Buttons").transform;
                 }
                 // (GetComponent on a placeholder would add an InGameButton to a menu button: look for one it has.)
-                if (parameter != null && Array.Find(hit.GetComponentsInChildren<InGameButton>(), b => b.gameObject == hit) is InGameButton inGame) inGame.Parameter = int.Parse(parameter, CultureInfo.InvariantCulture);
-                else if (parameter != null) hit.GetComponent<Button>().Parameter = int.Parse(parameter, CultureInfo.InvariantCulture);
+                if (parameter is int n && Array.Find(hit.GetComponentsInChildren<InGameButton>(), b => b.gameObject == hit) is InGameButton inGame) inGame.Parameter = n;
+                else if (parameter is int m) hit.GetComponent<Button>().Parameter = m;
                 Player.Tap(hit);
                 break;
-            case "press" when w.Count > 1:
-            case "release" when w.Count > 1:
+            case "press" or "release" when w.Count > 1:
                 var g = Player.Lookup(rest);
                 if (g == null) Console.Error.WriteLine("no active object " + rest);
                 else if (cmd == "press") Player.Press(g);
@@ -81,22 +80,13 @@ public static class Program
                 break;
             case "wait" when float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds):
                 break;
-            case "trigger" when w.Count > 2:
-            case "collide" when w.Count > 2:
+            case "trigger" or "collide" when w.Count == 3 || (w.Count == 4 && w[3].ToLowerInvariant() is "stay" or "exit"):
                 // An optional last word gives the phase: the contact goes on (stay) or ends (exit).
-                string phase = "Enter";
-                if (w.Count > 3 && (w[w.Count - 1].ToLowerInvariant() == "stay" || w[w.Count - 1].ToLowerInvariant() == "exit"))
-                {
-                    phase = w[w.Count - 1].ToLowerInvariant() == "stay" ? "Stay" : "Exit";
-                    w.RemoveAt(w.Count - 1);
-                    rest = string.Join(" ", w.Skip(1));
-                }
-                var pair = Enumerable.Range(2, w.Count - 2)
-                    .Select(i => (a: Player.Lookup(string.Join(" ", w.Skip(1).Take(i - 1))), b: Player.Lookup(string.Join(" ", w.Skip(i)))))
-                    .FirstOrDefault(p => p.a != null && p.b != null);
-                if (pair.a == null) Console.Error.WriteLine("no active objects " + rest);
-                else if (cmd == "trigger") Player.Trigger(pair.a, pair.b, phase);
-                else Player.Collide(pair.a, pair.b, phase);
+                string phase = w.Count == 3 ? "Enter" : w[3].ToLowerInvariant() == "stay" ? "Stay" : "Exit";
+                GameObject one = Player.Lookup(w[1]), other = Player.Lookup(w[2]);
+                if (one == null || other == null) Console.Error.WriteLine("no active objects " + w[1] + ", " + w[2]);
+                else if (cmd == "trigger") Player.Trigger(one, other, phase);
+                else Player.Collide(one, other, phase);
                 break;
             default:
                 Console.Error.WriteLine("unknown command: " + line);

@@ -32,11 +32,6 @@ public class AiCarController : MonoBehaviour
 	private const float KMH_PER_UNIT = 3.6f;
 	private const float ROLLING_FRICTION = 2f;
 
-	void Start()
-	{
-		AiCarInfo.MaxSpeed = TopSpeed;
-	}
-
 	void Update()
 	{
 		Vector2 velocity = rigidbody2D.velocity;
@@ -68,7 +63,6 @@ public class AiCarController : MonoBehaviour
 		}
 		rigidbody2D.velocity = velocity;
 
-		AiCarInfo.Speed = Mathf.Abs(velocity.x) * KMH_PER_UNIT;
 		AiCarInfo.isFrontAir = !fWheelDown;
 		AiCarInfo.isRearAir = !rWheelDown;
 	}

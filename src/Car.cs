@@ -1,12 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The player's car. The gas and brake pedals are InGameButtons: the one held down is
-/// GameEvents.PressedButton. Gas pushes the car along its right while a wheel is on the ground,
-/// up to the top speed; brake slows it and then reverses. In the air the pedals turn the car.
-/// Speed, pull and turn come from the current vehicle's settings, placed between their min and
-/// max by the upgrade levels. A tap on the boost or spring button uses one. The engine's
-/// Rigidbody2D moves the car; the car rests on the track laid by RalvarexGenerator.
+/// The player's car. The pedal held down (GameEvents.PressedButton) drives it on the ground and
+/// turns it in the air; speed, pull and turn come from the vehicle's settings, placed between
+/// their min and max by the upgrade levels. A tap on the boost or spring button uses one.
 /// </summary>
 public class Car : MonoBehaviour
 {
@@ -107,7 +104,6 @@ public class Car : MonoBehaviour
 		rigidbody2D.gravityScale = settings.gravity;
 		rigidbody2D.centerOfMass = settings.centerOfMass;
 
-		CarInfo.gravityScale = settings.gravity;
 		CarInfo.MaxSpeed = topSpeed;
 		CarInfo.MaxRPM = vehicle.MaxRpm;
 		CarInfo.RPM = vehicle.MinRpm;
@@ -195,8 +191,6 @@ public class Car : MonoBehaviour
 		rigidbody2D.velocity = velocity;
 
 		CarInfo.isBodyAir = !onGround;
-
-		CarInfo.isBraking = brake;
 		CarInfo.Speed = Mathf.Abs(velocity.x) * KMH_PER_UNIT;
 		// The engine revs up while a pedal is held, and follows the speed otherwise.
 		float rpm = (gas || brake) ? 1f : CarInfo.Speed / topSpeed;

@@ -175,21 +175,6 @@ public class GameManager : MonoBehaviour
 		IsPaused = false;
 	}
 
-	/// <summary>
-	/// Moves the time scale to the value over TIME_CHANGE_DURATION real seconds, so it also runs
-	/// while time is stopped.
-	/// </summary>
-	private static IEnumerator ChangeTime(float value)
-	{
-		float startScale = Time.timeScale;
-		float startTime = Time.unscaledTime;
-		while (Time.unscaledTime - startTime < TIME_CHANGE_DURATION)
-		{
-			Time.timeScale = Mathf.Lerp(startScale, value, (Time.unscaledTime - startTime) / TIME_CHANGE_DURATION);
-			yield return null;
-		}
-		Time.timeScale = value;
-	}
 	#endregion
 
 	#region public methods
@@ -233,15 +218,23 @@ public class GameManager : MonoBehaviour
 	/// </summary>
 	public static IEnumerator TimeFastener(float value)
 	{
-		return ChangeTime(value);
+		return SetTime(value);
 	}
 
 	/// <summary>
-	/// Slows or speeds time to the value.
+	/// Moves the time scale to the value over TIME_CHANGE_DURATION real seconds, so it also runs
+	/// while time is stopped.
 	/// </summary>
 	public static IEnumerator SetTime(float value)
 	{
-		return ChangeTime(value);
+		float startScale = Time.timeScale;
+		float startTime = Time.unscaledTime;
+		while (Time.unscaledTime - startTime < TIME_CHANGE_DURATION)
+		{
+			Time.timeScale = Mathf.Lerp(startScale, value, (Time.unscaledTime - startTime) / TIME_CHANGE_DURATION);
+			yield return null;
+		}
+		Time.timeScale = value;
 	}
 
 	/// <summary>
@@ -249,7 +242,7 @@ public class GameManager : MonoBehaviour
 	/// </summary>
 	public static IEnumerator TimeStop()
 	{
-		return ChangeTime(0f);
+		return SetTime(0f);
 	}
 	#endregion
 }

@@ -58,7 +58,9 @@ public class GameSoundManager : MonoBehaviour
 	/// </summary>
 	void OnEnable()
 	{
-		LoadMusic();
+		music = FMOD_StudioSystem.instance.GetEvent(GameMusic);
+		music.start();
+		music.setPaused(!GameInfo.MusicEnabled);
 	}
 
 	void OnDisable()
@@ -79,16 +81,6 @@ public class GameSoundManager : MonoBehaviour
 		airScore.getParameter("score", out airScoreINTENSITY);
 		victoryFanfare = FMOD_StudioSystem.instance.GetEvent(victoryFanfareAsset);
 		victoryFanfare.getParameter("victory", out victoryFanfareINTENSITY);
-	}
-
-	void LoadMusic()
-	{
-		if (music == null)
-		{
-			music = FMOD_StudioSystem.instance.GetEvent(GameMusic);
-		}
-		music.start();
-		music.setPaused(!GameInfo.MusicEnabled);
 	}
 
 	/// <summary>

@@ -1,27 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// The driver's head: it carries the token magnet, and a knock on the ground is a hit that fails
-/// the NoDamage objective and kills the driver unless something protects him.
+/// The driver's head: a knock on the ground is a hit that fails the NoDamage objective and kills
+/// the driver unless something protects him.
 /// </summary>
 public class Head : MonoBehaviour
 {
-	/// <summary>
-	/// Seconds a magnet turned on by the car lasts.
-	/// </summary>
-	public float MagnetTime = 10f;
-
-	/// <summary>
-	/// The magnet pulls tokens in.
-	/// </summary>
-	public bool MagnetEnabled { get; private set; }
-
-	void Start()
-	{
-		// A bought magnet works for the whole run.
-		MagnetEnabled = GameInfo.MagnetEnabled;
-	}
-
 	void OnCollisionEnter2D(Collision2D coll)
 	{
 		if (GameManager.IsDead)
@@ -44,18 +28,31 @@ public class Head : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A car skill turns the magnet on for MagnetTime seconds.
+	/// The token magnet (the Magnet item, or a car skill) collects the token stacks this close to
+	/// the head.
+	/// </summary>
+	private const float MAGNET_RANGE = 6f;
+	private bool magnetByCar;
+
+	void Update()
+	{
+		if (GameInfo.MagnetEnabled || magnetByCar)
+		{
+			foreach (TokenStack stack in FindObjectsOfType<TokenStack>())
+			{
+				if (Vector2.Distance(stack.transform.position, transform.position) < MAGNET_RANGE)
+				{
+					stack.Collect();
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// A car skill turns the token magnet on for the rest of the run.
 	/// </summary>
 	public void EnableMagnetByCar()
 	{
-		MagnetEnabled = true;
-		CancelInvoke("DisableMagnet");
-		Invoke("DisableMagnet", MagnetTime);
-	}
-
-	private void DisableMagnet()
-	{
-		// A bought magnet stays on.
-		MagnetEnabled = GameInfo.MagnetEnabled;
+		magnetByCar = true;
 	}
 }

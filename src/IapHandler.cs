@@ -21,7 +21,7 @@ public abstract class IapHandler
     /// Coins are kept on the device: an equal balance is enough, and the price is taken before ok
     /// runs.
     /// </summary>
-    public virtual void DoCoinPurchase(int price, string item, Action ok, Action<int> fail)
+    public void DoCoinPurchase(int price, string item, Action ok, Action<int> fail)
     {
         if (PlayerProgression.Credits < price)
         {

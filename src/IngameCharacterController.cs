@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The driver in the car: its faces, and its death, which ends the run.
+/// The driver in the car and its death, which ends the run. Its faces (the boost face, the landing
+/// reaction) are animation only, which the stand-in does not draw.
 /// </summary>
 public class IngameCharacterController : MonoBehaviour
 {
@@ -23,11 +24,6 @@ public class IngameCharacterController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The face pulled while a boost lasts.
-	/// </summary>
-	public bool IsFartFace { get; private set; }
-
-	/// <summary>
 	/// Ends the run once: UIManagerGame sees IsDead and shows the game over.
 	/// </summary>
 	public void Die(Enums.DeathType deathType)
@@ -46,25 +42,16 @@ public class IngameCharacterController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Pulls the boost face for the length of the boost.
+	/// A boost began.
 	/// </summary>
 	public void FartFace()
 	{
-		IsFartFace = true;
-		CancelInvoke("NormalFace");
-		Invoke("NormalFace", Car.FartingTime);
 	}
 
 	/// <summary>
-	/// A wheel touched the ground. The landing reaction is animation only, which the stand-in
-	/// does not draw.
+	/// A wheel touched the ground.
 	/// </summary>
 	public void Land()
 	{
-	}
-
-	private void NormalFace()
-	{
-		IsFartFace = false;
 	}
 }

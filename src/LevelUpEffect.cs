@@ -1,23 +1,17 @@
 using UnityEngine;
 
 /// <summary>
-/// The level-up burst: its particles play from the start on Restart and Play, and stop on Stop.
+/// The level-up burst: Play plays its particles, which run out by themselves, so Restart and Stop
+/// have nothing to do.
 /// </summary>
 public class LevelUpEffect : MonoBehaviour
 {
-	/// <summary>
-	/// The burst is showing.
-	/// </summary>
-	public bool IsPlaying { get; private set; }
-
 	public void Restart()
 	{
-		IsPlaying = false;
 	}
 
 	public void Play()
 	{
-		IsPlaying = true;
 		foreach (ParticleSystem particles in GetComponentsInChildren<ParticleSystem>())
 		{
 			particles.Play();
@@ -26,6 +20,5 @@ public class LevelUpEffect : MonoBehaviour
 
 	public void Stop()
 	{
-		IsPlaying = false;
 	}
 }

@@ -56,7 +56,12 @@ public class MenuSoundManager : MonoBehaviour
 	/// </summary>
 	void OnEnable()
 	{
-		LoadMusic();
+		music = FMOD_StudioSystem.instance.GetEvent(MenuMusic);
+		// With music disabled the event is still started, then paused, so ToggleMusic only has to
+		// unpause it.
+		music.setVolume(musicVolume);
+		music.start();
+		music.setPaused(!GameInfo.MusicEnabled);
 	}
 
 	void OnDisable()
@@ -79,19 +84,6 @@ public class MenuSoundManager : MonoBehaviour
 		{
 			checkpointJingle.stop(FMOD.Studio.STOP_MODE.ALLOWFADEOUT);
 		}
-	}
-
-	void LoadMusic()
-	{
-		if (music == null)
-		{
-			music = FMOD_StudioSystem.instance.GetEvent(MenuMusic);
-		}
-		// With music disabled the event is still started, then paused, so ToggleMusic only has to
-		// unpause it.
-		music.setVolume(musicVolume);
-		music.start();
-		music.setPaused(!GameInfo.MusicEnabled);
 	}
 
 	/// <summary>

@@ -24,7 +24,7 @@ public class NotificationAnimation : MonoBehaviour
 	private void Update()
 	{
 		time += Time.deltaTime;
-		transform.localScale = size * Mathf.Lerp(0f, 1f, time / Duration);
+		transform.localScale = size * Mathf.Clamp01(time / Duration);
 	}
 
 	private void OnDisable()

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Lays the track of the current checkpoint as a row of flat terrain blocks, each with a stack of
@@ -14,11 +13,6 @@ public class RalvarexGenerator : MonoBehaviour
 	/// Length of the current track in world units; 0 until one is laid.
 	/// </summary>
 	public static float Length;
-
-	/// <summary>
-	/// The blocks of the current track, in order.
-	/// </summary>
-	private static List<TerrainBlock> blocks = new List<TerrainBlock>();
 	#endregion
 
 	#region private vars
@@ -60,7 +54,6 @@ public class RalvarexGenerator : MonoBehaviour
 	#region Unity methods
 	void Awake()
 	{
-		blocks.Clear();
 		int count = BASE_BLOCK_COUNT;
 		if (GameInfo.CurrentCheckpoint > 1)
 		{
@@ -144,7 +137,8 @@ public class RalvarexGenerator : MonoBehaviour
 	/// </summary>
 	private T LayBlock<T>() where T : TerrainBlock
 	{
-		GameObject block = new GameObject("Terrain Block " + blocks.Count);
+		int index = (int)(laidLength / BLOCK_WIDTH);
+		GameObject block = new GameObject("Terrain Block " + index);
 		block.tag = "terrain";
 		block.layer = LayerMask.NameToLayer(GROUND_LAYER);
 		block.transform.parent = transform;
@@ -152,36 +146,23 @@ public class RalvarexGenerator : MonoBehaviour
 		BoxCollider2D box = block.AddComponent<BoxCollider2D>();
 		box.size = new Vector2(BLOCK_WIDTH, BLOCK_DEPTH);
 
-		GameObject tokens = new GameObject("Token Stack " + blocks.Count);
+		GameObject tokens = new GameObject("Token Stack " + index);
 		tokens.transform.parent = block.transform;
 		tokens.transform.position = new Vector3(laidLength + BLOCK_WIDTH / 2f, TOKEN_HEIGHT, 0);
 		tokens.AddComponent<BoxCollider2D>();
 		tokens.AddComponent<TokenStack>();
-		T terrainBlock = block.AddComponent<T>();
-		terrainBlock.Width = BLOCK_WIDTH;
-		terrainBlock.CountLeft = BLOCK_WIDTH;
-		blocks.Add(terrainBlock);
 		laidLength += BLOCK_WIDTH;
-		return terrainBlock;
+		return block.AddComponent<T>();
 	}
 	#endregion
 
 	#region public methods
 	/// <summary>
-	/// Height of the ground at x; before the start and past the end the nearest block counts.
+	/// Height of the ground at x: the blocks are flat and their tops are at 0.
 	/// </summary>
 	public static float GetGroundHeight(float x)
 	{
-		if (blocks.Count == 0)
-		{
-			return 0;
-		}
-		int index = (int)(x / BLOCK_WIDTH);
-		if (index < 0)
-			index = 0;
-		if (index >= blocks.Count)
-			index = blocks.Count - 1;
-		return blocks[index].transform.position.y + BLOCK_DEPTH / 2f;
+		return 0;
 	}
 	#endregion
 }

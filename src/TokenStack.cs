@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// A stack of tokens on the track. The car driving through it collects the tokens: they are
 /// credited and counted for the run, and the stack hides until its block is pooled again
-/// (DrawnBlock.CreateObjectPool shows it).
+/// (DrawnBlock.CreateObjectPool shows it). The token magnet collects it from a distance.
 /// </summary>
 public class TokenStack : MonoBehaviour
 {
@@ -14,7 +14,18 @@ public class TokenStack : MonoBehaviour
 
 	void OnTriggerEnter2D(Collider2D other)
 	{
-		if (other.transform.root.tag != "Car Container" || GameManager.IsDead)
+		if (other.transform.root.tag == "Car Container")
+		{
+			Collect();
+		}
+	}
+
+	/// <summary>
+	/// Credits the stack once; the magnet calls it too.
+	/// </summary>
+	public void Collect()
+	{
+		if (!collider2D.enabled || GameManager.IsDead)
 		{
 			return;
 		}

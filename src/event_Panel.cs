@@ -35,7 +35,6 @@ public class event_Panel : MonoBehaviour
 			return;
 
 		Transform content = transform.FindChild("Contents/" + name);
-		content.gameObject.SetActive(true);
 		content.FindChild("Time Text").GetComponent<TextMesh>().text = giftPack.startTime.ToString("yyyy.MM.dd") + " - " + giftPack.endTime.ToString("yyyy.MM.dd");
 		content.FindChild("Reclaimed Text").GetComponent<TextMesh>().text = giftPack.reclaimed + "/" + giftPack.maxReclaim;
 	}

@@ -248,6 +248,18 @@ public class GameJobTests : GameLevelTest
 	}
 
 	[Fact]
+	public void TheMagnetCollectsTheTokensWithinItsReach()
+	{
+		StartVeteran();
+		Own(Enums.FreakItem.Magnet, 1);
+		PlayCheckpoint(1, 1);
+		Assert.Equal(100, GameEvents.instance.TokenCount);
+		Assert.False(Find("Token Stack 0").GetComponent<Collider2D>().enabled);
+		Assert.True(Find("Token Stack 1").GetComponent<Collider2D>().enabled);
+		AssertNoErrors();
+	}
+
+	[Fact]
 	public void TheGhettoCarsSkillMakesTokensWorthMore()
 	{
 		StartVeteran();

@@ -20,7 +20,6 @@ namespace FreakData
 			bought = true;
 			// Characters start at level 1, since ExpForUpgrade is read at CurrentLevel - 1.
 			CurrentLevel = 1;
-			CurrentExp = 0;
 		}
 
 		public override Enums.Character ID { get { return Enums.Character.Dude; } }

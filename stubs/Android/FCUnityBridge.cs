@@ -26,18 +26,10 @@ namespace com.fangcun
 		}
 
 		// The gems the server holds for this player.
-		public static int Gems
+		private static int Gems
 		{
-			get
-			{
-				string path = WalletPath;
-				return File.Exists(path) ? int.Parse(File.ReadAllText(path).Trim()) : 0;
-			}
-			private set
-			{
-				Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(WalletPath)));
-				File.WriteAllText(WalletPath, value.ToString());
-			}
+			get { return File.Exists(WalletPath) ? int.Parse(File.ReadAllText(WalletPath).Trim()) : 0; }
+			set { File.WriteAllText(WalletPath, value.ToString()); }
 		}
 
 		public static string getTdgaChannel()
@@ -89,27 +81,14 @@ namespace com.fangcun
 			Answer(400, null);
 		}
 
-		public static void FriendShare(int imageIndex)
-		{
-			Record("FriendShare " + imageIndex);
-			Answer(700, null);
-		}
+		public static void FriendShare(int imageIndex) => Share("FriendShare " + imageIndex);
+		public static void FriendShare(byte[] screenShot) => Share("FriendShare screenshot");
+		public static void WeiXinShare(int imageIndex) => Share("WeiXinShare " + imageIndex);
+		public static void WeiXinShare(byte[] screenShot) => Share("WeiXinShare screenshot");
 
-		public static void FriendShare(byte[] screenShot)
+		private static void Share(string call)
 		{
-			Record("FriendShare screenshot");
-			Answer(700, null);
-		}
-
-		public static void WeiXinShare(int imageIndex)
-		{
-			Record("WeiXinShare " + imageIndex);
-			Answer(700, null);
-		}
-
-		public static void WeiXinShare(byte[] screenShot)
-		{
-			Record("WeiXinShare screenshot");
+			Record(call);
 			Answer(700, null);
 		}
 
@@ -161,7 +140,7 @@ namespace com.fangcun
 
 		private static string WalletPath
 		{
-			get { return Path.Combine(Application.persistentDataPath ?? string.Empty, WALLET_FILE); }
+			get { return Path.Combine(Application.persistentDataPath, WALLET_FILE); }
 		}
 
 		private static JObject Settings
@@ -193,10 +172,7 @@ namespace com.fangcun
 
 		private static void Record(string call)
 		{
-			lock (Calls)
-			{
-				Calls.Add(call);
-			}
+			Calls.Add(call);
 		}
 
 		// UnitySendMessage(gameObject, callback, json) as the Java side does it; the sign-in takes a second, like the server's.

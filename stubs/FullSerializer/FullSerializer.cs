@@ -18,36 +18,21 @@ namespace FullSerializer
 		{
 			Token = token;
 		}
-
-		public override string ToString()
-		{
-			return fsJsonPrinter.CompressedJson(this);
-		}
 	}
 
+	// Success, or the failure's message.
 	public struct fsResult
 	{
 		private readonly string error;
 
-		private fsResult(string error)
+		internal fsResult(string error)
 		{
 			this.error = error;
 		}
 
-		public static readonly fsResult Success = new fsResult(null);
-
-		public static fsResult Fail(string message)
-		{
-			return new fsResult(message ?? "failure");
-		}
-
-		public bool Succeeded { get { return error == null; } }
-		public bool Failed { get { return error != null; } }
-		public string FormattedMessages { get { return error ?? string.Empty; } }
-
 		public fsResult AssertSuccess()
 		{
-			if (Failed) throw new Exception(error);
+			if (error != null) throw new Exception(error);
 			return this;
 		}
 	}
@@ -68,25 +53,24 @@ namespace FullSerializer
 			try
 			{
 				data = new fsData(instance == null ? JValue.CreateNull() : JToken.FromObject(instance, json));
-				return fsResult.Success;
+				return new fsResult(null);
 			}
 			catch (Exception e)
 			{
-				return fsResult.Fail("serializing " + storageType + ": " + e.Message);
+				return new fsResult("serializing " + storageType + ": " + e.Message);
 			}
 		}
 
 		public fsResult TryDeserialize(fsData data, Type storageType, ref object result)
 		{
-			if (data == null) return fsResult.Fail("no data to deserialize");
 			try
 			{
 				result = data.Token.ToObject(storageType, json);
-				return fsResult.Success;
+				return new fsResult(null);
 			}
 			catch (Exception e)
 			{
-				return fsResult.Fail("deserializing " + storageType + ": " + e.Message);
+				return new fsResult("deserializing " + storageType + ": " + e.Message);
 			}
 		}
 

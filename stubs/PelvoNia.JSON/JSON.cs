@@ -8,84 +8,33 @@ using Newtonsoft.Json.Linq;
 
 namespace PelvoNia.JSON
 {
-	public enum JSONValueType
-	{
-		String,
-		Number,
-		Object,
-		Array,
-		Boolean,
-		Null,
-	}
-
+	// A string, a number (double), a bool, a JSONObject, a JSONArray or null.
 	public class JSONValue
 	{
-		public JSONValueType Type { get; private set; }
-		public string Str { get; set; }
-		public double Number { get; set; }
-		public JSONObject Obj { get; set; }
-		public JSONArray Array { get; set; }
-		public bool Boolean { get; set; }
+		internal readonly object Value;
 
-		public JSONValue(JSONValueType type)
+		private JSONValue(object value)
 		{
-			Type = type;
+			Value = value;
 		}
 
-		public JSONValue(string str)
-		{
-			Type = str == null ? JSONValueType.Null : JSONValueType.String;
-			Str = str;
-		}
+		public JSONObject Obj => Value as JSONObject;
 
-		public JSONValue(double number)
-		{
-			Type = JSONValueType.Number;
-			Number = number;
-		}
-
-		public JSONValue(bool boolean)
-		{
-			Type = JSONValueType.Boolean;
-			Boolean = boolean;
-		}
-
-		public JSONValue(JSONObject obj)
-		{
-			Type = obj == null ? JSONValueType.Null : JSONValueType.Object;
-			Obj = obj;
-		}
-
-		public JSONValue(JSONArray array)
-		{
-			Type = array == null ? JSONValueType.Null : JSONValueType.Array;
-			Array = array;
-		}
-
-		public static implicit operator JSONValue(string str) { return new JSONValue(str); }
-		public static implicit operator JSONValue(double number) { return new JSONValue(number); }
-		public static implicit operator JSONValue(bool boolean) { return new JSONValue(boolean); }
-		public static implicit operator JSONValue(JSONObject obj) { return new JSONValue(obj); }
-		public static implicit operator JSONValue(JSONArray array) { return new JSONValue(array); }
-
-		public override string ToString()
-		{
-			return ToToken().ToString(Formatting.None);
-		}
+		public static implicit operator JSONValue(string str) => new JSONValue(str);
+		public static implicit operator JSONValue(double number) => new JSONValue(number);
+		public static implicit operator JSONValue(bool boolean) => new JSONValue(boolean);
+		public static implicit operator JSONValue(JSONObject obj) => new JSONValue(obj);
+		public static implicit operator JSONValue(JSONArray array) => new JSONValue(array);
 
 		internal JToken ToToken()
 		{
-			switch (Type)
+			switch (Value)
 			{
-				case JSONValueType.String: return new JValue(Str);
-				case JSONValueType.Number:
-					// Whole numbers print without a fraction, as "3" rather than "3.0".
-					if (Math.Floor(Number) == Number && Math.Abs(Number) < 9e15) return new JValue((long)Number);
-					return new JValue(Number);
-				case JSONValueType.Boolean: return new JValue(Boolean);
-				case JSONValueType.Object: return Obj.ToToken();
-				case JSONValueType.Array: return Array.ToToken();
-				default: return JValue.CreateNull();
+				case JSONObject obj: return obj.ToToken();
+				case JSONArray array: return array.ToToken();
+				// Whole numbers print without a fraction, as "3" rather than "3.0".
+				case double d when Math.Floor(d) == d && Math.Abs(d) < 9e15: return new JValue((long)d);
+				default: return new JValue(Value);
 			}
 		}
 
@@ -93,18 +42,19 @@ namespace PelvoNia.JSON
 		{
 			switch (token.Type)
 			{
-				case JTokenType.Object: return new JSONValue(JSONObject.FromToken((JObject)token));
-				case JTokenType.Array: return new JSONValue(JSONArray.FromToken((JArray)token));
+				case JTokenType.Object: return JSONObject.FromToken((JObject)token);
+				case JTokenType.Array: return JSONArray.FromToken((JArray)token);
 				case JTokenType.Integer:
-				case JTokenType.Float: return new JSONValue(token.Value<double>());
-				case JTokenType.Boolean: return new JSONValue(token.Value<bool>());
-				case JTokenType.String: return new JSONValue(token.Value<string>());
-				default: return new JSONValue(JSONValueType.Null);
+				case JTokenType.Float: return token.Value<double>();
+				case JTokenType.Boolean: return token.Value<bool>();
+				case JTokenType.String: return token.Value<string>();
+				default: return new JSONValue(null);
 			}
 		}
 	}
 
-	public class JSONObject : IEnumerable<KeyValuePair<string, JSONValue>>
+	// Enumerable only so that a collection initializer can fill it.
+	public class JSONObject : IEnumerable
 	{
 		private readonly Dictionary<string, JSONValue> values = new Dictionary<string, JSONValue>();
 
@@ -114,63 +64,15 @@ namespace PelvoNia.JSON
 			values[key] = value;
 		}
 
-		public JSONValue this[string key]
-		{
-			get { return GetValue(key); }
-			set { values[key] = value; }
-		}
+		public bool ContainsKey(string key) => values.ContainsKey(key);
 
-		public int Count { get { return values.Count; } }
-
-		public bool ContainsKey(string key)
-		{
-			return values.ContainsKey(key);
-		}
-
-		public void Remove(string key)
-		{
-			values.Remove(key);
-		}
-
-		public JSONValue GetValue(string key)
-		{
-			JSONValue value;
-			values.TryGetValue(key, out value);
-			return value;
-		}
-
-		// A missing key reads as null; a value of another type reads as its JSON text.
-		public string GetString(string key)
-		{
-			JSONValue value = GetValue(key);
-			if (value == null || value.Type == JSONValueType.Null) return null;
-			return value.Type == JSONValueType.String ? value.Str : value.ToString();
-		}
-
-		// A missing key or a value that is no number reads as NaN.
-		public double GetNumber(string key)
-		{
-			JSONValue value = GetValue(key);
-			return value != null && value.Type == JSONValueType.Number ? value.Number : double.NaN;
-		}
-
-		public bool GetBoolean(string key)
-		{
-			JSONValue value = GetValue(key);
-			return value != null && value.Type == JSONValueType.Boolean && value.Boolean;
-		}
-
-		public JSONObject GetObject(string key)
-		{
-			JSONValue value = GetValue(key);
-			return value != null && value.Type == JSONValueType.Object ? value.Obj : null;
-		}
-
-		public JSONArray GetArray(string key)
-		{
-			JSONValue value = GetValue(key);
-			return value != null && value.Type == JSONValueType.Array ? value.Array : null;
-		}
+		// A missing key, or a value of another kind, reads as null (NaN for a number, false for a bool).
+		private object Get(string key) => values.TryGetValue(key, out JSONValue value) ? value?.Value : null;
+		public string GetString(string key) => Get(key) as string;
+		public double GetNumber(string key) => Get(key) is double d ? d : double.NaN;
+		public bool GetBoolean(string key) => Get(key) is bool b && b;
+		public JSONObject GetObject(string key) => Get(key) as JSONObject;
+		public JSONArray GetArray(string key) => Get(key) as JSONArray;
 
 		// Null when the text is not a JSON object.
 		public static JSONObject Parse(string text)
@@ -192,10 +94,7 @@ namespace PelvoNia.JSON
 			}
 		}
 
-		public override string ToString()
-		{
-			return ToToken().ToString(Formatting.None);
-		}
+		public override string ToString() => ToToken().ToString(Formatting.None);
 
 		internal JObject ToToken()
 		{
@@ -217,15 +116,7 @@ namespace PelvoNia.JSON
 			return obj;
 		}
 
-		public IEnumerator<KeyValuePair<string, JSONValue>> GetEnumerator()
-		{
-			return values.GetEnumerator();
-		}
-
-		IEnumerator IEnumerable.GetEnumerator()
-		{
-			return GetEnumerator();
-		}
+		IEnumerator IEnumerable.GetEnumerator() => values.GetEnumerator();
 	}
 
 	public class JSONArray : IEnumerable<JSONValue>
@@ -235,19 +126,6 @@ namespace PelvoNia.JSON
 		public void Add(JSONValue value)
 		{
 			values.Add(value);
-		}
-
-		public JSONValue this[int index]
-		{
-			get { return values[index]; }
-			set { values[index] = value; }
-		}
-
-		public int Length { get { return values.Count; } }
-
-		public override string ToString()
-		{
-			return ToToken().ToString(Formatting.None);
 		}
 
 		internal JArray ToToken()
@@ -270,14 +148,7 @@ namespace PelvoNia.JSON
 			return array;
 		}
 
-		public IEnumerator<JSONValue> GetEnumerator()
-		{
-			return values.GetEnumerator();
-		}
-
-		IEnumerator IEnumerable.GetEnumerator()
-		{
-			return GetEnumerator();
-		}
+		public IEnumerator<JSONValue> GetEnumerator() => values.GetEnumerator();
+		IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 	}
 }

@@ -8,8 +8,7 @@ namespace UnityEngine
     // Orthographic; the screen is 1280x720 pixels and the camera's orthographicSize is half the view's height.
     public class Camera : Behaviour
     {
-        static Camera cached;
-        public bool orthographic { get; set; } = true;
+        const float Width = 1280, Height = 720;
         public float orthographicSize { get; set; } = 5;
         public int cullingMask { get; set; } = -1;
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
@@ -19,38 +18,32 @@ namespace UnityEngine
         {
             get
             {
-                if (cached != null && cached.go.activeInHierarchy && cached.CompareTag("MainCamera")) return cached;
-                Camera first = null;
-                foreach (Camera c in Player.FindAll(typeof(Camera), false))
-                {
-                    if (c.CompareTag("MainCamera")) return cached = c;
-                    first ??= c;
-                }
-                if (first != null) return first;
+                var cameras = Player.FindAll(typeof(Camera), false);
+                if (cameras.Count > 0) return (Camera)(cameras.Find(c => ((Camera)c).CompareTag("MainCamera")) ?? cameras[0]);
                 var g = Player.Placeholder("Main Camera", null);
                 g.tag = "MainCamera";
-                return cached = g.AddComponent<Camera>();
+                return g.AddComponent<Camera>();
             }
         }
 
-        float Unit => 2 * orthographicSize / Screen.height;
+        float Unit => 2 * orthographicSize / Height;
 
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
             Vector3 c = transform.position;
-            return new Vector3(c.x + (p.x - Screen.width / 2f) * Unit, c.y + (p.y - Screen.height / 2f) * Unit, c.z + p.z);
+            return new Vector3(c.x + (p.x - Width / 2) * Unit, c.y + (p.y - Height / 2) * Unit, c.z + p.z);
         }
 
-        public Vector3 WorldToScreenPoint(Vector3 p)
+        internal Vector3 WorldToScreenPoint(Vector3 p)
         {
             Vector3 c = transform.position;
-            return new Vector3((p.x - c.x) / Unit + Screen.width / 2f, (p.y - c.y) / Unit + Screen.height / 2f, p.z - c.z);
+            return new Vector3((p.x - c.x) / Unit + Width / 2, (p.y - c.y) / Unit + Height / 2, p.z - c.z);
         }
 
         public Vector3 WorldToViewportPoint(Vector3 p)
         {
             Vector3 s = WorldToScreenPoint(p);
-            return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z);
+            return new Vector3(s.x / Width, s.y / Height, s.z);
         }
     }
 
@@ -74,11 +67,12 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        Dictionary<string, Color> colors = new Dictionary<string, Color>();
         public Texture mainTexture { get; set; }
 
-        public void SetColor(string n, Color c) => colors[n] = c;
-        public Color GetColor(string n) => colors.TryGetValue(n, out var c) ? c : Color.white;
+        // No pixels here: nothing to tint.
+        public void SetColor(string n, Color c)
+        {
+        }
     }
 
     public class Texture : Object
@@ -172,14 +166,13 @@ namespace UnityEngine
     public class Collision2D
     {
         readonly GameObject other;
-        readonly Vector2 relative;
 
         internal Collision2D(GameObject self, GameObject other)
         {
             this.other = other;
             Vector2 a = Attached(self)?.velocity ?? Vector2.zero;
             Vector2 b = Attached(other)?.velocity ?? Vector2.zero;
-            relative = new Vector2(b.x - a.x, b.y - a.y);
+            relativeVelocity = new Vector2(b.x - a.x, b.y - a.y);
         }
 
         // The body a collider moves with: its own, else the nearest parent's (a wheel moves with its car).
@@ -192,30 +185,28 @@ namespace UnityEngine
 
         public Transform transform => other.transform;
         public GameObject gameObject => other;
-        public Collider2D collider => other.GetComponent<Collider2D>();
-        public Vector2 relativeVelocity => relative;
+        public Vector2 relativeVelocity { get; }
     }
 
     public struct RaycastHit2D
     {
-        internal RaycastHit2D(Collider2D c, Vector2 p, float d, float max)
+        internal readonly float distance;
+
+        internal RaycastHit2D(Collider2D c, Vector2 p, float d)
         {
             collider = c;
             point = p;
             distance = d;
-            fraction = float.IsInfinity(max) || max == 0 ? 0 : d / max;
         }
 
         public Vector2 point { get; }
         public Collider2D collider { get; }
-        public float distance { get; }
-        public float fraction { get; }
         public Transform transform => collider?.transform;
     }
 
     public static class Physics2D
     {
-        public const int DefaultRaycastLayers = ~(1 << 2);
+        const int DefaultRaycastLayers = ~(1 << 2); // all but "Ignore Raycast"
         public static Vector2 gravity { get; set; } = new Vector2(0, -9.81f);
 
         public static RaycastHit2D Raycast(Vector2 o, Vector2 d) => Raycast(o, d, float.PositiveInfinity, DefaultRaycastLayers);
@@ -236,7 +227,7 @@ namespace UnityEngine
             {
                 if (c.destroyed || !c.enabled || !c.gameObject.activeInHierarchy || (mask & (1 << c.gameObject.layer)) == 0) continue;
                 float t = c.Hit(o, dir);
-                if (t >= 0 && t <= dist) hits.Add(new RaycastHit2D(c, new Vector2(o.x + dir.x * t, o.y + dir.y * t), t, dist));
+                if (t >= 0 && t <= dist) hits.Add(new RaycastHit2D(c, new Vector2(o.x + dir.x * t, o.y + dir.y * t), t));
             }
             hits.Sort((a, b) => a.distance.CompareTo(b.distance));
             return hits;
@@ -260,8 +251,6 @@ namespace UnityEngine
     public struct JointSuspension2D
     {
         public float angle { get; set; }
-        public float dampingRatio { get; set; }
-        public float frequency { get; set; }
     }
 
     public class Joint2D : Behaviour
@@ -275,46 +264,40 @@ namespace UnityEngine
 
     public class WheelJoint2D : AnchoredJoint2D
     {
-        public JointSuspension2D suspension { get; set; } = new JointSuspension2D { angle = 90, dampingRatio = 0.7f, frequency = 2 };
+        public JointSuspension2D suspension { get; set; }
     }
 
     public class AnimationState
     {
-        public string name { get; set; }
         public float weight { get; set; }
         public float speed { get; set; } = 1;
         public float time { get; set; }
-        public float length { get; set; }
+        public float length { get; }
         public bool enabled { get; set; }
     }
 
-    // No clips here: enumerates the states it was given (none for a blank one).
+    // No clips here: it has no states to enumerate.
     public class Animation : Behaviour, IEnumerable
     {
-        List<AnimationState> states = new List<AnimationState>();
-        public IEnumerator GetEnumerator() => states.ToArray().GetEnumerator();
+        public IEnumerator GetEnumerator() => Array.Empty<AnimationState>().GetEnumerator();
     }
 
-    // No state machines here: remembers what it was told to play.
+    // No state machines here: a state played from a point stays at that point.
     public class Animator : Behaviour
     {
         float normalized;
-        public string lastPlayed { get; private set; }
 
         public void SetTrigger(string n)
         {
-            lastPlayed = n;
         }
 
         public void Play(string n)
         {
-            lastPlayed = n;
             normalized = 0;
         }
 
         public void Play(int hash, int layer, float t)
         {
-            lastPlayed = hash.ToString();
             normalized = t;
         }
 
@@ -331,18 +314,15 @@ namespace UnityEngine
         public float normalizedTime { get; }
     }
 
+    // No pixels here: nothing to emit.
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-
         public void Play()
         {
-            isPlaying = true;
         }
 
         public void Play(bool c)
         {
-            isPlaying = true;
         }
     }
 }

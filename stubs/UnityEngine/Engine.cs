@@ -73,13 +73,12 @@ namespace UnityEngine
         {
             if (t == typeof(Collider2D)) return typeof(BoxCollider2D);
             if (t == typeof(Renderer)) return typeof(SpriteRenderer);
-            if (t == typeof(Joint2D) || t == typeof(AnchoredJoint2D)) return typeof(WheelJoint2D);
             bool ok = typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters &&
                       t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour);
             return ok ? t : null;
         }
 
-        // Inspector fields (public or [SerializeField]) left unset get blank placeholders, as a scene would fill them.
+        // Inspector (public) fields left unset get blank placeholders, as a scene would fill them.
         static void Fill(Component c)
         {
             if (fillDepth >= 4) return;
@@ -88,7 +87,7 @@ namespace UnityEngine
             {
                 for (var t = c.GetType(); t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
                     foreach (var f in t.GetFields(Fields))
-                        if (Serialized(f) && f.GetValue(c) == null && Blank(f.FieldType, f.Name, c.go) is object v)
+                        if (f.IsPublic && !f.IsInitOnly && f.GetValue(c) == null && Blank(f.FieldType, f.Name, c.go) is object v)
                             f.SetValue(c, v);
             }
             finally
@@ -96,9 +95,6 @@ namespace UnityEngine
                 fillDepth--;
             }
         }
-
-        static bool Serialized(FieldInfo f) => !f.IsStatic && !f.IsInitOnly && !f.IsLiteral && !f.IsDefined(typeof(NonSerializedAttribute)) &&
-                                               (f.IsPublic || f.IsDefined(typeof(SerializeField), true));
 
         static object Blank(Type ft, string name, GameObject owner)
         {
@@ -116,12 +112,8 @@ namespace UnityEngine
             return ft == typeof(string) ? "" : null;
         }
 
-        static GameObject Child(GameObject owner, string name)
-        {
-            foreach (var k in owner.tr.kids)
-                if (k.go.name == name) return k.go;
-            return Placeholder(name, owner.tr);
-        }
+        static GameObject Child(GameObject owner, string name) =>
+            owner.tr.kids.FirstOrDefault(k => k.go.name == name)?.go ?? Placeholder(name, owner.tr);
 
         internal static GameObject Placeholder(string name, Transform parent)
         {
@@ -194,14 +186,7 @@ namespace UnityEngine
         {
             try
             {
-                var ps = m.GetParameters();
-                object[] args = null;
-                if (ps.Length == 1)
-                {
-                    var pt = ps[0].ParameterType;
-                    args = new[] { arg == null || pt.IsInstanceOfType(arg) ? arg : Convert.ChangeType(arg, pt, System.Globalization.CultureInfo.InvariantCulture) };
-                }
-                return m.Invoke(c, args);
+                return m.Invoke(c, m.GetParameters().Length == 1 ? new[] { arg } : null);
             }
             catch (Exception e)
             {
@@ -245,10 +230,8 @@ namespace UnityEngine
             foreach (var g in Walk(null))
             {
                 if (!g.activeInHierarchy) continue;
-                if (t.IsInstanceOfType(g)) list.Add(g);
-                else
-                    foreach (var c in g.comps)
-                        if (!c.destroyed && t.IsInstanceOfType(c)) list.Add(c);
+                foreach (var c in g.comps)
+                    if (!c.destroyed && t.IsInstanceOfType(c)) list.Add(c);
                 if (first && list.Count > 0) break;
             }
             return list;
@@ -313,14 +296,7 @@ namespace UnityEngine
         internal static Object Clone(Object original, Vector3? pos, Quaternion? rot)
         {
             if (original is null) throw new ArgumentException("The Object you want to instantiate is null.");
-            var src = original as GameObject ?? (original as Component)?.go;
-            if (src == null)
-            {
-                var o = original.CloneRaw();
-                o.destroyed = false;
-                o.name = original.name + "(Clone)";
-                return o;
-            }
+            var src = original as GameObject ?? ((Component)original).go;
             var map = new Dictionary<Object, Object>();
             GameObject copy;
             suspended++;
@@ -361,7 +337,7 @@ namespace UnityEngine
             return g;
         }
 
-        // Scripts: their serialized fields (public or [SerializeField]); engine components: all their data.
+        // Scripts: their public fields; engine components: all their data.
         // References into the copied hierarchy are pointed at the copies.
         static void CopyFields(Component a, Component b, Dictionary<Object, Object> map)
         {
@@ -370,7 +346,7 @@ namespace UnityEngine
             {
                 bool engine = t.Assembly == typeof(Object).Assembly;
                 foreach (var f in t.GetFields(Fields))
-                    if (!f.IsInitOnly && (engine || Serialized(f))) f.SetValue(b, Remap(f.GetValue(a), map));
+                    if (!f.IsInitOnly && (engine || f.IsPublic)) f.SetValue(b, Remap(f.GetValue(a), map));
             }
         }
 
@@ -406,22 +382,22 @@ namespace UnityEngine
             {
                 var list = doomed.ToArray();
                 doomed.Clear();
-                foreach (var o in list) Kill(o, true);
+                foreach (var o in list) Kill(o);
             }
         }
 
-        static void Kill(Object o, bool notify)
+        static void Kill(Object o)
         {
             if (o.destroyed) return;
             if (o is GameObject g)
             {
-                KillTree(g, notify);
+                KillTree(g, true);
                 if (g.tr.par != null) g.tr.par.kids.Remove(g.tr);
                 else roots.Remove(g);
             }
             else if (o is Component c)
             {
-                KillComp(c, notify);
+                KillComp(c, true);
                 c.go.comps.Remove(c);
             }
             else o.destroyed = true;
@@ -454,12 +430,9 @@ namespace UnityEngine
             internal MonoBehaviour owner;
             internal IEnumerator e;
             internal string name;
-            internal readonly Coroutine handle = new Coroutine();
             internal int frame;
             internal double at = -1;
-            internal bool eof;
-            internal Coroutine waitFor;
-            internal AsyncOperation op;
+            internal bool eof, done;
         }
 
         static readonly List<Routine> routines = new List<Routine>();
@@ -475,7 +448,7 @@ namespace UnityEngine
             var r = new Routine { owner = mb, e = e, name = name };
             routines.Add(r);
             Advance(r);
-            return r.handle;
+            return new Coroutine();
         }
 
         static void Advance(Routine r)
@@ -485,7 +458,7 @@ namespace UnityEngine
             {
                 if (!r.e.MoveNext())
                 {
-                    r.handle.done = true;
+                    r.done = true;
                     return;
                 }
                 y = r.e.Current;
@@ -494,14 +467,12 @@ namespace UnityEngine
             {
                 string n = r.e.GetType().Name;
                 Report(ex, r.owner, r.name ?? (n.StartsWith("<") ? n.Substring(1, Math.Max(0, n.IndexOf('>') - 1)) : n));
-                r.handle.done = true;
+                r.done = true;
                 return;
             }
             r.frame = frame + 1;
             r.at = -1;
             r.eof = false;
-            r.waitFor = y as Coroutine;
-            r.op = y as AsyncOperation;
             if (y is WaitForSeconds w) r.at = time + w.seconds;
             else if (y is WaitForEndOfFrame)
             {
@@ -514,17 +485,16 @@ namespace UnityEngine
         {
             foreach (var r in routines.ToArray())
             {
-                if (r.handle.done || r.eof != eofPhase || frame < r.frame || (r.at >= 0 && time < r.at - 1e-6)) continue;
-                if ((r.waitFor != null && !r.waitFor.done) || (r.op != null && !r.op.isDone)) continue;
+                if (r.done || r.eof != eofPhase || frame < r.frame || (r.at >= 0 && time < r.at - 1e-6)) continue;
                 Advance(r);
             }
-            routines.RemoveAll(r => r.handle.done);
+            routines.RemoveAll(r => r.done);
         }
 
         internal static void StopRoutines(MonoBehaviour mb, Predicate<Routine> which)
         {
             foreach (var r in routines)
-                if (ReferenceEquals(r.owner, mb) && (which == null || which(r))) r.handle.done = true;
+                if (ReferenceEquals(r.owner, mb) && (which == null || which(r))) r.done = true;
         }
 
         // ---- Invoke (scaled time) ----
@@ -585,12 +555,10 @@ namespace UnityEngine
         {
             while (pendingScene != null || (pendingAsync != null && pendingAsync.allowSceneActivation))
             {
-                var op = pendingScene == null ? pendingAsync : null;
-                string n = pendingScene ?? op.scene;
-                pendingScene = null;
-                if (op != null) pendingAsync = null;
+                string n = pendingScene ?? pendingAsync.scene;
+                if (pendingScene != null) pendingScene = null;
+                else pendingAsync = null;
                 DoLoad(n);
-                if (op != null) op.isDone = true;
             }
         }
 
@@ -599,7 +567,7 @@ namespace UnityEngine
             loading = true;
             FlushDestroys();
             foreach (var r in roots.ToArray())
-                if (!r.keep) Kill(r, true);
+                if (!r.keep) Kill(r);
             FlushDestroys();
             scene = n;
             if (!scenes.TryGetValue(n, out var build)) Note("no builder registered for scene " + n);
@@ -612,7 +580,7 @@ namespace UnityEngine
                 }
                 catch (Exception e)
                 {
-                    Report(e is TargetInvocationException t ? t.InnerException : e, null, "scene " + n);
+                    Report(e, null, "scene " + n);
                 }
                 finally
                 {

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -17,7 +18,6 @@ namespace UnityEngine
         public static Vector2 zero => new Vector2(0, 0);
         public static Vector2 up => new Vector2(0, 1);
         public static Vector2 right => new Vector2(1, 0);
-        public float sqrMagnitude => x * x + y * y;
         public float magnitude => (float)Math.Sqrt(x * x + y * y);
         public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? new Vector2(x / m, y / m) : zero; } }
 
@@ -238,11 +238,8 @@ namespace UnityEngine
             extents = size * 0.5f;
         }
 
-        public Vector3 size => extents * 2;
         public Vector3 min => center - extents;
         public Vector3 max => center + extents;
-        public bool Contains(Vector3 p) =>
-            Math.Abs(p.x - center.x) <= extents.x && Math.Abs(p.y - center.y) <= extents.y;
     }
 
     public struct LayerMask
@@ -260,8 +257,6 @@ namespace UnityEngine
             names.Add(n);
             return names.Count - 1;
         }
-
-        public static string LayerToName(int layer) => layer >= 0 && layer < names.Count ? names[layer] : "";
 
         public static int GetMask(params string[] n)
         {
@@ -281,13 +276,7 @@ namespace UnityEngine
         public const float Rad2Deg = 57.29578f;
         public const float Deg2Rad = 0.017453292f;
         public static float Abs(float f) => Math.Abs(f);
-        public static int Min(params int[] v)
-        {
-            if (v.Length == 0) return 0;
-            int m = v[0];
-            foreach (int i in v) m = Math.Min(m, i);
-            return m;
-        }
+        public static int Min(params int[] v) => v.Length == 0 ? 0 : v.Min();
 
         public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
         public static float Clamp01(float v) => Clamp(v, 0, 1);
@@ -315,8 +304,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random rng = new System.Random();
-        public static int seed { set => rng = new System.Random(value); }
+        static readonly System.Random rng = new System.Random();
 
         // Max exclusive, like Unity's int overload.
         public static int Range(int a, int b) => b <= a ? a : rng.Next(a, b);

@@ -2,7 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -26,10 +26,7 @@ namespace UnityEngine
         public static bool operator ==(Object a, Object b) => Dead(a) ? Dead(b) : !Dead(b) && ReferenceEquals(a, b);
         public static bool operator !=(Object a, Object b) => !(a == b);
         public static implicit operator bool (Object o) => !Dead(o);
-        public override bool Equals(object o) => ReferenceEquals(this, o);
-        public override int GetHashCode() => RuntimeHelpers.GetHashCode(this);
         public override string ToString() => name + " (" + GetType().FullName + ")";
-        internal Object CloneRaw() => (Object)MemberwiseClone();
 
         public static Object Instantiate(Object original) => Player.Clone(original, null, null);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Player.Clone(original, position, rotation);
@@ -45,11 +42,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>()
             where T : Object => (T)FindObjectOfType(typeof(T));
-        public static Object FindObjectOfType(Type t)
-        {
-            foreach (var o in Player.FindAll(t, true)) return o;
-            return null;
-        }
+        public static Object FindObjectOfType(Type t) => Player.FindAll(t, true).FirstOrDefault();
 
         public static T[] FindObjectsOfType<T>()
             where T : Object => Player.FindAll(typeof(T), false).ConvertAll(o => (T)o).ToArray();
@@ -59,7 +52,6 @@ namespace UnityEngine
     public class Component : Object
     {
         internal GameObject go;
-        internal bool awoken, started, on; // on: OnEnable sent and no OnDisable since
 
         public Transform transform => go?.tr;
         public GameObject gameObject => go;
@@ -100,6 +92,8 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
+        internal bool awoken, started, on; // on: OnEnable sent and no OnDisable since
+
         public Coroutine StartCoroutine(IEnumerator routine) => Player.StartRoutine(this, routine, null);
         public Coroutine StartCoroutine(string methodName, object value)
         {
@@ -128,7 +122,7 @@ namespace UnityEngine
         internal Transform tr;
         internal readonly List<Component> comps = new List<Component>();
         internal bool self = true;    // activeSelf
-        internal bool inScene = true; // false for prefabs (Resources.Load), which never run
+        internal bool inScene;        // false for prefabs (Resources.Load), which never run
         internal bool placeholder;    // stands in for scene or prefab content: lenient GetComponent/FindChild
         internal bool keep;           // DontDestroyOnLoad
         string _tag = "Untagged";
@@ -156,7 +150,6 @@ namespace UnityEngine
         public int layer { get; set; }
         public bool activeSelf => self;
         public bool activeInHierarchy => self && !destroyed && (tr.par == null ? inScene : tr.par.go.activeInHierarchy);
-        public bool active { get => activeInHierarchy; set => SetActive(value); }
 
         public void SetActive(bool v)
         {
@@ -188,20 +181,9 @@ namespace UnityEngine
         }
 
         public static GameObject Find(string name) => Player.Find(name, true);
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (var g in Player.Walk(null))
-                if (g.activeInHierarchy && g.CompareTag(tag)) return g;
-            return null;
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            var list = new List<GameObject>();
-            foreach (var g in Player.Walk(null))
-                if (g.activeInHierarchy && g.CompareTag(tag)) list.Add(g);
-            return list.ToArray();
-        }
+        public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
+        public static GameObject[] FindGameObjectsWithTag(string tag) =>
+            Player.Walk(null).Where(g => g.activeInHierarchy && g.CompareTag(tag)).ToArray();
 
         public Collider2D collider2D => GetComponent<Collider2D>();
         public Renderer renderer => GetComponent<Renderer>();
@@ -221,7 +203,6 @@ namespace UnityEngine
 
         public Vector3 localPosition { get => lpos; set => lpos = value; }
         public Vector3 localScale { get => lscale; set => lscale = value; }
-        public Quaternion localRotation { get => lrot; set => lrot = Fix(value); }
         public Vector3 position
         {
             get => par == null ? lpos : par.TransformPoint(lpos);
@@ -272,7 +253,6 @@ namespace UnityEngine
         }
 
         public Transform FindChild(string n) => Player.FindChild(this, n);
-        public Transform Find(string n) => FindChild(n);
 
         public Transform GetChild(int i)
         {
@@ -282,7 +262,6 @@ namespace UnityEngine
         }
 
         public void Translate(Vector3 v) => position = position + rotation * v;
-        public Vector3 TransformDirection(Vector3 d) => rotation * d;
         public Vector3 InverseTransformDirection(Vector3 p) => Quaternion.Inverse(rotation) * p;
 
         public Vector3 TransformPoint(Vector3 p)

@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public static partial class Player
     {
-        public const float FrameTime = 1f / 30; // one frame of game time at timeScale 1
+        internal const float FrameTime = 1f / 30; // one frame of game time at timeScale 1
 
         public static TextWriter Log = Console.Out;        // Debug.Log and engine notes; null silences them
         public static TextWriter ErrorLog = Console.Error; // exceptions thrown by game code; null silences them
@@ -16,11 +16,10 @@ namespace UnityEngine
         public static readonly List<string> Exceptions = new List<string>(); // every exception line since Reset
         public static readonly List<string> OpenedUrls = new List<string>();  // Application.OpenURL calls since Reset
         public static bool QuitRequested { get; internal set; }                // Application.Quit was called
-        public static int FrameCount => frame;
 
         internal static int frame;
         internal static double time, unscaledTime; // accumulated in double so fixed steps add up exactly enough
-        internal static float deltaTime = FrameTime, unscaledDelta = FrameTime, timeScale = 1;
+        internal static float deltaTime = FrameTime, timeScale = 1;
         static bool inFrame, inEof;
         static readonly List<(string obj, string method, object value, double at)> mail = new List<(string, string, object, double)>();
         static readonly List<(GameObject g, int kind)> pointer = new List<(GameObject, int)>(); // 0 tap, 1 press, 2 release
@@ -31,8 +30,8 @@ namespace UnityEngine
             scenes[name] = build;
         }
 
-        // Called by a scene builder: a root object of the scene with these components; inspector fields
-        // (public or [SerializeField], of Unity object types) left unset are filled with blank placeholders.
+        // Called by a scene builder: a root object of the scene with these components; their inspector (public)
+        // fields left unset are filled with blank placeholders.
         public static GameObject Place(string name, params Type[] components)
         {
             GameObject g;
@@ -70,7 +69,6 @@ namespace UnityEngine
             try
             {
                 frame++;
-                unscaledDelta = FrameTime;
                 unscaledTime += FrameTime;
                 deltaTime = FrameTime * timeScale;
                 time += deltaTime;
@@ -130,7 +128,7 @@ namespace UnityEngine
             pointer.Clear();
             frame = suspended = fillDepth = 0;
             time = unscaledTime = 0;
-            deltaTime = unscaledDelta = FrameTime;
+            deltaTime = FrameTime;
             timeScale = 1;
             inFrame = inEof = loading = false;
             scene = "";
@@ -155,7 +153,7 @@ namespace UnityEngine
 
         // Physics events between two objects, sent at once to the scripts of both:
         // OnTrigger{phase}2D(the other's Collider2D) / OnCollision{phase}2D(Collision2D); phase Enter, Stay or Exit.
-        public static void Trigger(GameObject a, GameObject b, string phase = "Enter")
+        public static void Trigger(GameObject a, GameObject b, string phase)
         {
             var ca = a.GetComponent<Collider2D>();
             var cb = b.GetComponent<Collider2D>();
@@ -163,21 +161,14 @@ namespace UnityEngine
             SendAll(b, "OnTrigger" + phase + "2D", ca);
         }
 
-        public static void Collide(GameObject a, GameObject b, string phase = "Enter")
+        public static void Collide(GameObject a, GameObject b, string phase)
         {
             SendAll(a, "OnCollision" + phase + "2D", new Collision2D(a, b));
             SendAll(b, "OnCollision" + phase + "2D", new Collision2D(b, a));
         }
 
         // The active object with that name (or "a/b" path), else the first active one with that tag.
-        public static GameObject Lookup(string nameOrTag)
-        {
-            var g = Find(nameOrTag, false);
-            if (g != null) return g;
-            foreach (var o in Walk(null))
-                if (o.activeInHierarchy && o.CompareTag(nameOrTag)) return o;
-            return null;
-        }
+        public static GameObject Lookup(string nameOrTag) => Find(nameOrTag, false) ?? GameObject.FindGameObjectWithTag(nameOrTag);
 
         // Every object of the scene (and DontDestroyOnLoad ones), depth first, inactive ones too.
         public static List<GameObject> Objects() => Walk(null);
@@ -188,8 +179,6 @@ namespace UnityEngine
             for (var t = g.tr.par; t != null; t = t.par) p = t.go.name + "/" + p;
             return p;
         }
-
-        public static bool IsPlaceholder(GameObject g) => g.placeholder;
 
         static void DeliverMail()
         {
@@ -217,10 +206,8 @@ namespace UnityEngine
                     continue;
                 }
                 // The screen point where the camera that draws the object's layer shows it.
-                Camera cam = null;
-                foreach (Camera c in FindAll(typeof(Camera), false))
-                    if (cam == null && (c.cullingMask & (1 << g.layer)) != 0) cam = c;
-                Vector3 at = (cam ?? Camera.main).WorldToScreenPoint(g.tr.position);
+                var cam = (Camera)FindAll(typeof(Camera), false).Find(c => (((Camera)c).cullingMask & (1 << g.layer)) != 0) ?? Camera.main;
+                Vector3 at = cam.WorldToScreenPoint(g.tr.position);
                 Input.Pointer(g, at, kind);
                 if (kind < 2) SendAll(g, "OnMouseDown");
                 if (kind == 0) SendAll(g, "OnMouseUpAsButton");

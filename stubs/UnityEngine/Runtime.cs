@@ -13,7 +13,6 @@ namespace UnityEngine
 
     public sealed class Coroutine : YieldInstruction
     {
-        internal bool done;
         internal Coroutine()
         {
         }
@@ -36,8 +35,6 @@ namespace UnityEngine
     {
         internal string scene;
         public bool allowSceneActivation { get; set; } = true;
-        public bool isDone { get; internal set; }
-        public float progress => isDone ? 1f : 0.9f;
     }
 
     public static class Time
@@ -45,17 +42,15 @@ namespace UnityEngine
         public static float deltaTime => Player.deltaTime;
         public static float time => (float)Player.time;
         public static float timeScale { get => Player.timeScale; set => Player.timeScale = Math.Max(0, value); }
-        public static float unscaledDeltaTime => Player.unscaledDelta;
+        public static float unscaledDeltaTime => Player.FrameTime;
         public static float unscaledTime => (float)Player.unscaledTime;
         public static float realtimeSinceStartup => (float)Player.unscaledTime;
-        public static int frameCount => Player.frame;
     }
 
     public static class Debug
     {
         public static void Log(object m) => Player.Log?.WriteLine(m);
         public static void LogWarning(object m) => Player.Log?.WriteLine("warning: " + m);
-        public static void LogError(object m) => Player.Log?.WriteLine("error: " + m);
 
         public static void DrawRay(Vector3 s, Vector3 d, Color c)
         {
@@ -66,13 +61,11 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         static Dictionary<string, string> prefs;
-        static string file;
+        static string FilePath => Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
 
         static Dictionary<string, string> Prefs()
         {
-            if (prefs != null) return prefs;
-            file = Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
-            prefs = File.Exists(file) ? JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(file)) : null;
+            if (prefs == null && File.Exists(FilePath)) prefs = JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(FilePath));
             return prefs ??= new Dictionary<string, string>();
         }
 
@@ -87,10 +80,7 @@ namespace UnityEngine
         public static string GetString(string k) => GetString(k, "");
         public static string GetString(string k, string d) => Prefs().TryGetValue(k, out var v) ? v : d;
 
-        public static void Save()
-        {
-            File.WriteAllText(file ?? Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"), JsonConvert.SerializeObject(Prefs()));
-        }
+        public static void Save() => File.WriteAllText(FilePath, JsonConvert.SerializeObject(Prefs()));
     }
 
     public static class Resources
@@ -145,8 +135,6 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width => 1280;
-        public static int height => 720;
         public static ScreenOrientation orientation { get; set; }
         public static bool autorotateToPortrait { get; set; }
         public static bool autorotateToPortraitUpsideDown { get; set; }
@@ -159,27 +147,23 @@ namespace UnityEngine
         Began,
         Moved,
         Stationary,
-        Ended,
-        Canceled
+        Ended
     }
 
     public struct Touch
     {
-        internal Touch(int id, Vector2 p, TouchPhase ph)
+        internal Touch(Vector2 p, TouchPhase ph)
         {
-            fingerId = id;
             position = p;
             phase = ph;
         }
 
-        public int fingerId { get; }
         public Vector2 position { get; }
         public TouchPhase phase { get; }
     }
 
     public enum KeyCode
     {
-        None = 0,
         Escape = 27
     }
 
@@ -211,7 +195,7 @@ namespace UnityEngine
             mouseDown = false;
             held.RemoveAll(h => h.owner == null || h.t.phase == TouchPhase.Ended);
             for (int i = 0; i < held.Count; i++)
-                if (held[i].t.phase == TouchPhase.Began) held[i] = (held[i].owner, new Touch(held[i].t.fingerId, held[i].t.position, TouchPhase.Stationary));
+                if (held[i].t.phase == TouchPhase.Began) held[i] = (held[i].owner, new Touch(held[i].t.position, TouchPhase.Stationary));
         }
 
         // kind 0 tap (a touch for this frame only), 1 press (held until released), 2 release.
@@ -221,13 +205,11 @@ namespace UnityEngine
             if (kind == 2)
             {
                 int i = held.FindIndex(h => ReferenceEquals(h.owner, g));
-                if (i >= 0) held[i] = (g, new Touch(held[i].t.fingerId, at, TouchPhase.Ended));
+                if (i >= 0) held[i] = (g, new Touch(at, TouchPhase.Ended));
                 return;
             }
             mouseDown = true;
-            int id = 0;
-            while (held.Exists(h => h.t.fingerId == id)) id++;
-            held.Add((kind == 0 ? null : g, new Touch(id, at, TouchPhase.Began)));
+            held.Add((kind == 0 ? null : g, new Touch(at, TouchPhase.Began)));
         }
 
         internal static void Clear()
@@ -257,11 +239,6 @@ namespace UnityEngine
     }
 
     [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute
-    {
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
     public class PropertyAttribute : Attribute
     {
     }
@@ -275,10 +252,6 @@ namespace UnityEngine
 
     public sealed class SpaceAttribute : PropertyAttribute
     {
-        public SpaceAttribute()
-        {
-        }
-
         public SpaceAttribute(float h)
         {
         }

@@ -1,5 +1,4 @@
 using System.Linq;
-using com.fangcun;
 using UnityEngine;
 using Xunit;
 
@@ -39,21 +38,6 @@ public class MenuAchievementJobTests : MenuJobTest
 		Reclaim reclaim = Assert.Single(PlayerProgression.Reclaims);
 		Assert.Equal((Enums.Achievement.FrontFlip, 1), (reclaim.AchievementType, reclaim.Level));
 		Assert.Null(Find("reclaim_button"));
-		AssertNoErrors();
-	}
-
-	[Fact]
-	public void M29_TheFirstPaymentUnlocksAnAchievementWithANotice()
-	{
-		StartVeteran();
-		Tap("shop_button");
-		FCUnityBridge.ApproveNextPayment();
-		Tap("gems_60", 2);
-		Assert.Equal(1, PlayerProgression.Stats.ChargeCount);
-		Assert.True(UI.notificationBox.gameObject.activeSelf);
-		Assert.Equal("UI.AchievementUnlocked", UI.notificationBox.transform.FindChild("Text").GetComponent<TextMesh>().text);
-		Player.Run(3);
-		Assert.False(UI.notificationBox.gameObject.activeSelf);
 		AssertNoErrors();
 	}
 

@@ -32,7 +32,7 @@ public class SdkTests : GameTest
 	}
 
 	[Fact]
-	public void ApprovedPaymentAddsTheGemsAndSaves()
+	public void ApprovedPaymentAddsTheGemsSavesAndUnlocksAnAchievement()
 	{
 		StartVeteran();
 		int gems = PlayerProgression.PremiumCredits;
@@ -42,5 +42,13 @@ public class SdkTests : GameTest
 		Assert.Equal(gems + 60, PlayerProgression.PremiumCredits);
 		Assert.True(PlayerProgression.Paid);
 		Assert.Contains("\"Paid\":true", SaveFile);
+		// The first payment unlocks an achievement, with a notice that hides again.
+		Assert.Equal(1, PlayerProgression.Stats.ChargeCount);
+		UIManagerMenu ui = UIManagerMenu.instance;
+		Assert.Equal("UI.AchievementUnlocked", ui.notificationBox.transform.FindChild("Text").GetComponent<TextMesh>().text);
+		Assert.True(ui.notificationBox.gameObject.activeSelf);
+		Player.Run(3);
+		Assert.False(ui.notificationBox.gameObject.activeSelf);
+		AssertNoErrors();
 	}
 }

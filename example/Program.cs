@@ -62,7 +62,7 @@ public static class Program
                     Console.Error.WriteLine("no active object " + rest + ": a placeholder button tagged " + rest);
                     hit = Player.Place(rest, Application.loadedLevelName == "GameScene" ? typeof(InGameButton) : typeof(Button));
                     hit.tag = rest;
-                    hit.transform.parent = GameObject.Find("Buttons").transform;
+                    hit.transform.parent = (Player.Lookup("Buttons") ?? Player.Place("Buttons")).transform;
                 }
                 // (GetComponent on a placeholder would add an InGameButton to a menu button: look for one it has.)
                 if (parameter is int n && Array.Find(hit.GetComponentsInChildren<InGameButton>(), b => b.gameObject == hit) is InGameButton inGame) inGame.Parameter = n;
@@ -74,6 +74,12 @@ public static class Program
                 if (g == null) Console.Error.WriteLine("no active object " + rest);
                 else if (cmd == "press") Player.Press(g);
                 else Player.Release(g);
+                break;
+            case "drag" when w.Count > 3 && float.TryParse(w[^2], NumberStyles.Float, CultureInfo.InvariantCulture, out float dx)
+                                && float.TryParse(w[^1], NumberStyles.Float, CultureInfo.InvariantCulture, out float dy):
+                var swiped = Player.Lookup(string.Join(" ", w.Skip(1).SkipLast(2)));
+                if (swiped == null) Console.Error.WriteLine("no active object " + string.Join(" ", w.Skip(1).SkipLast(2)));
+                else Player.Drag(swiped, new Vector2(dx, dy));
                 break;
             case "key" when w.Count > 1 && Enum.TryParse(rest, true, out KeyCode key):
                 Player.Key(key);
@@ -113,7 +119,9 @@ public static class Program
         bool switched = Application.loadedLevelName != scene;
         if (switched) o.WriteLine("scene: " + (scene = Application.loadedLevelName));
         var all = Player.Objects();
-        var open = all.Where(g => g.activeInHierarchy && new[] { "Panel", "Dialog", "Window", "Menu", "Popup" }.Any((g.name ?? "").Contains))
+        // The windows, the tutorials and their steps, and the character the main menu shows.
+        var open = all.Where(g => g.activeInHierarchy && (new[] { "Panel", "Dialog", "Window", "Menu", "Popup", "Tutorial", "Step" }.Any((g.name ?? "").Contains)
+                || g.transform.parent?.name == "Character Holder"))
             .ToDictionary(g => g, Player.PathOf);
         if (!switched) Outermost(panels.Where(p => !open.ContainsKey(p.Key)).Select(p => p.Value), "close ", o);
         Outermost(open.Where(p => !panels.ContainsKey(p.Key)).Select(p => p.Value), "open ", o);
@@ -132,6 +140,7 @@ public static class Program
     static void Outermost(IEnumerable<string> paths, string verb, TextWriter o)
     {
         var list = paths.ToList();
-        foreach (var p in list.Where(p => !list.Any(q => p.StartsWith(q + "/"))).OrderBy(p => p)) o.WriteLine(verb + p);
+        foreach (var p in list.Where(p => p.Contains("Character Holder/") || p.Contains("/Step ") || !list.Any(q => p.StartsWith(q + "/"))).OrderBy(p => p))
+            o.WriteLine(verb + p);
     }
 }

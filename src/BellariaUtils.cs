@@ -62,6 +62,9 @@ public class BellariaUtils : ScriptableObject
 			Debug.Log ("currentPlayerData = null");
 			//if not found => save base data
 			BaseData newData = new BaseData ();
+			// A new player owns the starter car, as a loaded player before the shop tutorial does.
+			newData.LastActiveVehicle = BellariaUtils.CreateVehicle (Enums.Vehicle.First, Enums.VehicleLevel.Level_D);
+			newData.Vehicles.Add (newData.LastActiveVehicle);
 			SetData (newData);
 		}
 

@@ -136,11 +136,18 @@ public class Car : MonoBehaviour
 
 		if (wheelDown && gas)
 		{
-			// The motor pushes only up to the limit; a faster car keeps its speed.
+			// The motor drives the wheels at the limit: it speeds a slower car up and holds a faster
+			// one (once a boost is over) back to it.
 			if (velocity.x < limit)
 			{
 				velocity = velocity + right * (acceleration * Time.deltaTime);
 				if (velocity.x > limit)
+					velocity.x = limit;
+			}
+			else
+			{
+				velocity.x -= acceleration * Time.deltaTime;
+				if (velocity.x < limit)
 					velocity.x = limit;
 			}
 		}

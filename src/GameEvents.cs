@@ -198,7 +198,7 @@ public class GameEvents : MonoBehaviour {
         GUIButtonsDisabled = true;
 
         GameInfo.CurrentCharacter.DeactivateCharacterSkill();
-        GameInfo.CurrentVehicle.DeactivateMaxUpgradeSkill();
+        if (GameInfo.CurrentVehicle.SkillEnable) GameInfo.CurrentVehicle.DeactivateMaxUpgradeSkill();
 
 
         // The delay lets the curtain animation cover the screen before the scene loads.
@@ -228,7 +228,7 @@ public class GameEvents : MonoBehaviour {
             Time.timeScale = 1f;
             CurtainPanel.instance.Toggle();
             GameInfo.CurrentCharacter.DeactivateCharacterSkill();
-            GameInfo.CurrentVehicle.DeactivateMaxUpgradeSkill();
+            if (GameInfo.CurrentVehicle.SkillEnable) GameInfo.CurrentVehicle.DeactivateMaxUpgradeSkill();
             Invoke("Restart", 0.75f);
         }
         else if(PlayerProgression.Fuel - GameInfo.CurrentEpisodeData.FuelCost < 0)
@@ -243,7 +243,7 @@ public class GameEvents : MonoBehaviour {
             Time.timeScale = 1f;
             CurtainPanel.instance.Toggle();
             GameInfo.CurrentCharacter.DeactivateCharacterSkill();
-            GameInfo.CurrentVehicle.DeactivateMaxUpgradeSkill();
+            if (GameInfo.CurrentVehicle.SkillEnable) GameInfo.CurrentVehicle.DeactivateMaxUpgradeSkill();
             Invoke("Restart", 0.75f);
         }
     }
@@ -530,7 +530,7 @@ public class GameEvents : MonoBehaviour {
     
     public void FinishGame()
     {
-        GameInfo.CurrentVehicle.DeactivateMaxUpgradeSkill();
+        if (GameInfo.CurrentVehicle.SkillEnable) GameInfo.CurrentVehicle.DeactivateMaxUpgradeSkill();
         GameInfo.NextScene = Enums.Scene.CutScene;
         GameInfo.CutScene = Enums.CutScene.AfterScene;
         GameInfo.NextScene = Enums.Scene.CutScene;

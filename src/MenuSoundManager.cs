@@ -58,10 +58,10 @@ public class MenuSoundManager : MonoBehaviour
 	{
 		music = FMOD_StudioSystem.instance.GetEvent(MenuMusic);
 		// With music disabled the event is still started, then paused, so ToggleMusic only has to
-		// unpause it.
+		// unpause it. The stored option is read: on the first load GameInfo.Init has not run yet.
 		music.setVolume(musicVolume);
 		music.start();
-		music.setPaused(!GameInfo.MusicEnabled);
+		music.setPaused(!BellariaUtils.GetMusicEnabled());
 	}
 
 	void OnDisable()

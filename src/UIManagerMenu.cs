@@ -685,13 +685,8 @@ public class UIManagerMenu : MonoBehaviour
     {
         GameInfo.CurrentWindow = GameInfo.PreviousWindow;
         StatsPanel.SetActive(false);
-        if (PlayerProgression.ShopTutorialCompleted == false)
-        {
-            // The shop tutorial starts after the stats window closes, but only until that tutorial
-            // has been completed.
-            var tutorial = Instantiate(Resources.Load("Tutorial/ShopTutorial")) as GameObject;
-            BaseTutorialManager<TutorialShopManager>.Instance.ShowTutorial();
-        }
+        // The shop tutorial starts from LoadMainMenu, which both callers run next (a second copy here
+        // stayed on screen at its first step).
     }
 
     public void UpdateProgression()

@@ -1,3 +1,4 @@
+using System.IO;
 using com.fangcun;
 using UnityEngine;
 using Xunit;
@@ -181,7 +182,7 @@ public class GameJobTests : GameLevelTest
 	}
 
 	[Fact]
-	public void ABoostPushesTheCarPastItsTopSpeedAndUsesOneBoost()
+	public void ABoostPushesTheCarPastItsTopSpeedForAWhileAndUsesOneBoost()
 	{
 		StartVeteran();
 		Own(Enums.FreakItem.Boost, 3);
@@ -192,6 +193,9 @@ public class GameJobTests : GameLevelTest
 		Assert.Equal(2, GameInfo.BoostCount);
 		Assert.Equal("2", UIManagerGame.instance.BoostButton.transform.FindChild("Boost Sprite/Boost Icon").GetComponent<TextMesh>().text);
 		Assert.True(CarInfo.Speed > CarInfo.MaxSpeed);
+		// Once the boost is over the gas holds the car at its top speed again.
+		Player.Run(4);
+		Assert.Equal(CarInfo.MaxSpeed, CarInfo.Speed, 2);
 		Tap("ingame_pause");
 		Tap("exit_button", 3);
 		Assert.Equal(1, PlayerProgression.Stats.BoostUsed);
@@ -260,16 +264,55 @@ public class GameJobTests : GameLevelTest
 	}
 
 	[Fact]
-	public void TheGhettoCarsSkillMakesTokensWorthMore()
+	public void TheGhettoCarsSkillMakesTokensWorthMoreFromLevelBInEveryRace()
 	{
 		StartVeteran();
-		PlayerProgression.Vehicles.Insert(0, GameInfo.CurrentVehicle = BellariaUtils.CreateVehicle(Enums.Vehicle.Second, Enums.VehicleLevel.Level_B));
+		FreakData.Vehicle ghetto = BellariaUtils.CreateVehicle(Enums.Vehicle.Second, Enums.VehicleLevel.Level_C);
+		PlayerProgression.Vehicles.Insert(0, GameInfo.CurrentVehicle = ghetto);
+		// Each race a token stack pays, then the race starts over.
+		void TwoRaces(int paid)
+		{
+			for (int i = 0; i < 2; i++)
+			{
+				int credits = PlayerProgression.Credits;
+				Program.Command("trigger Car/Body \"Token Stack 1\"");
+				Assert.Equal(credits + paid, PlayerProgression.Credits);
+				Tap("ingame_pause");
+				Tap("retry_button", 2);
+			}
+		}
 		PlayCheckpoint(1, 1);
-		Program.Command("trigger Car/Body \"Token Stack 1\"");
-		Assert.Equal(5110, PlayerProgression.Credits);
+		TwoRaces(100);
+		// Back in the menu the car reaches level B; from the tuning window to the map.
+		Tap("ingame_pause");
+		Tap("exit_button", 3);
+		ghetto.Level = Enums.VehicleLevel.Level_B;
+		Tap("next_button", 2);
+		PlayCheckpoint(1, 1);
+		TwoRaces(110);
 		Tap("ingame_pause");
 		Tap("exit_button", 3);
 		Assert.Equal(1f, GameManager.TokenMagnification, 3);
+		AssertNoErrors();
+	}
+
+	[Fact]
+	public void PlayStartsTheAnalyticsSessionWhichLastsIntoTheRace()
+	{
+		TextWriter console = System.Console.Out;
+		StringWriter log = new StringWriter();
+		System.Console.SetOut(log);
+		try
+		{
+			StartVeteran();
+			PlayCheckpoint(1, 1);
+		}
+		finally
+		{
+			System.Console.SetOut(console);
+		}
+		Assert.Single(log.ToString().Split('\n'), line => line.StartsWith("talkingdata session start"));
+		Assert.NotNull(Find("Talkingdata").GetComponent<TalkingDataManager>());
 		AssertNoErrors();
 	}
 

@@ -78,7 +78,7 @@ public class GameModeJobTests : GameLevelTest
 	}
 
 	[Fact]
-	public void ANewPlayersFirstPlayIsThePrologueTutorialWhichEndsInTheMenu()
+	public void ANewPlayersFirstPlayIsThePrologueAfterWhichTheStarterCarRacesFromTheMap()
 	{
 		Restart();
 		Tap("play_button", 2);
@@ -124,6 +124,20 @@ public class GameModeJobTests : GameLevelTest
 		Assert.True(PlayerProgression.TutorialCompleted);
 		Assert.False(GameInfo.Tutorial);
 		Assert.True(UIManagerMenu.instance.RewardDialog.activeSelf);
+		// The starter car, picked in the garage, races from the map in the same session (the menu
+		// tutorials, whose overlays would take these taps, done).
+		PlayerProgression.CharacterTutorialCompleted = PlayerProgression.ComposeTutorialCompleted =
+			PlayerProgression.AchievementTutorialCompleted = PlayerProgression.ShopTutorialCompleted = true;
+		Tap("RewardDialog/Close Button");
+		Tap("car_button");
+		Tap("car_button");
+		Assert.Same(PlayerProgression.Vehicles[0], GameInfo.CurrentVehicle);
+		Tap("car_button");
+		Tap("next_button");
+		Tap("next_button", 2);
+		Tap("Episode 1 Checkpoint 1");
+		Tap("play_checkpoint_button", 3);
+		Assert.Equal(("GameScene", Enums.Vehicle.First), (Application.loadedLevelName, GameInfo.CurrentVehicle.Type));
 		AssertNoErrors();
 	}
 }

@@ -43,14 +43,13 @@ public abstract class GameTest : IDisposable
 		}
 	}
 
-	// A player past the tutorials, with a car: the first start's progress saved so, then the game started again
-	// and Play tapped once the SDK has signed in.
+	// A player past the tutorials, with the starter car: the first start's progress saved so, then the game started
+	// again and Play tapped once the SDK has signed in.
 	protected void StartVeteran()
 	{
 		Restart();
 		PlayerProgression.TutorialCompleted = PlayerProgression.ShopTutorialCompleted = PlayerProgression.ComposeTutorialCompleted =
 			PlayerProgression.CharacterTutorialCompleted = PlayerProgression.AchievementTutorialCompleted = true;
-		PlayerProgression.Vehicles.Add(GameInfo.CurrentVehicle = BellariaUtils.CreateVehicle(Enums.Vehicle.First, Enums.VehicleLevel.Level_D));
 		BellariaUtils.SavePlayerData();
 		Restart();
 		Tap("play_button", 2);

@@ -42,21 +42,30 @@ public class MenuAchievementJobTests : MenuJobTest
 	}
 
 	[Fact]
-	public void M30_AReachedEventTierIsClaimedOnItsPage()
+	public void M30_AReachedEventTierIsClaimedOnItsPageAndTheArrowsTurnThePages()
 	{
 		StartVeteran();
 		Stats stats = PlayerProgression.Stats;
 		stats.LevelComplete = 15;
+		stats.ThreeStar = 3;
 		PlayerProgression.Stats = stats;
 		Resume();
-		Assert.Equal("1", UI.CanClaimEventAmount.text);
+		Assert.Equal("2", UI.CanClaimEventAmount.text);
 		Tap("event_button");
 		Tap("ScrollContainer/event_level");
 		Tap("Contents/event_level", 2);
 		Assert.Equal((10, 15000), (PlayerProgression.PremiumCredits, PlayerProgression.Credits));
 		Assert.True(GameInfo.GetFreakItem(Enums.FreakItem.Helmet).Bought);
 		Assert.Equal(1, GameInfo.getGiftPack("event_level").reclaimed);
+		Transform pages = UI.EventPanel.transform.FindChild("Contents");
+		Tap("next_event_tab_button");
+		Assert.True(pages.FindChild("event_3star").gameObject.activeSelf && !pages.FindChild("event_level").gameObject.activeSelf);
+		Tap("Contents/event_3star", 2);
+		Assert.Equal((15, 19000), (PlayerProgression.PremiumCredits, PlayerProgression.Credits));
+		Assert.Equal(1, GameInfo.getGiftPack("event_3star").reclaimed);
 		Assert.False(UI.CanClaimEventAmount.gameObject.activeSelf);
+		Tap("previous_event_tab_button");
+		Assert.True(pages.FindChild("event_level").gameObject.activeSelf);
 		AssertNoErrors();
 	}
 }

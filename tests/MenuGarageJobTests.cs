@@ -6,17 +6,20 @@ using Xunit;
 public class MenuGarageJobTests : MenuJobTest
 {
 	[Fact]
-	public void M13_AnOwnedCharacterSelectedInThePanelStaysCurrent()
+	public void M13_AnOwnedCharacterSelectedInThePanelStaysCurrentAndTheMainMenuShowsIt()
 	{
 		StartVeteran();
 		PlayerProgression.Characters[1].Bought = true;
 		Resume();
+		Transform holder = UI.MainMenuPanel.transform.FindChild("Character Holder");
+		GameObject dude = holder.GetChild(0).gameObject, dude2 = holder.GetChild(1).gameObject;
+		Assert.True(dude.activeSelf && !dude2.activeSelf);
 		Tap("character_panel_button");
 		Tap("next_character_button");
 		Tap("select_character");
 		Assert.Same(PlayerProgression.Characters[1], GameInfo.CurrentCharacter);
 		Assert.Equal(1, PlayerProgression.LastActiveCharacter);
-		Assert.True(UI.MainMenuPanel.activeSelf);
+		Assert.True(UI.MainMenuPanel.activeSelf && dude2.activeSelf && !dude.activeSelf);
 		Tap("character_panel_button");
 		Tap("previous_character_button");
 		Tap("CharacterPanel/Close Button");

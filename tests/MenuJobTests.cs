@@ -85,14 +85,17 @@ public class MenuJobTests : MenuJobTest
 	public void M6_SoundTurnedOffInTheOptionsStaysOffAfterARestart()
 	{
 		StartVeteran();
-		int calls = FCUnityBridge.Calls.Count;
 		Tap("options_button");
 		Tap("sfx_button");
+		Tap("music_button");
 		Assert.False(GameInfo.SFXEnabled);
 		Assert.True(Find("OptionsPanel/Options Container/SFX Button/SFX Sprite/Disabled").GetComponent<SpriteRenderer>().enabled);
 		Restart();
 		Assert.False(GameInfo.SFXEnabled);
-		Assert.True(GameInfo.MusicEnabled);
+		Assert.False(GameInfo.MusicEnabled);
+		var music = (FMOD.Studio.EventInstance)typeof(MenuSoundManager).GetField("music",
+			System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(MenuSoundManager.instance);
+		Assert.True(music.Started && music.Paused);
 		AssertNoErrors();
 	}
 
@@ -169,18 +172,49 @@ public class MenuJobTests : MenuJobTest
 	}
 
 	[Fact]
-	public void M33_TheCharacterTutorialEndsInTheCharacterPanelAndTheComposeTutorialFollows()
+	public void M33_TheCharacterTutorialEndsAtItsLastStepAndTheComposeTutorialFollows()
 	{
 		StartVeteran();
 		PlayerProgression.CharacterTutorialCompleted = PlayerProgression.ComposeTutorialCompleted = false;
 		Resume();
-		Assert.NotNull(Find("CharacterTutorial(Clone)"));
 		Tap("character_panel_button");
+		Tap("upgrade_character_Credit");
+		Tap("next_character_button");
+		Tap("select_character");
+		Assert.Equal((2, true), (PlayerProgression.Characters[0].CurrentLevel, PlayerProgression.Characters[1].Bought));
+		Assert.False(PlayerProgression.CharacterTutorialCompleted);
+		Tap("CharacterPanel/Close Button");
 		Assert.True(PlayerProgression.CharacterTutorialCompleted);
 		Assert.Null(Find("CharacterTutorial(Clone)"));
-		Tap("CharacterPanel/Close Button");
 		Assert.NotNull(Find("ComposeTutorial(Clone)"));
-		Assert.False(PlayerProgression.ComposeTutorialCompleted);
+		AssertNoErrors();
+	}
+
+	[Fact]
+	public void M33_TheShopTutorialLocksTheListGivesTheFirstUpgradeAndConsumablesAndEndsAfterItsSlider()
+	{
+		StartVeteran();
+		PlayerProgression.ShopTutorialCompleted = false;
+		Resume();
+		int credits = PlayerProgression.Credits;
+		Tap("car_button");
+		Tap("car_button");
+		Tap("TopSpeed Upgrade");
+		Assert.Equal((1, credits), (GameInfo.CurrentVehicle.TopSpeedUpgrades, PlayerProgression.Credits));
+		Tap("freak_tab");
+		VerticalScroll list = Find("Tab 3 Content").GetComponent<VerticalScroll>();
+		Assert.True(list.scrollDisable);
+		Tap("Helmet Item");
+		Tap("Magnet Item");
+		Tap("Spring Item");
+		Assert.True(GameInfo.GetFreakItem(Enums.FreakItem.Helmet).Bought);
+		Assert.Equal(0, PlayerProgression.PremiumCredits);
+		Program.Command("drag \"Tab 3 Content\" 0 8");
+		Tap("ballon Item");
+		Assert.False(PlayerProgression.ShopTutorialCompleted);
+		Tap("ExtraTime Item");
+		Assert.True(PlayerProgression.ShopTutorialCompleted);
+		Assert.False(list.scrollDisable);
 		AssertNoErrors();
 	}
 

@@ -9,7 +9,9 @@ public class ProgressTests : GameTest
 	public void ANewPlayerStartsWithTheDefaultsAndSavedProgressComesBackAfterARestart()
 	{
 		Restart();
-		Assert.Equal((5000, 10, 0), (PlayerProgression.Credits, PlayerProgression.Fuel, PlayerProgression.Vehicles.Count));
+		Assert.Equal((5000, 10), (PlayerProgression.Credits, PlayerProgression.Fuel));
+		Assert.Same(Assert.Single(PlayerProgression.Vehicles), GameInfo.CurrentVehicle);
+		Assert.Equal((Enums.Vehicle.First, Enums.VehicleLevel.Level_D), (GameInfo.CurrentVehicle.Type, GameInfo.CurrentVehicle.Level));
 		PlayerProgression.TutorialCompleted = PlayerProgression.ShopTutorialCompleted = true;
 		PlayerProgression.Credits = 1234;
 		FreakData.Vehicle car = BellariaUtils.CreateVehicle(Enums.Vehicle.Fourth, Enums.VehicleLevel.Level_B);
@@ -26,7 +28,8 @@ public class ProgressTests : GameTest
 
 		Restart();
 		Assert.Equal(1234, PlayerProgression.Credits);
-		FreakData.Vehicle loaded = Assert.Single(PlayerProgression.Vehicles);
+		Assert.Equal(2, PlayerProgression.Vehicles.Count);
+		FreakData.Vehicle loaded = PlayerProgression.Vehicles.Single(v => v.Type == Enums.Vehicle.Fourth);
 		Assert.Equal((Enums.Vehicle.Fourth, Enums.VehicleLevel.Level_B, 3), (loaded.Type, loaded.Level, loaded.TopSpeedUpgrades));
 		Assert.Same(loaded, GameInfo.CurrentVehicle);
 		Assert.True(PlayerProgression.Characters[2].Bought);

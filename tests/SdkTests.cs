@@ -6,10 +6,14 @@ using Xunit;
 public class SdkTests : GameTest
 {
 	[Fact]
-	public void LoginFetchesTheSettingsThatBuildTheShopAndTheGiftPacks()
+	public void LoginFetchesTheGemsHeldAndTheSettingsThatBuildTheShopAndTheGiftPacks()
 	{
+		// The server holds gems the save file does not.
+		System.IO.Directory.CreateDirectory(DataPath);
+		System.IO.File.WriteAllText(System.IO.Path.Combine(DataPath, "fcsdk_wallet.txt"), "20");
 		Restart();
 		Assert.True(LorviRa.Instance.mSdkLoginSuccess);
+		Assert.Equal("20", UIManagerMenu.instance.PremiumCreditsText.text);
 		Assert.True(CurtainPanel.instance.PlayButton.activeSelf);
 		Assert.IsType<AndroidIapHandler>(GameInfo.CurrentIapHandler);
 		PurchaseItem gems = GameInfo.CurrentIapHandler.PurchasableItems.Find(x => x.ID == "gem_60");

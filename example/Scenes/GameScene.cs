@@ -24,6 +24,8 @@ public static partial class Scenes
 		mainCamera.tag = "MainCamera";
 		mainCamera.transform.position = new Vector3(RalvarexGenerator.START_POSITION, 0, -10);
 		Player.Place("Terrain Generator", typeof(RalvarexGenerator));
+		// The token stack the prologue hides.
+		Player.Place("Reusable Token Stack");
 
 		GameScenePlayerCar();
 
@@ -71,7 +73,11 @@ public static partial class Scenes
 		GameSceneButton(ui.OutOfFuelPanel, "Exit Button", "exit_button");
 		ui.PurchaseFailedDialog.tag = "purchase_failed_window";
 		GameSceneButton(ui.PurchaseFailedDialog, "Close Button", "close_button");
-		// The objective stars of the HUD are the Stars script the UI Manager holds (ui.StarsScript).
+		// The objective stars of the HUD are the Stars script the UI Manager holds (ui.StarsScript), in the
+		// top bar's left corner, with the icon an episode-5 boss race shows.
+		ui.StarsScript.name = "Stars";
+		ui.StarsScript.transform.parent = ui.TopBar.transform.FindChild("Left Corner");
+		ui.StarsScript.transform.FindChild("Boss Special Delivery Icon").gameObject.SetActive(false);
 		// One icon per character, indexed by its ID.
 		ui.CharacterIcons = new Sprite[System.Enum.GetValues(typeof(Enums.Character)).Length];
 		for (int i = 0; i < ui.CharacterIcons.Length; i++)

@@ -45,6 +45,11 @@ public static partial class Scenes
 		carButton.AddComponent<SpriteRenderer>();
 		carButton.AddComponent<Button>();
 		carButton.transform.parent = ui.MainMenuPanel.transform;
+		// The main menu's character holder: a character per ID, in ID order.
+		foreach (Enums.Character id in System.Enum.GetValues(typeof(Enums.Character)))
+		{
+			ui.MainMenuPanel.transform.FindChild("Character Holder/" + id).gameObject.SetActive(false);
+		}
 		// The map: an object per episode, its number in its name, with a button per checkpoint.
 		for (int e = 1; e <= (int)Enums.Episode.Escobar; e++)
 		{
@@ -97,11 +102,15 @@ public static partial class Scenes
 			window.SetActive(false);
 		}
 
-		// The prefabs the menu instantiates from Resources: each tutorial holds its manager.
-		((GameObject)Resources.Load("Tutorial/CharacterTutorial")).GetComponent<TutorialCharacterManager>();
-		((GameObject)Resources.Load("Tutorial/ComposeTutorial")).GetComponent<TutorialComposeManager>();
-		((GameObject)Resources.Load("Tutorial/AchievementTutorial")).GetComponent<TutorialAchievementManager>();
-		((GameObject)Resources.Load("Tutorial/ShopTutorial")).GetComponent<TutorialShopManager>();
+		// The prefabs the menu instantiates from Resources: each tutorial holds its manager and a step per
+		// ChangeState along its walkthrough. Character: open the panel, level up, buy, close. Compose: compose.
+		// Achievement: stats, claim. Shop: garage, the car, the free upgrade, the consumables tab,
+		// three consumables, the slider (its hint finger on that step), two more consumables.
+		MenuSceneTutorialSteps(((GameObject)Resources.Load("Tutorial/CharacterTutorial")).GetComponent<TutorialCharacterManager>(), 4);
+		MenuSceneTutorialSteps(((GameObject)Resources.Load("Tutorial/ComposeTutorial")).GetComponent<TutorialComposeManager>(), 1);
+		MenuSceneTutorialSteps(((GameObject)Resources.Load("Tutorial/AchievementTutorial")).GetComponent<TutorialAchievementManager>(), 2);
+		TutorialShopManager shop = ((GameObject)Resources.Load("Tutorial/ShopTutorial")).GetComponent<TutorialShopManager>();
+		shop.sliderFinger.parent = MenuSceneTutorialSteps(shop, 10)[shop.sliderIndex];
 		// Each menu car (Resources vehicle.MenuPath) holds UpgradeGraphics, with a sprite for every
 		// graphic level (up to Level_S + 2).
 		foreach (System.Type type in typeof(FreakData.Vehicle).Assembly.GetTypes())
@@ -170,6 +179,11 @@ public static partial class Scenes
 		carEntry.GetComponent<CarItem>();
 		carEntry.SetActive(false);
 
+		// The top bar's shop button, and the sparkles and car settings of the tuning window, found by name.
+		MenuSceneButton(ui.TopBar, "Shop Button", "shop_button");
+		ui.TuningPanel.transform.FindChild("Sparkles").GetComponent<ParticleSystem>();
+		ui.TuningPanel.transform.FindChild("show_car_settings").GetComponent<ShowCarSetting>();
+
 		// Tuning: tab 1 holds an item per upgrade, tab 3 a list with an item per consumable, sold for gems.
 		ui.TuningTabContainer.transform.parent = ui.TuningPanel.transform;
 		MenuSceneButton(ui.TuningTabContainer, "Tab 1", "car_tab");
@@ -180,6 +194,7 @@ public static partial class Scenes
 				.GetComponent<UpgradeItem>().UpgradeType = upgrade;
 		}
 		VerticalScroll freakList = ui.TuningTabContainer.transform.FindChild("Tab 3 Content").GetComponent<VerticalScroll>();
+		freakList.ScrollCameraSize = 5;
 		foreach (Enums.FreakItem item in new[] { Enums.FreakItem.Boost, Enums.FreakItem.Helmet, Enums.FreakItem.Magnet,
 			Enums.FreakItem.Spring, Enums.FreakItem.ballon, Enums.FreakItem.ExtraTime })
 		{
@@ -232,7 +247,9 @@ public static partial class Scenes
 		// Events: a page per event, named like its gift pack, which is the event's claim button.
 		event_tabs_scroll eventTabs = ui.EventPanel.GetComponent<event_tabs_scroll>();
 		eventTabs.nextButton.tag = "next_event_tab_button";
+		eventTabs.nextButton.GetComponent<Button>();
 		eventTabs.PreviousButton.tag = "previous_event_tab_button";
+		eventTabs.PreviousButton.GetComponent<Button>();
 		MenuSceneButton(ui.EventPanel, "Contents/event_level", "event_content").GetComponent<EventItem>().eventType = Enums.Event.LevelComplete;
 		MenuSceneButton(ui.EventPanel, "Contents/event_3star", "event_content").GetComponent<EventItem>().eventType = Enums.Event.LevelThreeStar;
 	}
@@ -265,6 +282,16 @@ public static partial class Scenes
 			snapPoint.transform.parent = entry.transform;
 			snapPoint.transform.localPosition = Vector3.zero;
 		}
+	}
+
+	static Transform[] MenuSceneTutorialSteps(Component tutorial, int count)
+	{
+		Transform[] steps = new Transform[count];
+		for (int i = 0; i < count; i++)
+		{
+			steps[i] = tutorial.transform.FindChild("Step " + (i + 1));
+		}
+		return steps;
 	}
 
 	static Sprite[] MenuSceneSprites(string name, int count)

@@ -50,6 +50,8 @@ namespace com.fangcun
 		{
 			Record("login");
 			Answer(200, null, 1f);
+			// Like the server, a signed-in player is told the gems held.
+			Answer(904, new JObject { ["userGems"] = Gems }, 1f);
 		}
 
 		public static void pay(string uid, string productId, string productName, string productDesc, double price, int count, string ext)

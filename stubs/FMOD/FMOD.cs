@@ -1,4 +1,4 @@
-// Stands in for the FMOD Studio 1.x low-level and Studio API (FMOD.RESULT, FMOD.Channel, FMOD.Studio.*): keeps each event's state, plays no sound.
+// Stands in for the FMOD Studio 1.x low-level and Studio API (FMOD.RESULT, FMOD.Channel, FMOD.Studio.*): keeps each event's state and writes its starts and pauses to the log, plays no sound.
 namespace FMOD
 {
 	public enum RESULT
@@ -41,11 +41,14 @@ namespace FMOD.Studio
 	{
 		public bool Started, Paused, Released;
 		public float Volume = 1;
+		// The event's asset name; the log tells when the event starts and when it pauses or plays on.
+		public string Name;
 		public readonly System.Collections.Generic.Dictionary<string, ParameterInstance> Parameters = new System.Collections.Generic.Dictionary<string, ParameterInstance>();
 
 		public RESULT start()
 		{
 			Started = true;
+			Log("plays");
 			return RESULT.OK;
 		}
 
@@ -63,8 +66,14 @@ namespace FMOD.Studio
 
 		public RESULT setPaused(bool paused)
 		{
+			if (paused != Paused) Log(paused ? "paused" : "plays");
 			Paused = paused;
 			return RESULT.OK;
+		}
+
+		private void Log(string state)
+		{
+			System.Console.WriteLine("sound " + Name + " " + state);
 		}
 
 		public RESULT setVolume(float volume)

@@ -25,7 +25,7 @@ public class FMOD_StudioSystem : MonoBehaviour
 		}
 	}
 
-	public FMOD.Studio.EventInstance GetEvent(FMODAsset asset) => new FMOD.Studio.EventInstance();
+	public FMOD.Studio.EventInstance GetEvent(FMODAsset asset) => new FMOD.Studio.EventInstance { Name = asset.name };
 
 	public void PlayOneShot(FMODAsset asset, Vector3 position)
 	{

@@ -237,27 +237,16 @@ namespace UnityEngine
             return list;
         }
 
-        // GameObject.Find: an active object at the path; else (create) an inactive one there, else a placeholder
-        // made along the path. A rooted path ("/LorviRa") names a root the scripts make themselves: never made up.
-        internal static GameObject Find(string path, bool create)
+        // GameObject.Find: the active object at the path (a name, "a/b", or "/root"), else null.
+        internal static GameObject Find(string path)
         {
             if (string.IsNullOrEmpty(path)) return null;
             bool rooted = path[0] == '/';
             var parts = path.Split('/', StringSplitOptions.RemoveEmptyEntries);
             if (parts.Length == 0) return null;
-            var all = Walk(null);
-            foreach (var g in all)
+            foreach (var g in Walk(null))
                 if (g.activeInHierarchy && At(g, parts, rooted)) return g;
-            if (!create || rooted) return null;
-            foreach (var g in all)
-                if (At(g, parts, false)) return g;
-            Transform t = null;
-            foreach (var p in parts)
-            {
-                var next = (t == null ? roots.Select(r => r.tr) : t.kids).FirstOrDefault(k => k.go.name == p);
-                t = next ?? Placeholder(p, t).tr;
-            }
-            return t.go;
+            return null;
         }
 
         static bool At(GameObject g, string[] parts, bool rooted)

@@ -180,7 +180,7 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public static GameObject Find(string name) => Player.Find(name, true);
+        public static GameObject Find(string name) => Player.Find(name);
         public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
         public static GameObject[] FindGameObjectsWithTag(string tag) =>
             Player.Walk(null).Where(g => g.activeInHierarchy && g.CompareTag(tag)).ToArray();

@@ -23,6 +23,7 @@ namespace UnityEngine
         static bool inFrame, inEof;
         static readonly List<(string obj, string method, object value, double at)> mail = new List<(string, string, object, double)>();
         static readonly List<(GameObject g, int kind)> pointer = new List<(GameObject, int)>(); // 0 tap, 1 press, 2 release
+        static readonly List<(GameObject g, Vector2 by)> moves = new List<(GameObject, Vector2)>();
 
         // Registers the builder that places the root objects of a scene when it is loaded.
         public static void RegisterScene(string name, Action build)
@@ -126,6 +127,7 @@ namespace UnityEngine
             invokes.Clear();
             mail.Clear();
             pointer.Clear();
+            moves.Clear();
             frame = suspended = fillDepth = 0;
             time = unscaledTime = 0;
             deltaTime = FrameTime;
@@ -148,6 +150,19 @@ namespace UnityEngine
         public static void Press(GameObject g) => pointer.Add((g, 1));   // OnMouseDown, then a touch held on it
         public static void Release(GameObject g) => pointer.Add((g, 2)); // OnMouseUp, the touch ends
 
+        // A swipe: a touch held on the object moves by `by` world units over ten frames, then lets go.
+        public static void Drag(GameObject g, Vector2 by)
+        {
+            Press(g);
+            Step();
+            for (int i = 0; i < 10; i++)
+            {
+                moves.Add((g, by * 0.1f));
+                Step();
+            }
+            Release(g);
+        }
+
         // GetKeyDown is true in the next frame, GetKeyUp in the frame after (Escape is Android's back key).
         public static void Key(KeyCode k) => Input.queued.Add(k);
 
@@ -168,7 +183,7 @@ namespace UnityEngine
         }
 
         // The active object with that name (or "a/b" path), else the first active one with that tag.
-        public static GameObject Lookup(string nameOrTag) => Find(nameOrTag, false) ?? GameObject.FindGameObjectWithTag(nameOrTag);
+        public static GameObject Lookup(string nameOrTag) => Find(nameOrTag) ?? GameObject.FindGameObjectWithTag(nameOrTag);
 
         // Every object of the scene (and DontDestroyOnLoad ones), depth first, inactive ones too.
         public static List<GameObject> Objects() => Walk(null);
@@ -186,7 +201,7 @@ namespace UnityEngine
             mail.RemoveAll(x => x.at <= unscaledTime);
             foreach (var (obj, method, value, _) in list)
             {
-                var g = Find(obj, false);
+                var g = Find(obj);
                 if (g == null) Note("SendMessage: no active object named " + obj);
                 else if (!SendAll(g, method, value)) Note("SendMessage " + method + " has no receiver on " + obj);
             }
@@ -205,14 +220,22 @@ namespace UnityEngine
                     Note("input: " + PathOf(g) + " takes no input now");
                     continue;
                 }
-                // The screen point where the camera that draws the object's layer shows it.
-                var cam = (Camera)FindAll(typeof(Camera), false).Find(c => (((Camera)c).cullingMask & (1 << g.layer)) != 0) ?? Camera.main;
-                Vector3 at = cam.WorldToScreenPoint(g.tr.position);
+                Vector3 at = CameraOf(g).WorldToScreenPoint(g.tr.position);
                 Input.Pointer(g, at, kind);
                 if (kind < 2) SendAll(g, "OnMouseDown");
                 if (kind == 0) SendAll(g, "OnMouseUpAsButton");
                 if (kind != 1) SendAll(g, "OnMouseUp");
             }
+            foreach (var (g, by) in moves)
+            {
+                Camera cam = CameraOf(g);
+                Input.Move(g, cam.WorldToScreenPoint(g.tr.position + (Vector3)by) - cam.WorldToScreenPoint(g.tr.position));
+            }
+            moves.Clear();
         }
+
+        // The camera that draws the object's layer.
+        static Camera CameraOf(GameObject g) =>
+            (Camera)FindAll(typeof(Camera), false).Find(c => (((Camera)c).cullingMask & (1 << g.layer)) != 0) ?? Camera.main;
     }
 }

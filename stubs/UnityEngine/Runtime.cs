@@ -195,7 +195,7 @@ namespace UnityEngine
             mouseDown = false;
             held.RemoveAll(h => h.owner == null || h.t.phase == TouchPhase.Ended);
             for (int i = 0; i < held.Count; i++)
-                if (held[i].t.phase == TouchPhase.Began) held[i] = (held[i].owner, new Touch(held[i].t.position, TouchPhase.Stationary));
+                if (held[i].t.phase == TouchPhase.Began || held[i].t.phase == TouchPhase.Moved) held[i] = (held[i].owner, new Touch(held[i].t.position, TouchPhase.Stationary));
         }
 
         // kind 0 tap (a touch for this frame only), 1 press (held until released), 2 release.
@@ -210,6 +210,15 @@ namespace UnityEngine
             }
             mouseDown = true;
             held.Add((kind == 0 ? null : g, new Touch(at, TouchPhase.Began)));
+        }
+
+        // The touch held on the object moves by a screen delta in this frame.
+        internal static void Move(GameObject g, Vector2 delta)
+        {
+            int i = held.FindIndex(h => ReferenceEquals(h.owner, g));
+            if (i < 0) return;
+            mouse = held[i].t.position + delta;
+            held[i] = (g, new Touch(mouse, TouchPhase.Moved));
         }
 
         internal static void Clear()

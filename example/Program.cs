@@ -77,8 +77,9 @@ public static class Program
                 break;
             case "drag" when w.Count > 3 && float.TryParse(w[^2], NumberStyles.Float, CultureInfo.InvariantCulture, out float dx)
                                 && float.TryParse(w[^1], NumberStyles.Float, CultureInfo.InvariantCulture, out float dy):
-                var swiped = Player.Lookup(string.Join(" ", w.Skip(1).SkipLast(2)));
-                if (swiped == null) Console.Error.WriteLine("no active object " + string.Join(" ", w.Skip(1).SkipLast(2)));
+                string swipedName = string.Join(" ", w.Skip(1).SkipLast(2));
+                var swiped = Player.Lookup(swipedName);
+                if (swiped == null) Console.Error.WriteLine("no active object " + swipedName);
                 else Player.Drag(swiped, new Vector2(dx, dy));
                 break;
             case "key" when w.Count > 1 && Enum.TryParse(rest, true, out KeyCode key):

@@ -884,10 +884,11 @@ public class UIManagerMenu : MonoBehaviour
             }
         }
 
-        // Showing the reward for this pack turns off the notice and sign-in prompts, so they do
-        // not pile up on top of the reward dialog.
+        // The pack is shown once, on the first load after the prologue. Showing it turns off the
+        // notice and sign-in prompts, so they do not pile up on top of the reward dialog.
         if (GameInfo.NaivePack)
         {
+            GameInfo.NaivePack = false;
             StatsCounter_Menu.instance.AddCharacterCount();
             ShowRewardDialog(GameInfo.NaivePackRewards);
             GameInfo.ShowNotice = false;

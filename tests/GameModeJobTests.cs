@@ -129,6 +129,9 @@ public class GameModeJobTests : GameLevelTest
 		PlayerProgression.CharacterTutorialCompleted = PlayerProgression.ComposeTutorialCompleted =
 			PlayerProgression.AchievementTutorialCompleted = PlayerProgression.ShopTutorialCompleted = true;
 		Tap("RewardDialog/Close Button");
+		Tap("stats_button");
+		Tap("StatsPanel/Close Button");
+		Assert.Equal((false, 1), (UIManagerMenu.instance.RewardDialog.activeSelf, PlayerProgression.Stats.CharacterCount));
 		Tap("car_button");
 		Tap("car_button");
 		Assert.Same(PlayerProgression.Vehicles[0], GameInfo.CurrentVehicle);

@@ -37,9 +37,9 @@ public class AchievementsScroll : MonoBehaviour {
 	
 	void Update ()
 	{
-		// Only a moving first touch drags the list; mouse movement does not drag it, but
+		// Only a moving or resting first touch holds the list; mouse movement does not drag it, but
 		// OnMouseDown starts the scroll state.
-		if (MenuEvents.IsScrolling && Input.touchCount > 0 && Input.touches[0].phase == TouchPhase.Moved) {
+		if (MenuEvents.IsScrolling && Input.touchCount > 0 && (Input.touches[0].phase == TouchPhase.Moved || Input.touches[0].phase == TouchPhase.Stationary)) {
 			Vector2 mousePos = Input.GetTouch(0).position;
 			MenuEvents.MouseWP = Camera.main.ScreenToWorldPoint((Vector3)mousePos);
 			// The world-space delta since the last frame becomes the drag speed and is reused for

@@ -23,6 +23,11 @@ public class Button : MonoBehaviour {
 		// Turning the collider off stops all mouse events, so a disabled button cannot be pressed.
 		set
 		{
+			// Update fades a disabled button's sprite every frame; enabling it restores the colour.
+			if(_disabled && !value && ButtonSpriteObject != null)
+			{
+				ButtonSpriteObject.GetComponent<SpriteRenderer>().color = Color.white;
+			}
 			_disabled = value;
 			BoxCollider2D col = gameObject.GetComponent<BoxCollider2D>();
 			if(col!=null)
@@ -64,7 +69,7 @@ public class Button : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Without an assigned sprite the first child SpriteRenderer is used; failing that, an
-		// empty object is used so scaling still works.
+		// object with a blank SpriteRenderer is used so scaling and recolouring still work.
 		if(ButtonSpriteObject == null)
 		{
 			SpriteRenderer sr = gameObject.GetComponentInChildren<SpriteRenderer>();
@@ -77,6 +82,7 @@ public class Button : MonoBehaviour {
 		if(ButtonSpriteObject == null)
 		{
 			ButtonSpriteObject = new GameObject("SpurdoButton");
+			ButtonSpriteObject.AddComponent<SpriteRenderer>();
 		}
 		originalSize = ButtonSpriteObject.transform.localScale;
 	}
@@ -119,9 +125,7 @@ public class Button : MonoBehaviour {
 	{
 		MenuEvents.instance.PressedButton = gameObject;
 		dragStart = (Vector2) Camera.main.ScreenToWorldPoint (Input.mousePosition);
-		// dragStart is already in world space, but it is converted again as if it were a screen
-		// point.
-		MenuEvents.MouseWP = Camera.main.ScreenToWorldPoint ((Vector3)dragStart);
+		MenuEvents.MouseWP = dragStart;
 		isDragging = true;
 		// Pressing squashes the sprite to 80% of its height as feedback.
 		currentSize = new Vector3 (originalSize.x, originalSize.y, originalSize.z);

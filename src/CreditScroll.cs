@@ -50,6 +50,10 @@ public class CreditScroll : HorizontalScroll<CreditScroll>
 
     private void setItems()
     {
+        // Cells left over from an earlier, longer list are hidden.
+        for (int i = purchaseItems.Count; i < ScrollContainer.transform.childCount; i++)
+            ScrollContainer.transform.GetChild(i).gameObject.SetActive(false);
+
         // Shows the "Out Of Order" notice instead of items when no gem pack is available.
         if (purchaseEmpty)
         {
@@ -92,22 +96,24 @@ public class CreditScroll : HorizontalScroll<CreditScroll>
                 result.transform.FindChild("Credit Amount Text").GetComponent<TextMesh>().text = purchaseItem.Value.ToString();
                 result.GetComponent<Button>().Parameter = purchaseItem.Value;
 
-                // A reused cell keeps its sale label from an earlier fill, because the label is
-                // only ever turned on here.
+                // A reused cell may hold the sale label of an earlier fill, so it is set either way.
                 if (purchaseItem.OnSale)
                 {
                     result.transform.FindChild("Best Value Text").gameObject.SetActive(true);
                     string text = Translatable.GetTranslation("Shop.OnSale", purchaseItem.Discount.ToString(), false);
                     result.transform.FindChild("Best Value Text").GetComponent<Translatable>().SetText(text, false);
                 }
+                else
+                    result.transform.FindChild("Best Value Text").gameObject.SetActive(false);
 
                 // The first two cells get no snap point, so with two or fewer packs snapPoints
-                // stays empty and snapPoints[0] throws.
+                // stays empty and the list does not scroll.
                 if (index < 2) { }
                 else
                     snapPoints.Add(result.transform.FindChild("snap point shop").gameObject);
             }
-            closestSnapPoint = snapPoints[0];
+            if (snapPoints.Count > 0)
+                closestSnapPoint = snapPoints[0];
         }
     }
 

@@ -111,6 +111,10 @@ public class Credit_scroll_ingame : MonoBehaviour
 
     private void setItems()
     {
+        // Cells left over from an earlier, longer list are hidden.
+        for (int i = purchaseItems.Count; i < ScrollContainer.transform.childCount; i++)
+            ScrollContainer.transform.GetChild(i).gameObject.SetActive(false);
+
         if (purchaseEmpty)
         {
             Debug.Log("purchaseItems == null");
@@ -154,25 +158,28 @@ public class Credit_scroll_ingame : MonoBehaviour
                     string text = Translatable.GetTranslation("Shop.OnSale", purchaseItem.Discount.ToString(), false);
                     result.transform.FindChild("Best Value Text").GetComponent<Translatable>().SetText(text, false);
                 }
+                else
+                    result.transform.FindChild("Best Value Text").gameObject.SetActive(false);
 
+                // With two or fewer packs there is no snap point and the list does not scroll.
                 if (index < 2) { }
                 else snapPoints.Add(result.transform.FindChild("snap point shop").gameObject);
             }
-            closestSnapPoint = snapPoints[0];
+            if (snapPoints.Count > 0)
+                closestSnapPoint = snapPoints[0];
         }
     }
 
     void Update()
     {
-        if (purchaseEmpty)
+        if (purchaseEmpty || snapPoints.Count == 0)
             return;
 
-        // The second branch reads Input.touches[0] without checking touchCount, so a mouse-only
-        // drag with IsHorizontalScrolling set throws.
+        // Either flag drags the list while the first touch begins or moves.
         if ((GameEvents.IsScrolling && 
             Input.touchCount > 0 && 
             (Input.touches[0].phase == TouchPhase.Began || Input.touches[0].phase == TouchPhase.Moved)) || 
-            (GameEvents.IsHorizontalScrolling && 
+            (GameEvents.IsHorizontalScrolling && Input.touchCount > 0 &&
             (Input.touches[0].phase == TouchPhase.Began || Input.touches[0].phase == TouchPhase.Moved)))
         {
             Vector2 pointerPos = Input.GetTouch(0).position;

@@ -41,12 +41,12 @@ public class CurtainPanel : MonoBehaviour
 		StartCoroutine(init());
 	}
     /// <summary>
-    /// Waits a single 0.2 s step, not until PlayerProgression is initialized, so the clock check
-    /// below may run before progression has finished loading.
+    /// Waits in 0.2 s steps until PlayerProgression is initialized, so the clock check below
+    /// reads the loaded save time.
     /// </summary>
     IEnumerator init()
     {
-        if (!PlayerProgression.Initialized)
+        while (!PlayerProgression.Initialized)
         {
 
             yield return new WaitForSeconds(0.2f);

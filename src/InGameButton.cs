@@ -80,9 +80,8 @@ public class InGameButton : MonoBehaviour
 
     private void Start()
     {
-        // Falls back to the first child SpriteRenderer. If there is none, an empty GameObject is
-        // created so later scale changes have a target, but the GetComponent<SpriteRenderer>()
-        // colour calls would then return null.
+        // Falls back to the first child SpriteRenderer. If there is none, a GameObject with a
+        // blank SpriteRenderer is created so later scale and colour changes have a target.
         if (ButtonSpriteObject == null)
         {
             SpriteRenderer sprite = this.gameObject.GetComponentInChildren<SpriteRenderer>();
@@ -91,7 +90,10 @@ public class InGameButton : MonoBehaviour
         }
 
         if (ButtonSpriteObject == null)
+        {
             ButtonSpriteObject = new GameObject();
+            ButtonSpriteObject.AddComponent<SpriteRenderer>();
+        }
 
         // Captured once here. Every press scales from this value, and release restores it.
         originalSize = ButtonSpriteObject.transform.localScale;
@@ -143,7 +145,7 @@ public class InGameButton : MonoBehaviour
         // The drag origin is in world space, because Update compares it against world positions.
         dragStart = gui_camera.ScreenToWorldPoint(Input.mousePosition);
 
-        GameEvents.MouseWP = gui_camera.ScreenToWorldPoint(dragStart);
+        GameEvents.MouseWP = dragStart;
         isDragging = true;
 
         // Pressed look: the height is squashed to 80% while x and z stay the same. For example, a
@@ -163,7 +165,7 @@ public class InGameButton : MonoBehaviour
         // release counts as a click.
         Reset();
 
-        GameEvents.OldMouseWP = MenuEvents.MouseWP;
+        GameEvents.OldMouseWP = GameEvents.MouseWP;
         GameEvents.instance.PressedButton = null;
 
         if (Rescale)

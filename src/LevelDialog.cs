@@ -88,6 +88,8 @@ public class LevelDialog : MonoBehaviour {
         // With unlimited fuel, the cost text and fuel icon are hidden.
         if (!PlayerProgression.UnlimitedFuel)
         {
+            fuelCost.SetActive(true);
+            fuelIcon.SetActive(true);
             fuelCost.GetComponent<TextMesh>().text = GameInfo.CurrentEpisodeData.FuelCost.ToString();
         }
         else

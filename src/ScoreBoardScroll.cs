@@ -25,8 +25,8 @@ public class ScoreBoardScroll : MonoBehaviour {
 	void Update()
 	{
         // While dragging, the container moves by the finger's world-space y change since the last
-        // frame.
-        if (MenuEvents.IsScrolling == true && Input.touchCount > 0 && Input.touches[0].phase == TouchPhase.Moved)
+        // frame; a resting finger holds it still.
+        if (MenuEvents.IsScrolling == true && Input.touchCount > 0 && (Input.touches[0].phase == TouchPhase.Moved || Input.touches[0].phase == TouchPhase.Stationary))
         {
             Vector2 touchDeltaPosition = Input.GetTouch(0).position;
             MenuEvents.MouseWP = Camera.main.ScreenToWorldPoint(touchDeltaPosition);

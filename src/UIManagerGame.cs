@@ -127,11 +127,13 @@ public class UIManagerGame : MonoBehaviour
             foreach (TextMesh textMesh in GameObject.Find("Left Corner/Stars").transform.GetComponentsInChildren<TextMesh>()) {
                 textMesh.color = new Color(0, 0, 0, 0);
             }
-            // Episode 5 boss battles show the container sprite and the boss special-delivery icon
-            // again after the loop above hid them.
+            // Episode 5 boss battles show the container sprite and the boss special-delivery icon,
+            // which starts inactive, so it is found under its parent and its sprite turned on.
             if(GameInfo.CurrentEpisode == 5) {
                 GameObject.Find("Left Corner/Stars").transform.GetComponent<SpriteRenderer>().enabled = true;
-                GameObject.Find("Left Corner/Stars/Boss Special Delivery Icon").gameObject.SetActive(true);
+                GameObject icon = GameObject.Find("Left Corner/Stars").transform.FindChild("Boss Special Delivery Icon").gameObject;
+                icon.SetActive(true);
+                icon.GetComponent<SpriteRenderer>().enabled = true;
             }
         }
     }

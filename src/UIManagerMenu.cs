@@ -249,9 +249,9 @@ public class UIManagerMenu : MonoBehaviour
             buttonTextMeshPrevious.text = Translatable.GetTranslation("Common.Previous");
         }
 
-        // Returning from a race or a daily challenge leaves the curtain and the delivered car
-        // behind, so both are cleared here as well.
-        if (GameInfo.PreviousWindow == Window.Game || GameInfo.PreviousWindow == Window.Daily)
+        // Returning from a daily challenge leaves the curtain and the delivered car behind, so both
+        // are cleared here; after a race SetupUI has cleared them already.
+        if (GameInfo.PreviousWindow == Window.Daily)
         {
             CurtainPanel.instance.Toggle();
             Destroy(GameObject.Find("Car Deliverer"));

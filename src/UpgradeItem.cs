@@ -70,6 +70,8 @@ public class UpgradeItem : ShopItem
         }
         else
         {
+            // A maxed vehicle may have turned the collider off.
+            collider2D.enabled = true;
             this.SetPriceTag(true);
             // While the shop tutorial is unfinished, the first top-speed upgrade of the First
             // vehicle is free.

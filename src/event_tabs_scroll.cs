@@ -65,9 +65,12 @@ public class event_tabs_scroll:HorizontalScroll<event_tabs_scroll>
         ScrollCamera.transform.position = transform.FindChild("Bunding Box").position;
         this.mode = ScrollMode.Button;
         amount = snapPoints.Count;
-        // With no enabled event, snapPoints and event_tabs are empty and indexing them throws.
-        closestSnapPoint=snapPoints[0];
-        SelectSnapPoint(event_tabs[0].gameObject.name);
+        // With no enabled event there is no tab to select.
+        if (event_tabs.Count > 0)
+        {
+            closestSnapPoint=snapPoints[0];
+            SelectSnapPoint(event_tabs[0].gameObject.name);
+        }
     }
     private void OnDisable()
     {

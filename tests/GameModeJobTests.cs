@@ -52,6 +52,21 @@ public class GameModeJobTests : GameLevelTest
 	}
 
 	[Fact]
+	public void TheEscobarBossRaceShowsTheSpecialDeliveryIcon()
+	{
+		StartVeteran();
+		int boss = PlayerProgression.Episodes[4].Checkpoints.FindIndex(x => x.Boss) + 1;
+		Tap("next_button", 2);
+		Tap("Episode 5 Checkpoint " + boss);
+		Tap("play_checkpoint_button", 2);
+		Player.Run(6);
+		Assert.True(GameInfo.BossBattle);
+		GameObject icon = Find("Left Corner/Stars/Boss Special Delivery Icon");
+		Assert.True(icon.activeSelf && icon.GetComponent<SpriteRenderer>().enabled);
+		AssertNoErrors();
+	}
+
+	[Fact]
 	public void AnEndlessRunCountsTheTripAndAFlipPushesTheTorchBack()
 	{
 		StartVeteran();

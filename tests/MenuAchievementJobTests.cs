@@ -68,4 +68,16 @@ public class MenuAchievementJobTests : MenuJobTest
 		Assert.True(pages.FindChild("event_level").gameObject.activeSelf);
 		AssertNoErrors();
 	}
+
+	[Fact]
+	public void M30_TheEventsWindowOpensWhenEveryEventTierIsClaimed()
+	{
+		StartVeteran();
+		GameInfo.getGiftPack("event_level").reclaimed = 4;
+		GameInfo.getGiftPack("event_3star").reclaimed = 5;
+		Resume();
+		Tap("event_button");
+		Assert.True(UI.EventPanel.activeSelf);
+		AssertNoErrors();
+	}
 }

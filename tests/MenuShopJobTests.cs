@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using com.fangcun;
 using UnityEngine;
 using Xunit;
@@ -6,6 +7,23 @@ using Xunit;
 // Coins, fuel and gift packs.
 public class MenuShopJobTests : MenuJobTest
 {
+	[Fact]
+	public void M20_TheGemShopShowsTheStoresGemPacksAsTheyAreWhenItOpens()
+	{
+		StartVeteran();
+		Tap("shop_button");
+		Transform cells = UI.ShopPanel.GetComponent<CreditScroll>().ScrollContainer.transform;
+		Assert.True(cells.FindChild("gems_320/Best Value Text").gameObject.activeSelf);
+		Key("escape");
+		// The store now offers two packs, the second no longer on sale.
+		GameInfo.CurrentIapHandler.PurchasableItems.RemoveAll(x => x.Name == "gems_750" || x.Name == "gems_1500");
+		GameInfo.CurrentIapHandler.PurchasableItems.Find(x => x.Name == "gems_320").OnSale = false;
+		Tap("shop_button");
+		Assert.Equal(new[] { "gems_60", "gems_320" }, cells.Cast<Transform>().Where(x => x.gameObject.activeSelf).Select(x => x.name));
+		Assert.False(cells.FindChild("gems_320/Best Value Text").gameObject.activeSelf);
+		AssertNoErrors();
+	}
+
 	[Fact]
 	public void M21_TheCreditsButtonGivesItsCreditsForNothing()
 	{

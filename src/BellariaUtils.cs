@@ -1304,8 +1304,9 @@ public class BellariaUtils : ScriptableObject
 		}
 		int _local_code = 1;
 		if (candidates.Count == 0) {
-			// Random.Range with int bounds excludes the upper bound, so the code is 0 to 8 here.
-			_local_code = UnityEngine.Random.Range (0, 9);
+			// Random.Range with int bounds excludes the upper bound, so the code is 1 (First) to 9
+			// (Ninth) here.
+			_local_code = UnityEngine.Random.Range (1, 10);
 			return CreateVehicle ((Enums.Vehicle)_local_code, level);
 		}
 		_local_code = UnityEngine.Random.Range (0, candidates.Count);

@@ -78,6 +78,15 @@ public class DailySoundManager : MonoBehaviour
             music.release();
         }
     }
+
+    void OnDestroy()
+    {
+        // The head-hit event lives as long as this object, as LoadSFX runs only once.
+        if (headHit != null)
+        {
+            headHit.release();
+        }
+    }
     void LoadSFX()
     {
         headHit = FMOD_StudioSystem.instance.GetEvent(HeadHitAsset);

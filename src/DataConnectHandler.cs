@@ -395,18 +395,18 @@ public class DataConnectHandler : MonoBehaviour
             int ID = (int)obj.GetNumber("ID");
             
             string sts = obj.GetString("ST");
-            // Convert.ToDateTime follows the device culture and throws on a string it cannot
-            // parse, which stops the rest of the list.
-            System.DateTime ST = System.Convert.ToDateTime(sts);
+            // The server's dates are read in the invariant culture, whatever the device's; a
+            // string it cannot parse throws, which stops the rest of the list.
+            System.DateTime ST = System.Convert.ToDateTime(sts, System.Globalization.CultureInfo.InvariantCulture);
             string ets = obj.GetString("ET");
-            System.DateTime ET = System.Convert.ToDateTime(ets);
+            System.DateTime ET = System.Convert.ToDateTime(ets, System.Globalization.CultureInfo.InvariantCulture);
             
             int CT = (int)obj.GetNumber("CT");
             
             string css = obj.GetString("CS");
-            System.DateTime CS = System.Convert.ToDateTime(css);
+            System.DateTime CS = System.Convert.ToDateTime(css, System.Globalization.CultureInfo.InvariantCulture);
             string ces = obj.GetString("CE");
-            System.DateTime CE = System.Convert.ToDateTime(ces);
+            System.DateTime CE = System.Convert.ToDateTime(ces, System.Globalization.CultureInfo.InvariantCulture);
 
             // A known pack keeps its reclaim count and limit while its timing is replaced from the
             // server.

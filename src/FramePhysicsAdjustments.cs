@@ -14,8 +14,8 @@ public class FramePhysicsAdjustments : MonoBehaviour {
 	void Start () {
 		if(enableCenterOfMass)
 			rigidbody2D.centerOfMass = centerOfMass.localPosition;
-		// FindObjectOfType returns null when no AiCarController exists, and then this check fails.
-		if(FindObjectOfType<AiCarController>().debugging)
+		// FindObjectOfType returns null when no AiCarController exists.
+		if(FindObjectOfType<AiCarController>() != null && FindObjectOfType<AiCarController>().debugging)
 			carController = FindObjectOfType<AiCarController>();
 		Debug.Log(rigidbody2D.centerOfMass);
 	}

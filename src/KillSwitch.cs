@@ -16,7 +16,7 @@ public class KillSwitch : MonoBehaviour {
         {
             inDeadZone = true;
             // The flag is set first, so staying in the trigger starts only one wait.
-            StartCoroutine(waitToDie(dyingDelay));
+            StartCoroutine("waitToDie", dyingDelay);
         }
     }
 
@@ -25,13 +25,14 @@ public class KillSwitch : MonoBehaviour {
         if (other.transform.root.tag == "Car Container" && inDeadZone && other.transform.parent.tag != "shipment")
         {
             inDeadZone = false;
+            StopCoroutine("waitToDie");
         }
     }
 
     IEnumerator waitToDie(float seconds)
     {
         yield return new WaitForSeconds(seconds);
-        // Leaving early clears the flag and spares the car.
+        // Leaving early stops this wait and spares the car.
         if (inDeadZone)
         {
             IngameCharacterController.instance.Die(Enums.DeathType.Explode);

@@ -238,7 +238,7 @@ public class LorviRa : MonoBehaviour {
 			}
 			//这个是设置开启或者关闭音乐值声音的
 			if (ret.ContainsKey (FC_SILENT)) {
-				this.IsMusicEnabled = ret.GetBoolean (FC_SILENT);
+				this.IsMusicEnabled = !ret.GetBoolean (FC_SILENT);
 				GameInfo.SFXEnabled = this.IsMusicEnabled;
 				MenuSoundManager.instance.ToggleSFX (Enums.Window.MainMenu);
 				GameInfo.MusicEnabled = this.IsMusicEnabled;

@@ -228,6 +228,8 @@ public class RadarScript : MonoBehaviour {
                 reverseTorch = true;
                 waterDrippingParticle.Play();
                 smallWaterSplashParticle.Play();
+                if (wateringCoroutine != null)
+                    StopCoroutine(wateringCoroutine);
                 wateringCoroutine = WateringTorch(3f, 3f);
                 StartCoroutine(wateringCoroutine);
                 break;
@@ -235,6 +237,8 @@ public class RadarScript : MonoBehaviour {
                 reverseTorch = true;
                 waterDrippingParticle.Play();
                 smallWaterSplashParticle.Play();
+                if (wateringCoroutine != null)
+                    StopCoroutine(wateringCoroutine);
                 wateringCoroutine = WateringTorch(2f, 2f);
                 StartCoroutine(wateringCoroutine);
                 break;

@@ -155,9 +155,10 @@ public class StatsCounter : MonoBehaviour
 	    // added in between land in the same object.
 	    stats = PlayerProgression.Stats;
 	    myTransform = transform;
-	    // Kept as the run's origin; OnDisable only adds the travelled distance when this is above
-	    // zero.
+	    // Kept as the run's origin; OnDisable only adds the distance since the last tick when this
+	    // is above zero.
 	    startPosition = myTransform.position.x;
+	    lastPosition = startPosition;
         lastForward = myTransform.right;
 	    // Distance and achievements are refreshed once per second rather than per frame.
 	    InvokeRepeating("UpdateAchievementsInvoke", 0f, 1f);
@@ -220,9 +221,9 @@ public class StatsCounter : MonoBehaviour
             spinScore += SPIN_SCORE;
             GameEvents.instance.SpinScoreTrigger(true);
             GameEvents.instance.SpinScoreTrigger(spinScore);
-            // Restarting at 90 rather than 0 keeps the carried-over quarter turn, so the next flip
-            // needs another 180 degrees of rotation, not 270.
-            spin = 90;
+            // Restarting at 90 rather than 0, in the flip's direction, keeps the carried-over quarter
+            // turn, so the next flip needs another 180 degrees of rotation, not 270.
+            spin = spin > 0 ? 90 : -90;
             Scoring = true;
         }
         #region AirMeters
@@ -450,7 +451,7 @@ public class StatsCounter : MonoBehaviour
 
 		if (startPosition > 0)
 		{
-			stats.MetersTravelled += GameManager.CalculateDistance(startPosition, myTransform.position.x);
+			stats.MetersTravelled += GameManager.CalculateDistance(lastPosition, myTransform.position.x);
 		}
 		// Writes the accumulated stats back so the progression system sees this run's totals.
 		PlayerProgression.Stats = stats;

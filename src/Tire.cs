@@ -21,11 +21,11 @@ public class Tire : MonoBehaviour
     /// <summary>
     /// The air time of rear tire
     /// </summary>
-    private static float rearAirTime;
+    private float rearAirTime;
     /// <summary>
     /// The air time of front tire.
     /// </summary>
-    private static float frontAirTime;
+    private float frontAirTime;
 
     /// <summary>
     /// The ingame character controller.

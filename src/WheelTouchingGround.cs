@@ -36,9 +36,9 @@ public class WheelTouchingGround : MonoBehaviour
 			Debug.DrawRay(transform.position, -carController.frame.transform.up, Color.green);
 		// Casts along the frame's down axis just past the wheel radius, 0.2 units beyond.
 		RaycastHit2D[] hits = Physics2D.RaycastAll(transform.position, -carController.frame.transform.up, (wheelSize + 0.2f));
-		// The first hit is taken to be the wheel itself, so more than two hits are required before
+		// The first hit is taken to be the wheel itself, so more than one hit is required before
 		// scanning from index 1 for a terrain-named object.
-		if (hits.Length > 2) {
+		if (hits.Length > 1) {
 			for (int i = 1; i < hits.Length; i++) {
 				//hits[0] is itself
 				if (hits [i].transform.name.Contains ("Terrain")) {
@@ -79,7 +79,7 @@ public class WheelTouchingGround : MonoBehaviour
 		else
 			Debug.DrawRay(transform.position, direction, Color.green);
 		RaycastHit2D[] hits = Physics2D.RaycastAll(transform.position, direction, distance);
-		if (hits.Length > 2) {
+		if (hits.Length > 1) {
 			for (int i = 1; i < hits.Length; i++) {
 				//hits[0] is itself
 				if (hits [i].transform.name.Contains ("Terrain")) {						

@@ -148,6 +148,15 @@ public class GameJobTests : GameLevelTest
 	{
 		StartVeteran();
 		PlayCheckpoint(1, 1);
+		// Out of the water and back in before the delay is up: the wait starts over.
+		GameObject body = Find("Car/Body"), pit = Find("Kill Zone");
+		Player.Trigger(body, pit, "Stay");
+		Player.Run(0.6f);
+		Player.Trigger(body, pit, "Exit");
+		Player.Trigger(body, pit, "Stay");
+		Player.Run(0.6f);
+		Player.Trigger(body, pit, "Exit");
+		Assert.False(GameManager.IsDead);
 		Program.Command("trigger Car/Body \"Kill Zone\" stay");
 		Player.Run(1.5f);
 		Assert.True(GameManager.IsDead);
@@ -231,9 +240,11 @@ public class GameJobTests : GameLevelTest
 		// 500 for the flip, 100 for the air time.
 		Assert.Equal(600, PlayerProgression.Experience);
 		Tap("ingame_pause");
+		float meters = GameManager.CalculateDistance(RalvarexGenerator.START_POSITION, Car.instance.transform.position.x);
 		Tap("exit_button", 3);
 		Stats stats = PlayerProgression.Stats;
 		Assert.Equal((0, 1), (stats.FrontFlips, stats.BackFlips));
+		Assert.Equal(meters, stats.MetersTravelled, 2);
 		Assert.True(stats.AirTime > 0 && stats.MetersTravelled > 0 && stats.OverallGametime > 0);
 		AssertNoErrors();
 	}

@@ -42,6 +42,11 @@ public class GameModeJobTests : GameLevelTest
 		StartVeteran();
 		PlayBoss();
 		Assert.True(RadarScript.instance.BossIcon.activeSelf);
+		// With a thinner frame a wheel's ray meets only the wheel and the track: still on the ground.
+		Find("Boss Car").GetComponent<BoxCollider2D>().size = new Vector2(3.5f, 0.8f);
+		Player.Run(0.1f);
+		AiCarController boss = Object.FindObjectOfType<AiCarController>();
+		Assert.True(boss.fWheelDown && boss.rWheelDown);
 		for (int i = 0; i < 200 && !GameManager.IsDead; i++) Player.Run(1);
 		Assert.Equal(Enums.DeathType.BossLose, GameManager.deathType);
 		Assert.True(Object.FindObjectOfType<AiCar>().transform.position.x >= RalvarexGenerator.Length);
@@ -89,6 +94,34 @@ public class GameModeJobTests : GameLevelTest
 		Land();
 		Player.Run(2);
 		Assert.True(radar.TorchIcon.transform.localPosition.x < torch);
+		AssertNoErrors();
+	}
+
+	[Fact]
+	public void AFastSpinningCarFlipsThriceInOneJumpAndTheLastFlipWetsTheTorchForItsFullTime()
+	{
+		StartVeteran();
+		Own(Enums.FreakItem.Spring, 1);
+		GameInfo.CurrentVehicle.SpinUpgrades = Constants.VEHICLE_TOP_UPGRADE;
+		Tap("next_button", 2);
+		Tap("Map Holder/Episode 1/Endless Button");
+		Tap("play_endless_button", 4);
+		Program.Command("collide \"Rear Tire\" \"Terrain Block 0\"");
+		Program.Command("press Gas");
+		Player.Run(10);
+		// Back flips at 270, 450 and 630 degrees of the jump's spin.
+		Program.Command("tap Spring");
+		TextMesh spin = UIManagerGame.instance.SpinScore;
+		for (int i = 0; i < 20 && spin.text != "1500-"; i++) Player.Run(0.05f);
+		Assert.Equal("1500-", spin.text);
+		Player.Run(0.3f);
+		Land();
+		// Nearly two seconds after the last flip the torch is still moving back.
+		Transform torch = RadarScript.instance.TorchIcon.transform;
+		Player.Run(0.2f);
+		float x = torch.localPosition.x;
+		Player.Run(0.3f);
+		Assert.True(torch.localPosition.x < x);
 		AssertNoErrors();
 	}
 

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using com.fangcun;
 using UnityEngine;
@@ -11,7 +12,10 @@ public class SdkTests : GameTest
 		// The server holds gems the save file does not.
 		System.IO.Directory.CreateDirectory(DataPath);
 		System.IO.File.WriteAllText(System.IO.Path.Combine(DataPath, "fcsdk_wallet.txt"), "20");
-		Restart();
+		// On a device whose calendar counts other years, the gift packs' dates are read as the server writes them.
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+		try { Restart(); } finally { CultureInfo.CurrentCulture = culture; }
 		Assert.True(LorviRa.Instance.mSdkLoginSuccess);
 		Assert.Equal("20", UIManagerMenu.instance.PremiumCreditsText.text);
 		Assert.True(CurtainPanel.instance.PlayButton.activeSelf);
@@ -19,6 +23,17 @@ public class SdkTests : GameTest
 		PurchaseItem gems = GameInfo.CurrentIapHandler.PurchasableItems.Find(x => x.ID == "gem_60");
 		Assert.Equal(("GEM", 60), (gems.Type, gems.Value));
 		Assert.True(PlayerProgression.Events["event_level"].checkEnable());
+		AssertNoErrors();
+	}
+
+	[Fact]
+	public void AnSdkThatAsksForSilenceTurnsEffectsAndMusicOff()
+	{
+		Restart();
+		Assert.True(GameInfo.SFXEnabled && GameInfo.MusicEnabled);
+		Player.SendMessage("LorviRa", "onFinish", "{\"errCode\":100,\"gameSilent\":true}");
+		Player.Run(0.5f);
+		Assert.False(GameInfo.SFXEnabled || GameInfo.MusicEnabled);
 		AssertNoErrors();
 	}
 

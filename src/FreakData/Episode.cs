@@ -139,7 +139,7 @@ namespace FreakData
 
         public override int PremiumCreditsReward
         {
-            get { return 0; }
+            get { return 200; }
         }
 
         public override string LevelFolder

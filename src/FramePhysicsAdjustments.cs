@@ -15,8 +15,9 @@ public class FramePhysicsAdjustments : MonoBehaviour {
 		if(enableCenterOfMass)
 			rigidbody2D.centerOfMass = centerOfMass.localPosition;
 		// FindObjectOfType returns null when no AiCarController exists.
-		if(FindObjectOfType<AiCarController>() != null && FindObjectOfType<AiCarController>().debugging)
-			carController = FindObjectOfType<AiCarController>();
+		AiCarController controller = FindObjectOfType<AiCarController>();
+		if(controller != null && controller.debugging)
+			carController = controller;
 		Debug.Log(rigidbody2D.centerOfMass);
 	}
 	

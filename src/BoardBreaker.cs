@@ -68,7 +68,7 @@ public class BoardBreaker : MonoBehaviour {
 		yield return new WaitForSeconds(seconds);
 		
 		foreach (Transform child in transform.parent) {
-			if (child.transform.tag == "board" && (bool)child.GetComponent<BoardBreaker>()) {
+			if (child.transform.tag == "board" && child.GetComponent<BoardBreaker>()) {
 				if (child.GetComponent<BoardBreaker>().BoardGroupNumber == BoardGroupNumber) // this is to check the correct number
 					if (!child.GetComponent<BoardBreaker>().BoardGroupTrigger) {             // we don't want to re-trigger the boards that actually activated the chain
 						

@@ -9,6 +9,6 @@ public class BossIcons : MonoBehaviour {
 
 	void Start ()
 	{
-		GetComponent<SpriteRenderer> ().sprite = BossSprites [(int)GameInfo.CurrentEpisode - 1];
+		GetComponent<SpriteRenderer> ().sprite = BossSprites [GameInfo.CurrentEpisode - 1];
 	}
 }

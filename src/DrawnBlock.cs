@@ -46,7 +46,7 @@ public class DrawnBlock : TerrainBlock {
 			
 			if(collider2d == null)
 			{
-				collider2d = obj.GetComponentInChildren<Collider2D>() as Collider2D;
+				collider2d = obj.GetComponentInChildren<Collider2D>();
 			}
 			
 			foreach(SpriteRenderer sprite_render in obj.gameObject.GetComponentsInChildren<SpriteRenderer>())

@@ -103,7 +103,7 @@ public class Credit_scroll_ingame : MonoBehaviour
                 purchaseItems.Add(purchaseItem);
         }
 
-        purchaseEmpty = (purchaseItems == null || purchaseItems.Count <= 0) ? true : false;
+        purchaseEmpty = purchaseItems == null || purchaseItems.Count <= 0;
         _transform = new Vector3(-4.25f, 0f, -1f);
         startPosition = new Vector3(startPosition.x, 0f, startPosition.z);
         setItems();

@@ -305,9 +305,8 @@ public class GameEvents : MonoBehaviour {
         if(!GameManager.IsDead)
         {
 		UIManagerGame.instance.SetAirScore(value);
-		float value3 = value;
 		// Scales the air score for the sound effect; a score of 500 gives 0.5.
-		GameSoundManager.instance.PlayAirScoreEffect(value3*0.001f);
+		GameSoundManager.instance.PlayAirScoreEffect(value*0.001f);
         }
 	}
 	
@@ -363,10 +362,9 @@ public class GameEvents : MonoBehaviour {
 
         int objectivesCompleted = 0;
 
-        CheckpointData currentCheckpoint = null;
+        CheckpointData currentCheckpoint = GameInfo.CurrentCheckpointData;
         CheckpointData nextCheckpoint = null;
 
-        currentCheckpoint = GameInfo.CurrentCheckpointData;
         // CurrentCheckpoint is 1-based, so indexing with it gives the next checkpoint; when it is
         // the last one there is no next checkpoint and the game finish is set up.
         if(GameInfo.CurrentCheckpoint < GameInfo.CurrentEpisodeData.Checkpoints.Count)

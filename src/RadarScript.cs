@@ -115,8 +115,7 @@ public class RadarScript : MonoBehaviour {
                 // Lerp(2,-2,0.25) = 1. At 480 it sits at 2, and at 520 at -2.
                 if (pas + flagMovingDistance > previousRecord && pas - flagMovingDistance < previousRecord)
                 {
-                    float mod = 0f;
-                    mod = (pas - previousRecord + flagMovingDistance) / (2 * flagMovingDistance);
+                    float mod = (pas - previousRecord + flagMovingDistance) / (2 * flagMovingDistance);
                     RecordIcon.transform.localPosition = new Vector2(Mathf.Lerp(2f, -2f, mod), RecordIcon.transform.localPosition.y);
                 }
             }

@@ -637,12 +637,12 @@ public class GameEvents : MonoBehaviour {
     /// </summary>
     private bool CalculateObjectives(CheckpointData currentCheckpoint, ref int objectivesCompleted)
     {
-        int campleteCount = 0;
+        int notDoneBefore = 0;
         foreach (var objective in currentCheckpoint.Objectives)
         {
             if (!objective.Done)
             {
-                campleteCount++;
+                notDoneBefore++;
             }
             if (objective is Completed)
             {
@@ -721,7 +721,7 @@ public class GameEvents : MonoBehaviour {
 
         // The three-star reward is given only on the run that completes the last objective, never
         // again on replays.
-        return campleteCount > 0 && objectivesCompleted == 3;
+        return notDoneBefore > 0 && objectivesCompleted == 3;
     }
 
     public bool F1Invincible

@@ -106,16 +106,16 @@ public class RadarScript : MonoBehaviour {
             if (TripMeter.gameObject.activeSelf)
             {
                 // Travelled distance, clamped so it never shows below 0.
-                float pas = GameManager.CalculateDistance(45, carController.transform.position.x);
-                if (pas < 0)
-                    pas = 0;
-                TripMeter.text = ((int)pas).ToString();
+                float distance = GameManager.CalculateDistance(45, carController.transform.position.x);
+                if (distance < 0)
+                    distance = 0;
+                TripMeter.text = ((int)distance).ToString();
                 // The record flag slides across the radar while within 20 of the record. Example:
                 // record 500, distance 490 gives mod (490-500+20)/40 = 0.25, so x =
                 // Lerp(2,-2,0.25) = 1. At 480 it sits at 2, and at 520 at -2.
-                if (pas + flagMovingDistance > previousRecord && pas - flagMovingDistance < previousRecord)
+                if (distance + flagMovingDistance > previousRecord && distance - flagMovingDistance < previousRecord)
                 {
-                    float mod = (pas - previousRecord + flagMovingDistance) / (2 * flagMovingDistance);
+                    float mod = (distance - previousRecord + flagMovingDistance) / (2 * flagMovingDistance);
                     RecordIcon.transform.localPosition = new Vector2(Mathf.Lerp(2f, -2f, mod), RecordIcon.transform.localPosition.y);
                 }
             }

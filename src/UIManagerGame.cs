@@ -71,8 +71,8 @@ public class UIManagerGame : MonoBehaviour
     private float oldEulerZRpm;
     private float oldEulerZSpeed;
 
-    private float velocity;
-    private float velocity2;
+    private float rpmNeedleVelocity;
+    private float speedNeedleVelocity;
     private float velocity3;
     private float velocity4;
     public Sprite[] CharacterIcons;
@@ -149,7 +149,7 @@ public class UIManagerGame : MonoBehaviour
                 this.eulerZRpm = Mathf.LerpAngle(75f, -88f, CarInfo.RPM / CarInfo.MaxRPM);
                 // SmoothDamp eases from the last drawn angle over about half a second, so the
                 // needle lags sudden RPM jumps instead of snapping.
-                this.eulerZRpm = Mathf.SmoothDamp(oldEulerZRpm, this.eulerZRpm, ref velocity, 0.5f);
+                this.eulerZRpm = Mathf.SmoothDamp(oldEulerZRpm, this.eulerZRpm, ref rpmNeedleVelocity, 0.5f);
                 
                 RPMPointer.transform.localEulerAngles = new Vector3(0, 0, this.eulerZRpm);
                 this.oldEulerZRpm = this.eulerZRpm;
@@ -162,7 +162,7 @@ public class UIManagerGame : MonoBehaviour
                 this.eulerZSpeed = Mathf.Lerp(105f, -110f, CarInfo.Speed / CarInfo.MaxSpeed);
                 // The 0.05s smoothing time makes the speed needle follow almost at once, unlike
                 // the slower RPM needle.
-                this.eulerZSpeed = Mathf.SmoothDamp(oldEulerZSpeed, this.eulerZSpeed, ref velocity2, 0.05f);
+                this.eulerZSpeed = Mathf.SmoothDamp(oldEulerZSpeed, this.eulerZSpeed, ref speedNeedleVelocity, 0.05f);
                 
                 SpeedPointer.transform.localEulerAngles = new Vector3(0, 0, this.eulerZSpeed);
                 this.oldEulerZSpeed = this.eulerZSpeed;
@@ -449,21 +449,21 @@ public class UIManagerGame : MonoBehaviour
                 }
             }
             if(objective is BallSack) {
-                string text = String.Empty;
+                string challengeText = String.Empty;
                 this.VictoryPanel.transform.FindChild("Challenge Container/Challenge 3/Challenge Icon").GetComponent<SpriteRenderer>().sprite = this.BallSackIcon;
 				// Sack requirements other than 1 to 3 leave the challenge text empty.
 				switch((int)(objective as BallSack).Requirement) {
 					case 1:
-						text = Translatable.GetTranslation("Challenge.DeliverOneSack");
+						challengeText = Translatable.GetTranslation("Challenge.DeliverOneSack");
 						break;
 					case 2:
-						text = Translatable.GetTranslation("Challenge.DeliverTwoSacks");
+						challengeText = Translatable.GetTranslation("Challenge.DeliverTwoSacks");
 						break;
 					case 3:
-						text = Translatable.GetTranslation("Challenge.DeliverThreeSacks");
+						challengeText = Translatable.GetTranslation("Challenge.DeliverThreeSacks");
 						break;
 				}
-                this.VictoryPanel.transform.FindChild("Challenge Container/Challenge 3/Challenge Text").GetComponent<Translatable>().SetText(text, false);
+                this.VictoryPanel.transform.FindChild("Challenge Container/Challenge 3/Challenge Text").GetComponent<Translatable>().SetText(challengeText, false);
                 if (!objective.Done) {
                     this.VictoryPanel.transform.FindChild("Challenge Container/Challenge 3/Challenge OK Icon").GetComponent<SpriteRenderer>().enabled = false;
                 }
@@ -664,11 +664,11 @@ public class UIManagerGame : MonoBehaviour
         // target.
         foreach(Objective objective in GameInfo.CurrentCheckpointData.Objectives) {
             if(objective is BallSack) {
-                BallSack requirement = objective as BallSack;
+                BallSack sackObjective = objective as BallSack;
                 if(GameInfo.CurrentVehicle is FreakData.EscobarCar) {
-                    this.UpdateSpecialDeliveryText(SackCounter.instance.SackCount, (int)requirement.Requirement);
+                    this.UpdateSpecialDeliveryText(SackCounter.instance.SackCount, (int)sackObjective.Requirement);
                 } else {
-                    this.UpdateSpecialDeliveryText(0, (int)requirement.Requirement);
+                    this.UpdateSpecialDeliveryText(0, (int)sackObjective.Requirement);
                 }
             }
         }

@@ -30,7 +30,7 @@ public class Credit_scroll_ingame : MonoBehaviour
     private static Credit_scroll_ingame _instance;
     private List<PurchaseItem> purchaseItems;
     private bool purchaseEmpty = true;
-    private Vector3 _transform;
+    private Vector3 itemPosition;
 
     public static Credit_scroll_ingame instace
     {
@@ -104,7 +104,7 @@ public class Credit_scroll_ingame : MonoBehaviour
         }
 
         purchaseEmpty = purchaseItems == null || purchaseItems.Count <= 0;
-        _transform = new Vector3(-4.25f, 0f, -1f);
+        itemPosition = new Vector3(-4.25f, 0f, -1f);
         startPosition = new Vector3(startPosition.x, 0f, startPosition.z);
         setItems();
     }
@@ -132,14 +132,14 @@ public class Credit_scroll_ingame : MonoBehaviour
                 if (index < ScrollContainer.transform.childCount)
                 {
                     result = ScrollContainer.transform.GetChild(index).gameObject;
-                    _transform = result.transform.position;
+                    itemPosition = result.transform.position;
                 }
                 else
                 {
                     result = Instantiate(ScrollContainer.transform.GetChild(ScrollContainer.transform.childCount - 1).gameObject) as GameObject;
-                    _transform += new Vector3(2.8f, 0f, 0f);
+                    itemPosition += new Vector3(2.8f, 0f, 0f);
                     result.transform.parent = ScrollContainer.transform;
-                    result.transform.position = _transform;
+                    result.transform.position = itemPosition;
                 }
 
                 result.SetActive(true);
@@ -155,8 +155,8 @@ public class Credit_scroll_ingame : MonoBehaviour
                 if (purchaseItem.OnSale)
                 {
                     result.transform.FindChild("Best Value Text").gameObject.SetActive(true);
-                    string text = Translatable.GetTranslation("Shop.OnSale", purchaseItem.Discount.ToString(), false);
-                    result.transform.FindChild("Best Value Text").GetComponent<Translatable>().SetText(text, false);
+                    string saleText = Translatable.GetTranslation("Shop.OnSale", purchaseItem.Discount.ToString(), false);
+                    result.transform.FindChild("Best Value Text").GetComponent<Translatable>().SetText(saleText, false);
                 }
                 else
                     result.transform.FindChild("Best Value Text").gameObject.SetActive(false);
@@ -232,9 +232,9 @@ public class Credit_scroll_ingame : MonoBehaviour
 
         // The scroll camera viewport is fitted each frame to the drag box as seen by the GUI
         // camera, so the list is clipped to that box.
-        Vector3 p = gui_camera.WorldToViewportPoint(DragArea.bounds.min);
-        Vector3 q = gui_camera.WorldToViewportPoint(DragArea.bounds.max);
-        scrollCamera.rect = new Rect(p.x, p.y, q.x - p.x, q.y - p.y);
+        Vector3 viewportMin = gui_camera.WorldToViewportPoint(DragArea.bounds.min);
+        Vector3 viewportMax = gui_camera.WorldToViewportPoint(DragArea.bounds.max);
+        scrollCamera.rect = new Rect(viewportMin.x, viewportMin.y, viewportMax.x - viewportMin.x, viewportMax.y - viewportMin.y);
     }
 
     public void OnStartMoving()

@@ -53,19 +53,19 @@ public class DrawnBlock : TerrainBlock {
 			{
 				sprite_render.enabled = true;
 			}
-			TokenStack armor = obj.GetComponent<TokenStack>();
+			TokenStack tokenStack = obj.GetComponent<TokenStack>();
 			if(collider2d != null)    
 				collider2d.enabled = true;
-			if(armor != null)
+			if(tokenStack != null)
 			{
 				
-				SpriteRenderer[] sprites_children = armor.GetComponentsInChildren<SpriteRenderer>();
+				SpriteRenderer[] sprites_children = tokenStack.GetComponentsInChildren<SpriteRenderer>();
 				foreach(SpriteRenderer sprites in sprites_children)
 				{
 					sprites.enabled = true;
 				}
 				
-				Collider2D[] colliders_children = armor.GetComponentsInChildren<Collider2D>();
+				Collider2D[] colliders_children = tokenStack.GetComponentsInChildren<Collider2D>();
 				foreach(Collider2D collider in colliders_children)
 				{
 					collider.enabled = true;

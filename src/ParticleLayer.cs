@@ -4,10 +4,10 @@ public class ParticleLayer : MonoBehaviour
 {
 	void Start ()
     {
-		foreach(ParticleSystem a in GetComponentsInChildren<ParticleSystem>())
+		foreach(ParticleSystem particles in GetComponentsInChildren<ParticleSystem>())
         {
 			// Order 7 draws child particles above lower-ordered sprites in their sorting layer.
-			a.renderer.sortingOrder = 7;
+			particles.renderer.sortingOrder = 7;
 		}
 	}
 }

@@ -263,7 +263,7 @@ public class BellariaUtils : ScriptableObject
 
 			try {
 				var json_str = File.ReadAllText(Application.persistentDataPath + path);
-				fsData _data = fsJsonParser.Parse (json_str) as fsData;
+				fsData _data = fsJsonParser.Parse (json_str);
 
 				object _data2 = null;
 				serializer.TryDeserialize (_data, typeof(SerializablePlayerData), ref _data2).AssertSuccess ();
@@ -700,47 +700,47 @@ public class BellariaUtils : ScriptableObject
 			case 1:
 				//create hillbilly
 				HillbillyCar hillbilly = new HillbillyCar ();
-				vehicles.Add ((Vehicle)hillbilly);
+				vehicles.Add (hillbilly);
 				break;
 			case 2:
 				//create ghetto
 				GhettoCar ghetto = new GhettoCar ();
-				vehicles.Add ((Vehicle)ghetto);
+				vehicles.Add (ghetto);
 				break;
 			case 3:
 				//create scifi
 				ScifiCar scifi = new ScifiCar ();
-				vehicles.Add ((Vehicle)scifi);
+				vehicles.Add (scifi);
 				break;
 			case 4:
 				//create tank
 				TankCar tank = new TankCar ();
-				vehicles.Add ((Vehicle)tank);
+				vehicles.Add (tank);
 				break;
 			case 5:
 				//create escobarcar
 				EscobarCar escobarCar = new EscobarCar ();
-				vehicles.Add ((Vehicle)escobarCar);
+				vehicles.Add (escobarCar);
 				break;
 			case 6:
 				//create batmancar
 				BatManCar batManCar = new BatManCar ();
-				vehicles.Add ((Vehicle)batManCar);
+				vehicles.Add (batManCar);
 				break;
 			case 7:
 				//create panda
 				PandaCar pandaCar = new PandaCar ();
-				vehicles.Add ((Vehicle)pandaCar);
+				vehicles.Add (pandaCar);
 				break;
 			case 8:
 				//create f1
 				F1 f1car = new F1 ();
-				vehicles.Add ((Vehicle)f1car);
+				vehicles.Add (f1car);
 				break;
 			case 9:
 				//create digger
 				DiggerCar diggerCar = new DiggerCar ();
-				vehicles.Add ((Vehicle)diggerCar);
+				vehicles.Add (diggerCar);
 				break;
 
 			default:
@@ -758,11 +758,11 @@ public class BellariaUtils : ScriptableObject
 	{
 		List<Character> characters = new List<Character> ();
 		//add dude
-		characters.Add ((Character)new Dude ());
+		characters.Add (new Dude ());
 		//add dude2
-		characters.Add ((Character)new Dude2 ());
+		characters.Add (new Dude2 ());
 		//add dude3
-		characters.Add ((Character)new Dude3 ());
+		characters.Add (new Dude3 ());
 
 		return characters;
 	}
@@ -826,12 +826,12 @@ public class BellariaUtils : ScriptableObject
 	public static List<FreakItem> CreateFreakItems()
 	{
 		List<FreakItem> freakItems = new List<FreakItem> ();
-		freakItems.Add ((FreakItem)new Boost ());
-		freakItems.Add ((FreakItem)new Helmet ());
-		freakItems.Add ((FreakItem)new Magnet ());
-		freakItems.Add ((FreakItem)new Spring ());
-		freakItems.Add ((FreakItem)new Ballon ());
-		freakItems.Add ((FreakItem)new ExtraTime ());
+		freakItems.Add (new Boost ());
+		freakItems.Add (new Helmet ());
+		freakItems.Add (new Magnet ());
+		freakItems.Add (new Spring ());
+		freakItems.Add (new Ballon ());
+		freakItems.Add (new ExtraTime ());
 		return freakItems;
 	}
 

@@ -17,7 +17,7 @@ public class TalkingDataManager : MonoBehaviour {
 				} else {
 					GameObject ta = GameObject.Find("Talkingdata");
 					if (ta.GetComponent<TalkingDataManager>() == null) {
-						instance = (TalkingDataManager)ta.AddComponent<TalkingDataManager>();
+						instance = ta.AddComponent<TalkingDataManager>();
 						instance.StartTalkingData();
 					} else {
 						instance = ta.GetComponent<TalkingDataManager>();

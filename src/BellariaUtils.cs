@@ -695,7 +695,7 @@ public class BellariaUtils : ScriptableObject
 
 		// Index 0 falls to default, so nine vehicles are made, First through Ninth. The tutorial
 		// vehicle is not included.
-		for (int i = 0; i < 10; i++) {
+		for (int i = 0; i < Constants.VEHICLE_MAX_COUNT; i++) {
 			switch (i) {
 			case 1:
 				//create hillbilly
@@ -776,7 +776,7 @@ public class BellariaUtils : ScriptableObject
 
 		// Index 5 falls to default, giving five episodes. This order is the positional order
 		// MergeLoadData depends on.
-		for (int i = 0; i < 6; i++) {
+		for (int i = 0; i < Constants.EPISODE_MAX_COUNT; i++) {
 			switch (i) {
 			case 0:
 				Hillbilly hillbilly = new Hillbilly ();
@@ -1041,7 +1041,7 @@ public class BellariaUtils : ScriptableObject
 			if (PlayerProgression.Fuel < PlayerProgression.MaxFuel) {
 				
 				//while refueled tanks exists
-				while (tempDateTime.AddMinutes (20) < DateTime.Now) {
+				while (tempDateTime.AddMinutes (Constants.FUEL_REFILL_TIME) < DateTime.Now) {
 					
 					//increase tank amount
 					if (PlayerProgression.Fuel < PlayerProgression.MaxFuel) {
@@ -1050,7 +1050,7 @@ public class BellariaUtils : ScriptableObject
 						break;
 					}
 
-					tempDateTime = tempDateTime.AddMinutes (20);
+					tempDateTime = tempDateTime.AddMinutes (Constants.FUEL_REFILL_TIME);
 				}
 				PlayerProgression.LastRefuel = tempDateTime;
 				//if get fuel amount is cut off, set timer for next fuel
@@ -1059,11 +1059,11 @@ public class BellariaUtils : ScriptableObject
 				if (PlayerProgression.Fuel < PlayerProgression.MaxFuel) {
 					int tankDifference = PlayerProgression.MaxFuel - PlayerProgression.Fuel;
 					// Each missing unit takes 20 minutes, counted from the adjusted LastRefuel.
-					GameInfo.TimeForFullTank = PlayerProgression.LastRefuel + TimeSpan.FromMinutes (tankDifference * 20);
+					GameInfo.TimeForFullTank = PlayerProgression.LastRefuel + TimeSpan.FromMinutes (tankDifference * Constants.FUEL_REFILL_TIME);
 					// Uses the fixed notification ID 200, so each call replaces the pending
 					// full-tank reminder instead of adding one.
 					if (updateNotifications)
-						LocalNotificationService.Instance.ScheculeLocalNotification (200, "大头赛车",
+						LocalNotificationService.Instance.ScheculeLocalNotification ((int)Enums.NotificationType.Refilled, Constants.GAME_TITLE,
 							Translatable.GetTranslation ("Common.TankFullNotification"),
 							(int)GameInfo.TimeForFullTank.Subtract (DateTime.Now).TotalSeconds);
 				}
@@ -1082,7 +1082,7 @@ public class BellariaUtils : ScriptableObject
 		//UI Update
 		if (PlayerProgression.Fuel < PlayerProgression.MaxFuel) {
 			// Time until the next single unit, not until the tank is full.
-			remainTime = PlayerProgression.LastRefuel.AddMinutes(20) - DateTime.Now;
+			remainTime = PlayerProgression.LastRefuel.AddMinutes(Constants.FUEL_REFILL_TIME) - DateTime.Now;
 		}
 
 		return remainTime;
@@ -1306,7 +1306,7 @@ public class BellariaUtils : ScriptableObject
 		if (candidates.Count == 0) {
 			// Random.Range with int bounds excludes the upper bound, so the code is 1 (First) to 9
 			// (Ninth) here.
-			_local_code = UnityEngine.Random.Range (1, 10);
+			_local_code = UnityEngine.Random.Range (1, Constants.VEHICLE_MAX_COUNT);
 			return CreateVehicle ((Enums.Vehicle)_local_code, level);
 		}
 		_local_code = UnityEngine.Random.Range (0, candidates.Count);

@@ -40,9 +40,9 @@ public class LocalNotificationService
     /// </summary>
     public void SetAwayLocalNotification()
     {
-        CancelScheculedLocalNotification(400);
+        CancelScheculedLocalNotification((int)Enums.NotificationType.LongTimeNoSee);
         TimeSpan ts = (DateTime.UtcNow.AddDays(1)).Subtract(DateTime.UtcNow);
-        ScheculeLocalNotification(400, "大头赛车", Translatable.GetTranslation("Common.AwayNotification", false), (int)ts.TotalSeconds);
+        ScheculeLocalNotification((int)Enums.NotificationType.LongTimeNoSee, Constants.GAME_TITLE, Translatable.GetTranslation("Common.AwayNotification", false), (int)ts.TotalSeconds);
     }
 
     public int GetSecondsFromMinutesAndSeconds(int minutes, int seconds)

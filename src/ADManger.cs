@@ -19,8 +19,7 @@ public class ADManger : MonoBehaviour {
             {
                 if (FindObjectOfType<ADManger>() == null)
                 {
-                    var temp = new GameObject("ADManager");
-                    instance = temp.AddComponent<ADManger>();
+                    instance = new GameObject("ADManager").AddComponent<ADManger>();
                 }
                 else
                 {

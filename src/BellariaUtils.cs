@@ -430,10 +430,8 @@ public class BellariaUtils : ScriptableObject
 
 		//load characters
 		foreach (SerializableCharater boughtCharacter in playerData.BoughtCharacters) {
-			SerializableCharater local_boughtCharacter = boughtCharacter;
-
 			//get character from base data
-			Character _character = baseData.Characters.First (x => x.ID == local_boughtCharacter.ID);
+			Character _character = baseData.Characters.First (x => x.ID == boughtCharacter.ID);
 			//only load certain dudes that are bought
 			if(!baseData.CharacterTutorialCompleted && boughtCharacter.ID==Enums.Character.Dude2){
 				continue;
@@ -448,13 +446,11 @@ public class BellariaUtils : ScriptableObject
 
 		//load freakitems
 		foreach (SerializableFreakItem freakItem in playerData.BoughtFreakItems) {
-			SerializableFreakItem local_boughtFreakItem = freakItem;
-
 			//get freakitem from base data
 			if (!baseData.ShopTutorialCompleted && freakItem.ID != Enums.FreakItem.Boost)
 				continue;
 			
-			FreakItem _freakItem = baseData.FreakItems.First (x => x.ID == local_boughtFreakItem.ID);
+			FreakItem _freakItem = baseData.FreakItems.First (x => x.ID == freakItem.ID);
 			if (_freakItem != null) {
 				_freakItem.Bought = freakItem.Bought;
 				_freakItem.Count = freakItem.Count;
@@ -672,9 +668,7 @@ public class BellariaUtils : ScriptableObject
 	/// </summary>
 	public static string GetGhostCarPath(int episode, int checkpoint)
 	{
-		string path = string.Empty;
-		path = Application.persistentDataPath + "/GhostCars/" + episode + "_" + checkpoint + ".dat";
-		return path;
+		return Application.persistentDataPath + "/GhostCars/" + episode + "_" + checkpoint + ".dat";
 	}
 
 	#endregion Ghost Car Data
@@ -880,9 +874,7 @@ public class BellariaUtils : ScriptableObject
 	/// </summary>
 	public static void AddPremiumCredits(int value)
 	{
-		int newValue = PlayerProgression.PremiumCredits;
-		int finalValue = newValue + value;
-		SetPremiumCredits (finalValue);
+		SetPremiumCredits (PlayerProgression.PremiumCredits + value);
 	}
 	public static void SetPremiumCredits(int value){
 		PlayerProgression.PremiumCredits = value;
@@ -899,9 +891,7 @@ public class BellariaUtils : ScriptableObject
 	/// <param name="value">Value.</param>
 	public static void AddCredits(int value)
 	{
-		int newValue = PlayerProgression.Credits;
-		int finalValue = newValue + value;
-		SetCredits (finalValue);
+		SetCredits (PlayerProgression.Credits + value);
 	}
 	public static void SetCredits(int value){
 		PlayerProgression.Credits = value;
@@ -1094,13 +1084,11 @@ public class BellariaUtils : ScriptableObject
 	/// <returns>The fuel text.</returns>
 	public static string GetFuelText()
 	{
-		string returnString = string.Empty;
 		StringBuilder builder = new StringBuilder ();
 		builder.Append (PlayerProgression.Fuel);
 		builder.Append ("/");
 		builder.Append (PlayerProgression.MaxFuel);
-		returnString = builder.ToString ();
-		return returnString;
+		return builder.ToString ();
 	}
 
 	/// <summary>
@@ -1109,15 +1097,13 @@ public class BellariaUtils : ScriptableObject
 	/// <returns>The star text.</returns>
 	public static string GetStarText(int currentStars, int requiredStars)
 	{
-		string returnString = string.Empty;
 		StringBuilder builder = new StringBuilder ();
 
 		builder.Append (currentStars);
 		builder.Append ("/");
 		builder.Append (requiredStars);
 
-		returnString = builder.ToString ();
-		return returnString;
+		return builder.ToString ();
 	}
 
 	/// <summary>
@@ -1217,14 +1203,12 @@ public class BellariaUtils : ScriptableObject
 	/// <param name="position">Position.</param>
 	public static bool IsVisibleOnCamera(Camera camera, Vector3 position)
 	{
-		bool isVisible = false;
-
 		var viewPos = camera.WorldToViewportPoint (position);
 		if (viewPos.x >= 0f && viewPos.x <= 1f && viewPos.y >= 0f && viewPos.y <= 1f) {
 			return true;
 		}
 
-		return isVisible;
+		return false;
 	}
 
 	/// <summary>

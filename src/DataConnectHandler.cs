@@ -43,8 +43,7 @@ public class DataConnectHandler : MonoBehaviour
     public void postData()
     {
         JSONObject js = createUserDataJson();
-        string _js = js.ToString();
-        LorviRa.Instance.submit(_js);
+        LorviRa.Instance.submit(js.ToString());
     }
     public void postCommonUserLog(int i)
     {
@@ -55,14 +54,12 @@ public class DataConnectHandler : MonoBehaviour
         if (currency == Enums.CreditType.PremiumCredits)
         {
             JSONObject jsonObject = createUseGemJson(type, cost);
-            string _jsonObject = jsonObject.ToString();
-            LorviRa.Instance.submit(_jsonObject);
+            LorviRa.Instance.submit(jsonObject.ToString());
         }
         else if (currency == Enums.CreditType.Credits)
         {
             JSONObject jsonObject = createUseCreditJson(type, cost);
-            string _jsonObject = jsonObject.ToString();
-            LorviRa.Instance.submit(_jsonObject);
+            LorviRa.Instance.submit(jsonObject.ToString());
         }
     }
 
@@ -315,8 +312,7 @@ public class DataConnectHandler : MonoBehaviour
         jsonObject.Add("Cost",cost);
         // The balance reported is the current one minus the cost, so this must be called before
         // the cost is deducted.
-        int g=PlayerProgression.PremiumCredits-cost;
-        jsonObject.Add("GEMS",g);
+        jsonObject.Add("GEMS",PlayerProgression.PremiumCredits-cost);
         return jsonObject;
     }
     private JSONObject createUseCreditJson(string type,int cost)
@@ -325,8 +321,7 @@ public class DataConnectHandler : MonoBehaviour
         jsonObject.Add(error_code,6);
         jsonObject.Add("type",type);
         jsonObject.Add("Cost",cost);
-        int g=PlayerProgression.Credits-cost;
-        jsonObject.Add("Credits",g);
+        jsonObject.Add("Credits",PlayerProgression.Credits-cost);
         return jsonObject;
     }
 

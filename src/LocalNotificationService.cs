@@ -47,8 +47,7 @@ public class LocalNotificationService
 
     public int GetSecondsFromMinutesAndSeconds(int minutes, int seconds)
     {
-        int totalSeconds = minutes * 60 + seconds;
-        return totalSeconds;
+        return minutes * 60 + seconds;
     }
 
 

@@ -18,8 +18,7 @@ public class SharedManager : MonoBehaviour
             {
                 if (FindObjectOfType<SharedManager>() == null)
                 {
-                    var temp = new GameObject("SharedManager");
-                    instance = temp.AddComponent<SharedManager>();
+                    instance = new GameObject("SharedManager").AddComponent<SharedManager>();
                 }
                 else
                 {

@@ -29,8 +29,7 @@ public class VkIOSSDK : MonoBehaviour
 			{
                 if (FindObjectOfType<VkIOSSDK>() == null)
                 {
-                    var temp = new GameObject("VkIOSSDK");
-                    instance = temp.AddComponent<VkIOSSDK>();
+                    instance = new GameObject("VkIOSSDK").AddComponent<VkIOSSDK>();
                 }
                 else
                 {

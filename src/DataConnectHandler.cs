@@ -106,10 +106,10 @@ public class DataConnectHandler : MonoBehaviour
         foreach (FreakData.Character c in PlayerProgression.Characters)
         {
 
-            JSONObject jsonObject1 = new JSONObject();
-            jsonObject1.Add("Id",(byte)c.ID);
-            jsonObject1.Add("Level",c.CurrentLevel);
-            jsonArray.Add(jsonObject1);
+            JSONObject characterJson = new JSONObject();
+            characterJson.Add("Id",(byte)c.ID);
+            characterJson.Add("Level",c.CurrentLevel);
+            jsonArray.Add(characterJson);
         }
         
         return jsonArray;
@@ -137,18 +137,18 @@ public class DataConnectHandler : MonoBehaviour
         foreach (FreakData.Vehicle v in PlayerProgression.Vehicles)
         {
 
-            JSONObject jsonObject1 = new JSONObject();
-            jsonObject1.Add("Id",(byte)v.Type);
+            JSONObject vehicleJson = new JSONObject();
+            vehicleJson.Add("Id",(byte)v.Type);
             
-            int temp = 0;
+            int upgrades = 0;
             // Four upgrade levels packed in decimal digits: speed 2, spin 1, tire 3, suspension 0
             // gives 2130. It only decodes while each level is below 10.
-            temp+=v.TopSpeedUpgrades*1000;
-            temp+=v.SpinUpgrades*100;
-            temp+=v.TireUpgrades*10;
-            temp+=v.SuspensionUpgrades;
-            jsonObject1.Add("Upgrade",temp);
-            jsonArray.Add(jsonObject1);
+            upgrades+=v.TopSpeedUpgrades*1000;
+            upgrades+=v.SpinUpgrades*100;
+            upgrades+=v.TireUpgrades*10;
+            upgrades+=v.SuspensionUpgrades;
+            vehicleJson.Add("Upgrade",upgrades);
+            jsonArray.Add(vehicleJson);
         }
         
         return jsonArray;
@@ -162,11 +162,11 @@ public class DataConnectHandler : MonoBehaviour
         foreach (Achievement achievement in AchievementManager.Achievements)
         {
             
-            JSONObject jsonObject2 = new JSONObject();
-            jsonObject2.Add("Id",(byte)achievement.AchievementType);
-            jsonObject2.Add("Progress",achievement.LevelsCompleted);
-            jsonObject2.Add("Complete",achievement.IsDone);
-            jsonArray.Add(jsonObject2);
+            JSONObject achievementJson = new JSONObject();
+            achievementJson.Add("Id",(byte)achievement.AchievementType);
+            achievementJson.Add("Progress",achievement.LevelsCompleted);
+            achievementJson.Add("Complete",achievement.IsDone);
+            jsonArray.Add(achievementJson);
         }
         
         return jsonArray;
@@ -197,7 +197,7 @@ public class DataConnectHandler : MonoBehaviour
         
         // Checkpoint IDs run on across episodes starting at 1, so they are unique in the whole
         // array.
-        int temp=0;
+        int checkpointId=0;
         for (int e = 0; e<PlayerProgression.Episodes.Count; e++)
         {
             FreakData.Episode episode=PlayerProgression.Episodes[e];
@@ -205,10 +205,10 @@ public class DataConnectHandler : MonoBehaviour
             {
                 
                 CheckpointData CPdata=episode.Checkpoints[k];
-                JSONObject jsonObject1 = new JSONObject();
-                jsonObject1.Add("E",e);
-                temp++;
-                jsonObject1.Add("Id",temp);
+                JSONObject checkpointJson = new JSONObject();
+                checkpointJson.Add("E",e);
+                checkpointId++;
+                checkpointJson.Add("Id",checkpointId);
                 // Stars are bit flags: 4 for the main objective, then 2 and 1 for the side
                 // objectives, or 8 for a boss. A boss checkpoint reports 12.
                 int star=0;
@@ -231,8 +231,8 @@ public class DataConnectHandler : MonoBehaviour
                         star+=8;
                     }
                 }
-                jsonObject1.Add("Star",star);
-                jsonArray.Add(jsonObject1);
+                checkpointJson.Add("Star",star);
+                jsonArray.Add(checkpointJson);
             }
         }
         return jsonArray;
@@ -357,9 +357,9 @@ public class DataConnectHandler : MonoBehaviour
         mSdkAllSettingEnd = true;
     }
 
-    private void getAllSettingEvent (bool flag, JSONObject allSetting)
+    private void getAllSettingEvent (bool success, JSONObject allSetting)
     {
-        if (flag)
+        if (success)
         {
             JSONArray iapSettings = allSetting.GetArray("iapSetting");
             GameInfo.CurrentIapHandler = new AndroidIapHandler(iapSettings);
@@ -384,32 +384,32 @@ public class DataConnectHandler : MonoBehaviour
     {
         foreach (JSONValue v in jsonArray)
         {
-            JSONObject obj = v.Obj;
+            JSONObject gift = v.Obj;
             
-            string Name = obj.GetString("Name");
-            int ID = (int)obj.GetNumber("ID");
+            string Name = gift.GetString("Name");
+            int ID = (int)gift.GetNumber("ID");
             
-            string sts = obj.GetString("ST");
+            string sts = gift.GetString("ST");
             // The server's dates are read in the invariant culture, whatever the device's; a
             // string it cannot parse throws, which stops the rest of the list.
             System.DateTime ST = System.Convert.ToDateTime(sts, System.Globalization.CultureInfo.InvariantCulture);
-            string ets = obj.GetString("ET");
+            string ets = gift.GetString("ET");
             System.DateTime ET = System.Convert.ToDateTime(ets, System.Globalization.CultureInfo.InvariantCulture);
             
-            int CT = (int)obj.GetNumber("CT");
+            int CT = (int)gift.GetNumber("CT");
             
-            string css = obj.GetString("CS");
+            string css = gift.GetString("CS");
             System.DateTime CS = System.Convert.ToDateTime(css, System.Globalization.CultureInfo.InvariantCulture);
-            string ces = obj.GetString("CE");
+            string ces = gift.GetString("CE");
             System.DateTime CE = System.Convert.ToDateTime(ces, System.Globalization.CultureInfo.InvariantCulture);
 
             // A known pack keeps its reclaim count and limit while its timing is replaced from the
             // server.
             if (PlayerProgression.Events.ContainsKey(Name))
             {
-                int r = GameInfo.getGiftPack(Name).reclaimed;
-				int mr = GameInfo.getGiftPack(Name).maxReclaim;
-                GiftPack pack = new GiftPack(Name, ID, ST, ET, (GiftPack.cycleType)CT, CS, CE, mr, r);
+                int reclaimed = GameInfo.getGiftPack(Name).reclaimed;
+				int maxReclaim = GameInfo.getGiftPack(Name).maxReclaim;
+                GiftPack pack = new GiftPack(Name, ID, ST, ET, (GiftPack.cycleType)CT, CS, CE, maxReclaim, reclaimed);
                 PlayerProgression.Events[Name] = pack;
             }
             else 
@@ -430,17 +430,17 @@ public class DataConnectHandler : MonoBehaviour
         }
     }
 
-    private void HandleNotice(JSONObject obj)
+    private void HandleNotice(JSONObject notice)
     {
-        if (obj.ContainsKey("Title") && obj.ContainsKey("Content"))
+        if (notice.ContainsKey("Title") && notice.ContainsKey("Content"))
         {
-            title = obj.GetString("Title");
-            content = obj.GetString("Content");
+            title = notice.GetString("Title");
+            content = notice.GetString("Content");
 
             // The server sends line breaks as a literal backslash-n.
             content = content.Replace("\\n", "\n");
-			int s = (int)obj.GetNumber("Show");
-			GameInfo.ShowNotice = (s == 1);
+			int show = (int)notice.GetNumber("Show");
+			GameInfo.ShowNotice = (show == 1);
         }
     }
 }

@@ -263,14 +263,14 @@ public class BellariaUtils : ScriptableObject
 
 			try {
 				var json_str = File.ReadAllText(Application.persistentDataPath + path);
-				fsData _data = fsJsonParser.Parse (json_str);
+				fsData parsed = fsJsonParser.Parse (json_str);
 
-				object _data2 = null;
-				serializer.TryDeserialize (_data, typeof(SerializablePlayerData), ref _data2).AssertSuccess ();
+				object deserialized = null;
+				serializer.TryDeserialize (parsed, typeof(SerializablePlayerData), ref deserialized).AssertSuccess ();
 
-				if (_data2 != null) {
+				if (deserialized != null) {
 					Debug.Log ("Succesfully parsed datafile!");
-					data = _data2 as SerializablePlayerData;
+					data = deserialized as SerializablePlayerData;
 				}
 			} catch (Exception e) {
 				Debug.Log ("Error encountered while deserializing data: " + e.Message);
@@ -1026,12 +1026,12 @@ public class BellariaUtils : ScriptableObject
 			
 			// One unit refills per full 20 minutes since LastRefuel, up to MaxFuel. LastRefuel
 			// advances only by whole steps, so a partial interval carries over.
-			DateTime tempDateTime = PlayerProgression.LastRefuel;
+			DateTime refuelTime = PlayerProgression.LastRefuel;
 
 			if (PlayerProgression.Fuel < PlayerProgression.MaxFuel) {
 				
 				//while refueled tanks exists
-				while (tempDateTime.AddMinutes (Constants.FUEL_REFILL_TIME) < DateTime.Now) {
+				while (refuelTime.AddMinutes (Constants.FUEL_REFILL_TIME) < DateTime.Now) {
 					
 					//increase tank amount
 					if (PlayerProgression.Fuel < PlayerProgression.MaxFuel) {
@@ -1040,9 +1040,9 @@ public class BellariaUtils : ScriptableObject
 						break;
 					}
 
-					tempDateTime = tempDateTime.AddMinutes (Constants.FUEL_REFILL_TIME);
+					refuelTime = refuelTime.AddMinutes (Constants.FUEL_REFILL_TIME);
 				}
-				PlayerProgression.LastRefuel = tempDateTime;
+				PlayerProgression.LastRefuel = refuelTime;
 				//if get fuel amount is cut off, set timer for next fuel
 
 				//setting time for UI
@@ -1281,20 +1281,20 @@ public class BellariaUtils : ScriptableObject
 	public static Vehicle CreateRandomVehicle(Enums.VehicleLevel level)
 	{
 		// Prefers a type the player does not yet own at this level.
-		List<Vehicle> _vList = PlayerProgression.Vehicles.FindAll(x => x.Level == level);
+		List<Vehicle> ownedAtLevel = PlayerProgression.Vehicles.FindAll(x => x.Level == level);
 		List<Enums.Vehicle> candidates = new List<Enums.Vehicle> (all_vehicles);
-		foreach (Vehicle v in _vList) {
+		foreach (Vehicle v in ownedAtLevel) {
 			candidates.Remove (v.Type);
 		}
-		int _local_code = 1;
+		int pick = 1;
 		if (candidates.Count == 0) {
 			// Random.Range with int bounds excludes the upper bound, so the code is 1 (First) to 9
 			// (Ninth) here.
-			_local_code = UnityEngine.Random.Range (1, Constants.VEHICLE_MAX_COUNT);
-			return CreateVehicle ((Enums.Vehicle)_local_code, level);
+			pick = UnityEngine.Random.Range (1, Constants.VEHICLE_MAX_COUNT);
+			return CreateVehicle ((Enums.Vehicle)pick, level);
 		}
-		_local_code = UnityEngine.Random.Range (0, candidates.Count);
-		return CreateVehicle (candidates [_local_code], level);
+		pick = UnityEngine.Random.Range (0, candidates.Count);
+		return CreateVehicle (candidates [pick], level);
 	}
 
 	private static List<Enums.Vehicle> all_vehicles = new List<Enums.Vehicle> () { 

@@ -46,9 +46,9 @@ public class DDService
 		BellariaUtils.SavePlayerData();
 	}
 	
-	public static void OnShareFinished(bool flag)
+	public static void OnShareFinished(bool success)
 	{
-		if(SigninPanel.Instance.CanShareReward() && flag)
+		if(SigninPanel.Instance.CanShareReward() && success)
 		{
 			SignReward reward;
 			if(SigninPanel.Instance.CanSignin())
@@ -67,9 +67,9 @@ public class DDService
 		}
 	}
 	
-	public static void OnInGameShareFinished(bool flag)
+	public static void OnInGameShareFinished(bool success)
 	{
-		if(flag)
+		if(success)
 		{
 			DateTime today = System.DateTime.Now;
 			TimeSpan timeSub = today.Subtract(PlayerProgression.NextInGameShareRewardRefreshTime);

@@ -403,8 +403,8 @@ public class LorviRa : MonoBehaviour {
 	}
 
 	//登录之后的填充数据操作
-	private void loginEvent(bool flag){
-		if(flag){
+	private void loginEvent(bool success){
+		if(success){
 			CurtainPanel.instance.ToggleLoadingIndicator(false);
 			mSdkLoginSuccess = true;
 			mSdkLoginEnd = true;

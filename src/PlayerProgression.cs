@@ -83,7 +83,7 @@ public static class PlayerProgression
             default:
                 // Assumes Episodes is ordered by enum value; an enum value of 0 here would index
                 // -1 and throw.
-                return Episodes[((byte)((Enums.Episode)(byte)episodeNumber)) - 1];
+                return Episodes[(byte)episodeNumber - 1];
         }
     }
 

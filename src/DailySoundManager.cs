@@ -28,7 +28,7 @@ public class DailySoundManager : MonoBehaviour
     /* PRIVATE FIELDS */
     
     private Transform cameraTransform;
-    private FMODAsset musicInstance;
+    private FMODAsset musicAsset;
     private FMOD.Studio.EventInstance music;
     private FMOD.Studio.EventInstance headHit;
     private FMOD.Studio.ParameterInstance headHitINTENSITY;
@@ -98,12 +98,12 @@ public class DailySoundManager : MonoBehaviour
 
     void LoadMusic()
     {
-        musicInstance = DailyMusic;
+        musicAsset = DailyMusic;
         // The event is created only once, so calling LoadMusic again restarts the same instance
         // instead of creating another.
         if (music == null)
         {
-            music = FMOD_StudioSystem.instance.GetEvent(musicInstance);
+            music = FMOD_StudioSystem.instance.GetEvent(musicAsset);
         }
         if (GameInfo.MusicEnabled)
         {

@@ -86,16 +86,16 @@ public class DataConnectHandler : MonoBehaviour
     /// </summary>
     private int characterBought()
     {
-        int count = 0;
+        int mask = 0;
         foreach (FreakData.Character c in PlayerProgression.Characters)
         {
             if (c.Bought)
             {
                 int i = (byte)c.ID;
-                count += (int)Mathf.Pow(2, i);
+                mask += (int)Mathf.Pow(2, i);
             }
         }
-        return count;
+        return mask;
     }
     
     private JSONArray createCharactersJson()
@@ -117,16 +117,16 @@ public class DataConnectHandler : MonoBehaviour
     
     private int vehicleBought()
     {
-        int count = 0;
+        int mask = 0;
         foreach (FreakData.Vehicle v in PlayerProgression.Vehicles)
         {
             if (v.Bought)
             {
                 int i = (byte)v.Type;
-                count += (int)Mathf.Pow(2, i);
+                mask += (int)Mathf.Pow(2, i);
             }
         }
-        return count;
+        return mask;
     }
     
     private JSONArray createVehiclesJson()

@@ -83,7 +83,7 @@ namespace FreakData
         public Escobar()
         {
             // Builds 10 base checkpoints for this episode.
-            this._checkpoints = BellariaUtils.CreateBaseCheckpoints(Enums.Episode.Escobar, 10);
+            this._checkpoints = BellariaUtils.CreateBaseCheckpoints(Enums.Episode.Escobar, Constants.ESCOBAR_CHECKPOINT_COUNT);
             EpisodeRewards = new List<Reward>()
             {
                 new PremiumCreditsReward(200),
@@ -118,7 +118,7 @@ namespace FreakData
         public override int BossStarRequirements
         {
             // Stars needed for the boss; it is compared with GetStarsUnlocked.
-            get { return 24; }
+            get { return Constants.ESCOBAR_BOSS_STAR_REQUIREMENTS; }
         }
 
         public override List<CheckpointData> Checkpoints
@@ -134,7 +134,7 @@ namespace FreakData
 
         public override int FuelCost
         {
-            get { return 2; }
+            get { return Constants.ESCOBAR_FUEL_COST; }
         }
 
         public override int PremiumCreditsReward
@@ -212,12 +212,12 @@ namespace FreakData
         public Ghetto()
         {
             // Builds 7 base checkpoints.
-            this._checkpoints = BellariaUtils.CreateBaseCheckpoints(Enums.Episode.Ghetto, 7);
+            this._checkpoints = BellariaUtils.CreateBaseCheckpoints(Enums.Episode.Ghetto, Constants.GHETTO_CHECKPOINT_COUNT);
             // The part reward uses the int constructor: level 3, part code 1.
             EpisodeRewards = new List<Reward>()
             {
-                new CreditsReward(15000),
-                new PremiumCreditsReward(25),
+                new CreditsReward(Constants.GHETTO_CREDITS_REWARD),
+                new PremiumCreditsReward(Constants.GHETTO_PREMIUM_CREDITS_REWARD),
 				new VehiclePartReward(new VehiclePart(3, 1))
             };
         }
@@ -247,7 +247,7 @@ namespace FreakData
 
         public override int BossStarRequirements
         {
-            get { return 15; }
+            get { return Constants.GHETTO_BOSS_STAR_REQUIREMENTS; }
         }
 
         public override List<CheckpointData> Checkpoints
@@ -262,17 +262,17 @@ namespace FreakData
         /// </summary>
         public override int CreditsReward
         {
-            get { return 15000; }
+            get { return Constants.GHETTO_CREDITS_REWARD; }
         }
 
         public override int FuelCost
         {
-            get { return 1; }
+            get { return Constants.GHETTO_FUEL_COST; }
         }
 
         public override int PremiumCreditsReward
         {
-            get { return 25; }
+            get { return Constants.GHETTO_PREMIUM_CREDITS_REWARD; }
         }
 
         public override string LevelFolder
@@ -335,7 +335,7 @@ namespace FreakData
 		public NorvaVel()
 		{
 			// Builds 5 base checkpoints; no EpisodeRewards list is set, so it stays null.
-			this._checkpoints = BellariaUtils.CreateBaseCheckpoints(Enums.Episode.NorvaVel, 5);
+			this._checkpoints = BellariaUtils.CreateBaseCheckpoints(Enums.Episode.NorvaVel, Constants.NORVAVEL_CHECKPOINT_COUNT);
 		}
 		
 		
@@ -363,7 +363,7 @@ namespace FreakData
 		
 		public override int BossStarRequirements
 		{
-			get { return 28; }
+			get { return Constants.NORVAVEL_BOSS_STAR_REQUIREMENTS; }
 		}
 		
 		public override List<CheckpointData> Checkpoints
@@ -374,17 +374,17 @@ namespace FreakData
 		
 		public override int CreditsReward
 		{
-			get { return 50000; }
+			get { return Constants.NORVAVEL_CREDITS_REWARD; }
 		}
 		
 		public override int FuelCost
 		{
-			get { return 2; }
+			get { return Constants.NORVAVEL_FUEL_COST; }
 		}
 		
 		public override int PremiumCreditsReward
 		{
-			get { return 125; }
+			get { return Constants.NORVAVEL_PREMIUM_CREDITS_REWARD; }
 		}
 		
 		public override string LevelFolder
@@ -456,11 +456,11 @@ namespace FreakData
         public Communism()
         {
             // Builds 9 base checkpoints.
-            this._checkpoints = BellariaUtils.CreateBaseCheckpoints(Enums.Episode.Communism, 9);
+            this._checkpoints = BellariaUtils.CreateBaseCheckpoints(Enums.Episode.Communism, Constants.COMMUNISM_CHECKPOINT_COUNT);
             EpisodeRewards = new List<Reward>()
             {
-                new CreditsReward(30000),
-                new PremiumCreditsReward(75),
+                new CreditsReward(Constants.COMMUNISM_CREDITS_REWARD),
+                new PremiumCreditsReward(Constants.COMMUNISM_PREMIUM_CREDITS_REWARD),
 				new VehiclePartReward(new VehiclePart(3, 2))
 
             };
@@ -491,7 +491,7 @@ namespace FreakData
 
         public override int BossStarRequirements
         {
-            get { return 21; }
+            get { return Constants.COMMUNISM_BOSS_STAR_REQUIREMENTS; }
         }
 
         public override List<CheckpointData> Checkpoints
@@ -502,17 +502,17 @@ namespace FreakData
 
         public override int CreditsReward
         {
-            get { return 30000; }
+            get { return Constants.COMMUNISM_CREDITS_REWARD; }
         }
 
         public override int FuelCost
         {
-            get { return 2; }
+            get { return Constants.COMMUNISM_FUEL_COST; }
         }
 
         public override int PremiumCreditsReward
         {
-            get { return 75; }
+            get { return Constants.COMMUNISM_PREMIUM_CREDITS_REWARD; }
         }
 
         public override string LevelFolder

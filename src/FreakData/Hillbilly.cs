@@ -12,14 +12,14 @@ namespace FreakData
         public Hillbilly()
         {
             // Six base checkpoints are built for this episode; Scifi builds eight.
-            _checkpoints = BellariaUtils.CreateBaseCheckpoints(Enums.Episode.Hillbilly, 6);
+            _checkpoints = BellariaUtils.CreateBaseCheckpoints(Enums.Episode.Hillbilly, Constants.HILLBILLY_CHECKPOINT_COUNT);
             // Set true here so this episode is open from the start, unlike Scifi, which leaves the
             // flag unset.
             _available = true;
             // These rewards are separate from the CreditsReward and PremiumCreditsReward
             // properties below; here premium is 50 while the property returns 10.
             EpisodeRewards = new List<Reward>();
-            EpisodeRewards.Add(new CreditsReward(10000));
+            EpisodeRewards.Add(new CreditsReward(Constants.HILLBILLY_CREDITS_REWARD));
             EpisodeRewards.Add(new PremiumCreditsReward(50));
             EpisodeRewards.Add(new VehiclePartReward(new VehiclePart(Enums.VehicleLevel.Level_D, Enums.VehiclePart.TopSpeed)));
         }
@@ -56,7 +56,7 @@ namespace FreakData
         /// <summary>
         /// Stars the player needs before the boss stage opens.
         /// </summary>
-        public override int BossStarRequirements { get { return 9; } }
+        public override int BossStarRequirements { get { return Constants.HILLBILLY_BOSS_STAR_REQUIREMENTS; } }
 
         public override List<CheckpointData> Checkpoints
         {
@@ -66,17 +66,17 @@ namespace FreakData
 
         public override int CreditsReward
         {
-            get { return 10000; }
+            get { return Constants.HILLBILLY_CREDITS_REWARD; }
         }
 
         public override int FuelCost
         {
-            get { return 1; }
+            get { return Constants.HILLBILLY_FUEL_COST; }
         }
 
         public override int PremiumCreditsReward
         {
-            get { return 10; }
+            get { return Constants.HILLBILLY_PREMIUM_CREDITS_REWARD; }
         }
 
         public override string LevelFolder

@@ -12,10 +12,10 @@ namespace FreakData
         public Scifi()
         {
             // Available is not set here, so this episode starts locked until other code opens it.
-            _checkpoints = BellariaUtils.CreateBaseCheckpoints(Enums.Episode.Scifi, 8);
+            _checkpoints = BellariaUtils.CreateBaseCheckpoints(Enums.Episode.Scifi, Constants.SCIFI_CHECKPOINT_COUNT);
             EpisodeRewards = new List<Reward>();
-            EpisodeRewards.Add(new CreditsReward(20000));
-            EpisodeRewards.Add(new PremiumCreditsReward(50));
+            EpisodeRewards.Add(new CreditsReward(Constants.SCIFI_CREDITS_REWARD));
+            EpisodeRewards.Add(new PremiumCreditsReward(Constants.SCIFI_PREMIUM_CREDITS_REWARD));
             EpisodeRewards.Add(new VehiclePartReward(new VehiclePart(Enums.VehicleLevel.Level_D, Enums.VehiclePart.Tire)));
         }
 
@@ -50,7 +50,7 @@ namespace FreakData
         /// <summary>
         /// 16 stars are needed for the boss here, against 9 in Hillbilly.
         /// </summary>
-        public override int BossStarRequirements { get { return 16; } }
+        public override int BossStarRequirements { get { return Constants.SCIFI_BOSS_STAR_REQUIREMENTS; } }
 
         public override List<CheckpointData> Checkpoints
         {
@@ -60,18 +60,18 @@ namespace FreakData
 
         public override int CreditsReward
         {
-            get { return 20000; }
+            get { return Constants.SCIFI_CREDITS_REWARD; }
         }
 
         public override int FuelCost
         {
             // Two fuel per run, double the Hillbilly cost.
-            get { return 2; }
+            get { return Constants.SCIFI_FUEL_COST; }
         }
 
         public override int PremiumCreditsReward
         {
-            get { return 50; }
+            get { return Constants.SCIFI_PREMIUM_CREDITS_REWARD; }
         }
 
         public override string LevelFolder

@@ -53,11 +53,11 @@ namespace FreakData
             // Skips subscribing when a magnet is already enabled.
             if (!GameInfo.MagnetEnabled)
             {
-                GameEvents.whenFlip += check;
+                GameEvents.whenFlip += CheckFlipCount;
             }
         }
 
-        private void check()
+        private void CheckFlipCount()
         {
             // Five flips trigger it; the counter is then reset, so it fires again every five
             // flips.
@@ -70,7 +70,7 @@ namespace FreakData
 
         public override void DeactivateMaxUpgradeSkill()
         {
-            GameEvents.whenFlip -= check;
+            GameEvents.whenFlip -= CheckFlipCount;
             // The flip counter is reset so the next activation starts from zero.
             GameEvents.FlipCount = 0;
         }

@@ -48,8 +48,8 @@ public class LevelDialog : MonoBehaviour {
                     transform.FindChild("3rd Star Sprite").GetComponent<SpriteRenderer>().enabled = true;
                     transform.FindChild("Challenge 3/Challenge OK Icon").GetComponent<SpriteRenderer>().enabled = true;
 				}
-                string t = Translatable.GetTranslation("Challenge.NoDamage");
-                transform.FindChild("Challenge 3/Challenge Text").GetComponent<Translatable>().SetText(t);
+                string text = Translatable.GetTranslation("Challenge.NoDamage");
+                transform.FindChild("Challenge 3/Challenge Text").GetComponent<Translatable>().SetText(text);
                 transform.FindChild("Challenge 3/Challenge Icon").GetComponent<SpriteRenderer>().sprite = NoDamageIcon;
 			}
 			else if(ob is BallSack)
@@ -59,8 +59,8 @@ public class LevelDialog : MonoBehaviour {
                     transform.FindChild("3rd Star Sprite").GetComponent<SpriteRenderer>().enabled = true;
                     transform.FindChild("Challenge 3/Challenge OK Icon").GetComponent<SpriteRenderer>().enabled = true;
 				}
-                string t = Translatable.GetTranslation("Challenge.DeliverSacks_1", ((int)(ob as BallSack).Requirement).ToString());
-                transform.FindChild("Challenge 3/Challenge Text").GetComponent<Translatable>().SetText(t);
+                string text = Translatable.GetTranslation("Challenge.DeliverSacks_1", ((int)(ob as BallSack).Requirement).ToString());
+                transform.FindChild("Challenge 3/Challenge Text").GetComponent<Translatable>().SetText(text);
                 transform.FindChild("Challenge 3/Challenge Icon").GetComponent<SpriteRenderer>().sprite = BallSackIcon;
 			}
 		}
@@ -114,23 +114,23 @@ public class LevelDialog : MonoBehaviour {
         {
             transform.FindChild("Tip_Reward/vehicle_position/image").gameObject.SetActive(false);
             transform.FindChild("Tip_Reward/vehicle_position/unkownImage").gameObject.SetActive(true);
-            string t = Translatable.GetTranslation("Tip.3StarFirstTime_Random");
-            transform.FindChild("Tip_Reward/Tip_text").GetComponent<Translatable>().SetText(t);
+            string tip = Translatable.GetTranslation("Tip.3StarFirstTime_Random");
+            transform.FindChild("Tip_Reward/Tip_text").GetComponent<Translatable>().SetText(tip);
         }
         else
         {
             transform.FindChild("Tip_Reward/vehicle_position/image").gameObject.SetActive(true);
             transform.FindChild("Tip_Reward/vehicle_position/unkownImage").gameObject.SetActive(false);
-            GameObject t = Resources.Load(reward.path) as GameObject;
-            Sprite sp = t.transform.GetChild(0).GetComponent<SpriteRenderer>().sprite;
-            transform.FindChild("Tip_Reward/vehicle_position/image").GetComponent<SpriteRenderer>().sprite = sp;
+            GameObject partPrefab = Resources.Load(reward.path) as GameObject;
+            Sprite partSprite = partPrefab.transform.GetChild(0).GetComponent<SpriteRenderer>().sprite;
+            transform.FindChild("Tip_Reward/vehicle_position/image").GetComponent<SpriteRenderer>().sprite = partSprite;
 
             // The part name is the translated part level followed by the translated part code, and
             // it is inserted into the tip text.
-            string s = Translatable.GetTranslation("Common." + reward.partLevel);
-            s += Translatable.GetTranslation("Compose.partCode_" + reward.partCode);
-            string h = Translatable.GetTranslation("Tip.3StarFirstTime", s);
-            transform.FindChild("Tip_Reward/Tip_text").GetComponent<Translatable>().SetText(h);
+            string partName = Translatable.GetTranslation("Common." + reward.partLevel);
+            partName += Translatable.GetTranslation("Compose.partCode_" + reward.partCode);
+            string tip = Translatable.GetTranslation("Tip.3StarFirstTime", partName);
+            transform.FindChild("Tip_Reward/Tip_text").GetComponent<Translatable>().SetText(tip);
         }
         
 

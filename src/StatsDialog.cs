@@ -61,47 +61,47 @@ public class StatsDialog : MonoBehaviour
     {
             Transform achievementHolder = transform.FindChild("Achievements Container/Achievements Holder");
         
-            int ac = achievementHolder.childCount;
+            int childCount = achievementHolder.childCount;
             // Child 0 is kept as a fixed element; each pass removes child 1. Unparenting first
             // makes childCount drop at once, since Destroy is deferred.
-            for (int i = 1; i < ac; i++)
+            for (int i = 1; i < childCount; i++)
             {
-                Transform trsc = achievementHolder.GetChild(1);
-                trsc.parent = null;
-                Destroy(trsc.gameObject);
+                Transform child = achievementHolder.GetChild(1);
+                child.parent = null;
+                Destroy(child.gameObject);
             }
 
-            List<Achievement> lc = new List<Achievement>();
+            List<Achievement> reclaimedAchievements = new List<Achievement>();
             foreach (Achievement achievement in AchievementManager.Achievements)
             {
                 // Achievements with levels left to reclaim are listed first; the rest follow in
                 // their original order.
                 if (achievement.LevelsReclaimed < achievement.LevelsCompleted)
                 {
-                    AchievementItem a = Instantiate(achievementItemPrototype) as AchievementItem;
-                    a.Achievement = achievement;
-                    a.AchievementType = achievement.AchievementType;
+                    AchievementItem item = Instantiate(achievementItemPrototype) as AchievementItem;
+                    item.Achievement = achievement;
+                    item.AchievementType = achievement.AchievementType;
 
-                    a.transform.parent = achievementHolder;
-                    a.gameObject.SetActive(true);
+                    item.transform.parent = achievementHolder;
+                    item.gameObject.SetActive(true);
                     // Rows step down 2.2 units; childCount minus 2 skips the kept first child, so
                     // the first row sits at -0.19 and the second at -2.39.
-                    a.transform.localPosition = new Vector3(0.05f, -0.19f - (2.2f * (achievementHolder.childCount - 2)), -0.1f);
+                    item.transform.localPosition = new Vector3(0.05f, -0.19f - (2.2f * (achievementHolder.childCount - 2)), -0.1f);
                 }
                 else
                 {
-                    lc.Add(achievement);
+                    reclaimedAchievements.Add(achievement);
                 }
             }
-            foreach(Achievement car in lc)
+            foreach(Achievement achievement in reclaimedAchievements)
             {
-                AchievementItem i = Instantiate(achievementItemPrototype) as AchievementItem;
-                i.Achievement = car;
-                i.AchievementType = car.AchievementType;
+                AchievementItem item = Instantiate(achievementItemPrototype) as AchievementItem;
+                item.Achievement = achievement;
+                item.AchievementType = achievement.AchievementType;
 
-                i.transform.parent = achievementHolder;
-                i.gameObject.SetActive(true);
-                i.transform.localPosition = new Vector3(0.05f, -0.19f - (2.2f * (achievementHolder.childCount - 2)), -0.1f);
+                item.transform.parent = achievementHolder;
+                item.gameObject.SetActive(true);
+                item.transform.localPosition = new Vector3(0.05f, -0.19f - (2.2f * (achievementHolder.childCount - 2)), -0.1f);
             }
 
     }

@@ -13,7 +13,7 @@ public class CharacterScroll : HorizontalScroll<CharacterScroll>
     public GameObject PointPrototype;
     public List<Sprite> CharacterIcons = new List<Sprite>();
 
-    private GameObject CurrentCharacter;
+    private GameObject currentSnapPoint;
 
     public Transform levelProgressBar;
     public TextMesh LevelText, LevelExpText;
@@ -95,12 +95,12 @@ public class CharacterScroll : HorizontalScroll<CharacterScroll>
 
         // Refreshes the info panel only when the snapped entry changes, which avoids re-running
         // every FindChild each frame.
-        if (CurrentCharacter != closestSnapPoint)
+        if (currentSnapPoint != closestSnapPoint)
         {
             SetCharacterInfo(index - 1);
         }
 
-        CurrentCharacter = closestSnapPoint;
+        currentSnapPoint = closestSnapPoint;
 
     }
 
@@ -113,12 +113,12 @@ public class CharacterScroll : HorizontalScroll<CharacterScroll>
 
         int index = BellariaUtils.ParseNumber(closestSnapPoint.transform.parent.gameObject.name);
 
-        if (CurrentCharacter != closestSnapPoint)
+        if (currentSnapPoint != closestSnapPoint)
         {
             SetCharacterInfo(index - 1);
         }
 
-        CurrentCharacter = closestSnapPoint;
+        currentSnapPoint = closestSnapPoint;
     }
 
     /// <summary>

@@ -14,7 +14,7 @@ public class CreditScroll : HorizontalScroll<CreditScroll>
 
     private List<PurchaseItem> purchaseItems;
     private bool purchaseEmpty = true;
-    private Vector3 _transform;
+    private Vector3 cellPosition;
 
     private void OnEnable()
     {
@@ -76,15 +76,15 @@ public class CreditScroll : HorizontalScroll<CreditScroll>
                 if (index < ScrollContainer.transform.childCount)
                 {
                     result = ScrollContainer.transform.GetChild(index).gameObject;
-                    _transform = result.transform.position;
+                    cellPosition = result.transform.position;
                 }
                 else
                 {
                     result = Instantiate(ScrollContainer.transform.GetChild(ScrollContainer.transform.childCount - 1).gameObject) as GameObject;
                     // Each clone is placed 2.8 units right of the previous cell.
-                    _transform += new Vector3(2.8f, 0f, 0f);
+                    cellPosition += new Vector3(2.8f, 0f, 0f);
                     result.transform.parent = ScrollContainer.transform;
-                    result.transform.position = _transform;
+                    result.transform.position = cellPosition;
                 }
 
                 result.SetActive(true);
@@ -150,7 +150,7 @@ public class CreditScroll : HorizontalScroll<CreditScroll>
         // Only packs whose Type is "GEM" count; any other type leaves the shop empty.
         purchaseEmpty = (purchaseItems == null || purchaseItems.Count <= 0) ? true : false;
         // Starting offset used for clones when the container holds no reusable cell position yet.
-        _transform = new Vector3(-4.25f, 0f, -1f);
+        cellPosition = new Vector3(-4.25f, 0f, -1f);
         startPosition = new Vector3(startPosition.x, 0f, startPosition.z);
         setItems();
     }

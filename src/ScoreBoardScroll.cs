@@ -28,8 +28,8 @@ public class ScoreBoardScroll : MonoBehaviour {
         // frame; a resting finger holds it still.
         if (MenuEvents.IsScrolling == true && Input.touchCount > 0 && (Input.touches[0].phase == TouchPhase.Moved || Input.touches[0].phase == TouchPhase.Stationary))
         {
-            Vector2 touchDeltaPosition = Input.GetTouch(0).position;
-            MenuEvents.MouseWP = Camera.main.ScreenToWorldPoint(touchDeltaPosition);
+            Vector2 touchPosition = Input.GetTouch(0).position;
+            MenuEvents.MouseWP = Camera.main.ScreenToWorldPoint(touchPosition);
             translation = MenuEvents.MouseWP.y - MenuEvents.OldMouseWP.y;
             scoreBoardTransform.Translate(Vector2.up * translation);
             MenuEvents.OldMouseWP = MenuEvents.MouseWP;
@@ -68,8 +68,8 @@ public class ScoreBoardScroll : MonoBehaviour {
 	void OnMouseDown () 
 	{
         MenuEvents.IsScrolling = true;
-        Vector2 touchDeltaPosition = Input.mousePosition;
-        MenuEvents.MouseWP = Camera.main.ScreenToWorldPoint(touchDeltaPosition);
+        Vector2 mousePosition = Input.mousePosition;
+        MenuEvents.MouseWP = Camera.main.ScreenToWorldPoint(mousePosition);
         // The press position becomes the old position, so the first move is measured from it.
         MenuEvents.OldMouseWP = MenuEvents.MouseWP;
 	}

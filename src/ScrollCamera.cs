@@ -19,9 +19,9 @@ public class ScrollCamera : MonoBehaviour
     {
         // Maps the collider's world-space corners to viewport coordinates so this camera only
         // draws inside that box; the box must be set first.
-        var p = Camera.main.WorldToViewportPoint(drawCollider.bounds.min);
-        var p2 = Camera.main.WorldToViewportPoint(drawCollider.bounds.max);
-        camera.rect = new Rect(p.x, p.y, p2.x - p.x, p2.y - p.y);
+        var min = Camera.main.WorldToViewportPoint(drawCollider.bounds.min);
+        var max = Camera.main.WorldToViewportPoint(drawCollider.bounds.max);
+        camera.rect = new Rect(min.x, min.y, max.x - min.x, max.y - min.y);
     }
     public void SetDrawCollider(BoxCollider2D collider)
     {

@@ -13,7 +13,7 @@ public class VerticalScroll : MonoBehaviour {
 	public float offSet;
 
 	private float translation;
-	private Vector3 useless;
+	private Vector3 velocity;
 	
 	protected BoxCollider2D DragArea;
 	protected Transform TopSnap;
@@ -25,13 +25,13 @@ public class VerticalScroll : MonoBehaviour {
 		if ((MenuEvents.IsScrolling && Input.touchCount > 0 && Input.touches[0].phase == TouchPhase.Moved) ||
 		    (MenuEvents.IsVerticalScrolling && Input.touchCount > 0 && Input.touches[0].phase == TouchPhase.Moved))
 		{
-			Vector2 tempPosition = Input.GetTouch(0).position;
+			Vector2 touchPosition = Input.GetTouch(0).position;
             if (scrollDisable)
             {
                 return;
             }
 
-			MenuEvents.MouseWP = Camera.main.ScreenToWorldPoint(tempPosition);
+			MenuEvents.MouseWP = Camera.main.ScreenToWorldPoint(touchPosition);
 			// World-space delta since the last frame; kept in translation so the list coasts after
 			// the finger lifts.
 			translation =  MenuEvents.MouseWP.y - MenuEvents.OldMouseWP.y; 
@@ -54,16 +54,16 @@ public class VerticalScroll : MonoBehaviour {
 			}
 			
 			// Past either snap point the coast is cancelled and SmoothDamp pulls the list back;
-			// useless only carries SmoothDamp's velocity between frames.
+			// velocity only carries SmoothDamp's state between frames.
 			if (Target.position.y > TopSnap.position.y)
 			{
 				translation = 0;
-                Target.position = Vector3.SmoothDamp(Target.position, TopSnap.position, ref useless, 0.2f);
+                Target.position = Vector3.SmoothDamp(Target.position, TopSnap.position, ref velocity, 0.2f);
 			}
 			else if (Target.position.y < BottomSnap.position.y)
 			{
 				translation = 0;
-                Target.position = Vector3.SmoothDamp(Target.position, BottomSnap.position, ref useless, 0.2f);
+                Target.position = Vector3.SmoothDamp(Target.position, BottomSnap.position, ref velocity, 0.2f);
 			}
 		}
 	}
@@ -75,8 +75,8 @@ public class VerticalScroll : MonoBehaviour {
 	{
 		MenuEvents.IsVerticalScrolling = true;
 
-		Vector2 tempPosition = Input.mousePosition;
-		MenuEvents.MouseWP = Camera.main.ScreenToWorldPoint(tempPosition);
+		Vector2 mousePosition = Input.mousePosition;
+		MenuEvents.MouseWP = Camera.main.ScreenToWorldPoint(mousePosition);
 		MenuEvents.OldMouseWP = MenuEvents.MouseWP;
 	}
 

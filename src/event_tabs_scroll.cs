@@ -33,27 +33,27 @@ public class event_tabs_scroll:HorizontalScroll<event_tabs_scroll>
     {
         snapPoints=new List<GameObject>(allSnaps);
         event_tabs=new List<Button>(allTabs);
-        Vector3 Bias = new Vector3(StartTransform.x, StartTransform.y);
+        Vector3 tabPosition = new Vector3(StartTransform.x, StartTransform.y);
         for (int i = 0; i < event_tabs.Count;i++)
         {
-            Button b = event_tabs[i];
-            GiftPack giftPack=GameInfo.getGiftPack(b.gameObject.name);
+            Button tab = event_tabs[i];
+            GiftPack giftPack=GameInfo.getGiftPack(tab.gameObject.name);
             if (giftPack!=null && giftPack.checkEnable())
             {
-                b.gameObject.SetActive(true);
-                b.transform.localPosition = Bias;
+                tab.gameObject.SetActive(true);
+                tab.transform.localPosition = tabPosition;
                 // Visible tabs are laid out 5 units apart from x -2.5: -2.5, 2.5, 7.5 and so on.
-                Bias += new Vector3(5, 0f, 0f);
+                tabPosition += new Vector3(5, 0f, 0f);
             }
             else
             {
-                b.gameObject.SetActive(false);
+                tab.gameObject.SetActive(false);
                 // Removing a tab shifts the list, so i is stepped back to avoid skipping the next
                 // one.
                 event_tabs.RemoveAt(i);
                 // The first child of each tab must be its snap point, or the hidden tab's snap
                 // stays in the list.
-                GameObject snapPoint = b.transform.GetChild(0).gameObject;
+                GameObject snapPoint = tab.transform.GetChild(0).gameObject;
                 snapPoints.Remove(snapPoint);
                 i--;
             }
@@ -89,20 +89,20 @@ public class event_tabs_scroll:HorizontalScroll<event_tabs_scroll>
             closestSnapPoint = GetClosestSnapPoint();
         }
         this.mode = ScrollMode.Button;
-        int Point = snapPoints.IndexOf(closestSnapPoint);
-        Point += delta;
-        if (Point < 0)
+        int index = snapPoints.IndexOf(closestSnapPoint);
+        index += delta;
+        if (index < 0)
         {
-            Point = 0;
+            index = 0;
         }
-        if (Point >= amount )
+        if (index >= amount )
         {
-            Point = amount - 1;
+            index = amount - 1;
         }
 
-        closestSnapPoint = snapPoints[Point];
+        closestSnapPoint = snapPoints[index];
 		
-		CheckCenterSnapPoint (Point);
+		CheckCenterSnapPoint (index);
 
         MenuEvents.instance.OnEventTabClicked(closestSnapPoint.name);
         

@@ -9,10 +9,10 @@ public class CarItem : Button
 {
     public Vehicle vehicle;
 
-    public virtual void init(int _vehicleIndex)
+    public virtual void init(int vehicleIndex)
     {
-        this.Parameter = _vehicleIndex;
-        vehicle = PlayerProgression.Vehicles[_vehicleIndex];
+        this.Parameter = vehicleIndex;
+        vehicle = PlayerProgression.Vehicles[vehicleIndex];
         transform.FindChild("Car Name Text").GetComponent<Translatable>().SetText(vehicle.Name, false);
         if (vehicle.SkillEnable)
         {
@@ -27,10 +27,10 @@ public class CarItem : Button
         GameObject vehicleObject = Instantiate(Resources.Load(vehicle.MenuPath)) as GameObject;
         vehicleObject.transform.parent = transform.FindChild("Garage Slot");
         vehicleObject.transform.localPosition = Vector3.zero;
-        var updateGraphics = vehicleObject.GetComponent<UpgradeGraphics>();
-        if (updateGraphics != null)
+        var upgradeGraphics = vehicleObject.GetComponent<UpgradeGraphics>();
+        if (upgradeGraphics != null)
         {
-            updateGraphics.UpdateParts(vehicle);
+            upgradeGraphics.UpdateParts(vehicle);
         }
         // Level icons are indexed by the vehicle level's byte value, so the array must cover every
         // level.

@@ -6,9 +6,9 @@ using UnityEngine;
 /// </summary>
 public class DisturbItem : CarItem
 {
-    public override void init(int _vehicleIndex)
+    public override void init(int vehicleIndex)
     {
-        base.init(_vehicleIndex);
+        base.init(vehicleIndex);
         // Relies on base.init having just placed the model as the slot's first child.
         GameObject vehicleObject = this.transform.FindChild("Garage Slot").GetChild(0).gameObject;
         // Scale drops to 35% of the prefab's size.

@@ -341,10 +341,10 @@ public class MenuEvents : MonoBehaviour {
 	
 	
 	private void setCarDeliverer(){
-		GameObject gameObject = Instantiate(Resources.Load(GameInfo.CurrentVehicle.MenuPath)) as GameObject; 
-		gameObject.GetComponent<UpgradeGraphics>().UpdateParts(GameInfo.CurrentVehicle);
-		gameObject.transform.parent = GameObject.Find("Car Deliverer").transform;
-		gameObject.transform.localPosition = Vector3.zero;
+		GameObject car = Instantiate(Resources.Load(GameInfo.CurrentVehicle.MenuPath)) as GameObject; 
+		car.GetComponent<UpgradeGraphics>().UpdateParts(GameInfo.CurrentVehicle);
+		car.transform.parent = GameObject.Find("Car Deliverer").transform;
+		car.transform.localPosition = Vector3.zero;
 	}
 	
 	public void OnEndlessPlayButtonClicked()
@@ -551,8 +551,8 @@ public class MenuEvents : MonoBehaviour {
 	/// <summary>
 	/// The app quits only if the SDK reports that the user confirmed.
 	/// </summary>
-	private void SDK_Exit_Event(bool flag){
-		if(flag){
+	private void SDK_Exit_Event(bool confirmed){
+		if(confirmed){
 			Application.Quit();
 		}
 	}
@@ -615,8 +615,8 @@ public class MenuEvents : MonoBehaviour {
 			upgradeItem.Refresh();
 		}
 		
-		ShowCarSetting showC = GameObject.Find("show_car_settings").GetComponent<ShowCarSetting>();
-		showC.refresh();
+		ShowCarSetting showCarSetting = GameObject.Find("show_car_settings").GetComponent<ShowCarSetting>();
+		showCarSetting.refresh();
 		
 		BaseTutorialManager<TutorialShopManager>.Instance.ChangeState();
 		
@@ -628,13 +628,13 @@ public class MenuEvents : MonoBehaviour {
 	
 	public void OnTutoialFreakStuffClick(FreakShopItem freakShopItem,ref Enums.UISounds currentSound)
 	{
-		FreakData.FreakItem freakof = GameInfo.GetFreakItem(freakShopItem.FreakItemCode);
+		FreakData.FreakItem freakItem = GameInfo.GetFreakItem(freakShopItem.FreakItemCode);
 		if(!freakShopItem.Bought)
 		{
 			currentSound	= Enums.UISounds.CashRegister;
 			
 			// update results structure
-			freakof.Buy = true;
+			freakItem.Buy = true;
 			
 			if(GameInfo.CurrentWindow == Enums.Window.Tuning){
 				GameObject.Find("Sparkles").GetComponent<ParticleSystem>().Play();}
@@ -645,11 +645,11 @@ public class MenuEvents : MonoBehaviour {
 				UIManagerMenu.instance.LevelPanel.transform.FindChild("Challenge 2/ExtraTime_Sparkles").GetComponent<ParticleSystem>().Play();
 			}
 		}else if(freakShopItem.MaxCount <= 1){
-			freakof.Buy = true;
+			freakItem.Buy = true;
 		}
-		else if(freakof.Count < freakof.MaxCount){
+		else if(freakItem.Count < freakItem.MaxCount){
 			currentSound = Enums.UISounds.CashRegister;
-			freakof.Count ++;
+			freakItem.Count ++;
 		}
 		
 		BaseTutorialManager<TutorialShopManager>.Instance.ChangeState();
@@ -698,8 +698,8 @@ public class MenuEvents : MonoBehaviour {
 		
 		UIManagerMenu.instance.UpdateStats();
 		
-		ShowCarSetting showC = GameObject.Find("show_car_settings").GetComponent<ShowCarSetting>();
-		showC.refresh();
+		ShowCarSetting showCarSetting = GameObject.Find("show_car_settings").GetComponent<ShowCarSetting>();
+		showCarSetting.refresh();
 		
 		if(PlayerProgression.Vehicles[index].MaxUpgrade){
 			StatsCounter_Menu.instance.AddMaxUpgrade();
@@ -715,13 +715,13 @@ public class MenuEvents : MonoBehaviour {
 	}
 
 	private void buyFreakStuff_success(FreakShopItem freakShopItem){
-		FreakData.FreakItem freakof = GameInfo.GetFreakItem(freakShopItem.FreakItemCode);
+		FreakData.FreakItem freakItem = GameInfo.GetFreakItem(freakShopItem.FreakItemCode);
 		if(!freakShopItem.Bought)
 		{
 			PlayClickSound(Enums.UISounds.CashRegister);
 			
 			// update results structure
-			freakof.Buy = true;
+			freakItem.Buy = true;
 			
 			if(GameInfo.CurrentWindow == Enums.Window.Tuning){
 				GameObject.Find("Sparkles").GetComponent<ParticleSystem>().Play();}
@@ -732,11 +732,11 @@ public class MenuEvents : MonoBehaviour {
 				UIManagerMenu.instance.LevelPanel.transform.FindChild("Challenge 2/ExtraTime_Sparkles").GetComponent<ParticleSystem>().Play();
 			}
 		}else if(freakShopItem.MaxCount <= 1){
-			freakof.Buy = true;
+			freakItem.Buy = true;
 		}
-		else if(freakof.Count < freakof.MaxCount){
+		else if(freakItem.Count < freakItem.MaxCount){
 			PlayClickSound(Enums.UISounds.CashRegister);
-			freakof.Count ++;
+			freakItem.Count ++;
 		}
 		
 		StatsCounter_Menu.instance.AddFreakStuffCount();
@@ -828,18 +828,18 @@ public class MenuEvents : MonoBehaviour {
 			// Reclaim progress and LevelsReclaimed change only inside the grant callback, so a
 			// failed gem grant leaves the achievement claimable.
 			GameInfo.CurrentIapHandler.AddGem(gem, extra,delegate(){
-				int x = 0;
+				int matches = 0;
 				// Each Reclaim entry of the matching type is bumped. If none exists, a new entry
 				// is added at level 1, so the first claim creates it and later claims increment
 				// it.
 				foreach(Reclaim reclaim in PlayerProgression.Reclaims){
 					if(reclaim.AchievementType == achievementObject.AchievementType){
-						x ++;
+						matches ++;
 						reclaim.Level ++;
 					}
 				}
 				
-				if(x == 0){
+				if(matches == 0){
 					PlayerProgression.Reclaims.Add(new Reclaim(){AchievementType = achievementObject.AchievementType,Level = 1});
 				}
 
@@ -850,15 +850,15 @@ public class MenuEvents : MonoBehaviour {
 			
 			reward.GetReward();
 
-			int x = 0;
+			int matches = 0;
 			foreach(Reclaim reclaim in PlayerProgression.Reclaims){
 				if(reclaim.AchievementType == achievementObject.AchievementType){
-					x ++;
+					matches ++;
 					reclaim.Level ++;
 				}
 			}
 			
-			if(x == 0){
+			if(matches == 0){
 				PlayerProgression.Reclaims.Add(new Reclaim(){AchievementType = achievementObject.AchievementType,Level = 1});
 			}
 

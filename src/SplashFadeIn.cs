@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class SplashFadeIn : MonoBehaviour {
-    private float i;
+    private float brightness;
     public float Delay;
     public bool IsFading = true;
     public float Speed = 1f;
@@ -30,10 +30,10 @@ public class SplashFadeIn : MonoBehaviour {
             {
                 // Brightness rises from 0 to 1 at Speed per second after Delay runs out; at Speed
                 // 1 the fade takes one second.
-                if (i < 1f)
+                if (brightness < 1f)
                 {
-                    gameObject.renderer.material.SetColor("_Color", new Color(i,i,i));
-                    i = i + Speed * Time.deltaTime;
+                    gameObject.renderer.material.SetColor("_Color", new Color(brightness,brightness,brightness));
+                    brightness = brightness + Speed * Time.deltaTime;
                  }
                 else
                 {

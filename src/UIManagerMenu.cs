@@ -1172,10 +1172,10 @@ public class UIManagerMenu : MonoBehaviour
         ResultDialog.transform.FindChild("successPanel").gameObject.SetActive(false);
         ResultDialog.transform.FindChild("failPanel").gameObject.SetActive(true);
 
-        Translatable t = ResultDialog.transform.FindChild("failPanel/result_Text").GetComponent<Translatable>();
+        Translatable resultText = ResultDialog.transform.FindChild("failPanel/result_Text").GetComponent<Translatable>();
         // The fail text is the key "Confirm." followed by the reason passed in, so callers must
         // pass a reason that has a matching translation key.
-        t.SetText("Confirm." + text);
+        resultText.SetText("Confirm." + text);
 
         ResultDialog.transform.FindChild("Close Button").localPosition = new Vector3(0, -1.63f, -5);
 

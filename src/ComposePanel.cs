@@ -44,7 +44,7 @@ public class ComposePanel : MonoBehaviour
 
 	public void showChoosenPart(VehiclePartItem partItem)
 	{
-		Transform slot = ComposeContent.transform.FindChild("Slots/" + partItem._vehiclePart.partCode);
+		Transform slot = ComposeContent.transform.FindChild("Slots/" + partItem.Part.partCode);
 		ClearSlot(slot);
 		partItem.showItemIcon(slot);
 		PartsScroll.gameObject.SetActive(false);

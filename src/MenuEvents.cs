@@ -1208,7 +1208,7 @@ public class MenuEvents : MonoBehaviour {
 	
 	public void OnVehiclePartChooseClicked(VehiclePartItem partItem)
 	{
-		GameInfo.setCurrentVehiclePart(partItem._vehiclePart);	
+		GameInfo.setCurrentVehiclePart(partItem.Part);	
 		ComposePanel.instance.showChoosenPart(partItem);
 	}
 	

@@ -8,13 +8,13 @@ public class VehiclePartItem : MonoBehaviour {
     public bool needCheckState;
     public float scale;
 
-    public VehiclePart _vehiclePart{
+    public VehiclePart Part{
         get;
         private set;
     }
     public void setItem(VehiclePart part)
     {
-        _vehiclePart = part;
+        Part = part;
         // Resources.Load returns null for a bad path, and then the cast and Instantiate fail.
         GameObject newObject = GameObject.Instantiate(Resources.Load(part.path)) as GameObject;
         // The clone is named "Item" because showItemIcon finds it by that name.
@@ -48,7 +48,7 @@ public class VehiclePartItem : MonoBehaviour {
     {
         // The marker is only switched on, never off here, so reusing the item can leave a stale
         // marker showing.
-        if (_vehiclePart.Equal(GameInfo.getCurrentPart(_vehiclePart.partCode)))
+        if (Part.Equal(GameInfo.getCurrentPart(Part.partCode)))
         {
             transform.FindChild("chosen Icon").gameObject.SetActive(true);
         }

@@ -239,7 +239,6 @@ public class Button : MonoBehaviour {
 			} else if (collider2D.CompareTag ("exit_button")) {
 				MenuEvents.instance.OnExitButtonClick ();
 			} else if (collider2D.CompareTag ("more_games_button")) {
-				string url = string.Empty;
 				LorviRa.Instance.MoreGameButtonClicked();
 			} else if (collider2D.CompareTag ("privacy_button")) {
 				Application.OpenURL ("http://racing-studio.example/privacypolicy.html");
@@ -290,7 +289,7 @@ public class Button : MonoBehaviour {
 				MenuEvents.instance.OnFreakStuffButtonClick (GetComponent<FreakShopItem> ());
 			} else if (collider2D.CompareTag ("car_tab")) {
 				sound = Enums.UISounds.Tab;
-				MenuEvents.instance.TuningTabButtonClick (global::Enums.TuningTab.Car);
+				MenuEvents.instance.TuningTabButtonClick (Enums.TuningTab.Car);
 			} else if (collider2D.CompareTag ("compose_tab")) {
 				sound = Enums.UISounds.Tab;
 				MenuEvents.instance.ComposeTabButtonClick (Enums.ComposeTab.Compose);

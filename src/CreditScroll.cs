@@ -148,7 +148,7 @@ public class CreditScroll : HorizontalScroll<CreditScroll>
         }
 
         // Only packs whose Type is "GEM" count; any other type leaves the shop empty.
-        purchaseEmpty = (purchaseItems == null || purchaseItems.Count <= 0) ? true : false;
+        purchaseEmpty = purchaseItems == null || purchaseItems.Count <= 0;
         // Starting offset used for clones when the container holds no reusable cell position yet.
         cellPosition = new Vector3(-4.25f, 0f, -1f);
         startPosition = new Vector3(startPosition.x, 0f, startPosition.z);

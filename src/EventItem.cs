@@ -78,16 +78,16 @@ public class EventItem : MonoBehaviour
             switch (i)
             {
                 case 0:
-                    icon.transform.localPosition = new Vector3(0.75f, 0.5f, 0);;
+                    icon.transform.localPosition = new Vector3(0.75f, 0.5f, 0);
                     break;
                 case 1:
-                     icon.transform.localPosition = new Vector3(-0.75f, 0.5f, 0);;
+                     icon.transform.localPosition = new Vector3(-0.75f, 0.5f, 0);
                     break;
                 case 2:
-                    icon.transform.localPosition = new Vector3(-2.5f, 0, 0);;
+                    icon.transform.localPosition = new Vector3(-2.5f, 0, 0);
                     break;
                 case 3:
-                    icon.transform.localPosition = new Vector3(2.5f , 0 , 0);;
+                    icon.transform.localPosition = new Vector3(2.5f , 0 , 0);
                     break;
             }
             i++;

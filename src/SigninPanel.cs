@@ -147,13 +147,13 @@ public class SigninPanel : MonoBehaviour {
         DateTime currentTime = DateTime.Now;
         TimeSpan timeSpan = currentTime.Subtract(PlayerProgression.NextSignRefreshTime);
         // True only once the stored refresh time is strictly in the past.
-        return timeSpan.TotalSeconds > 0 ? true : false;
+        return timeSpan.TotalSeconds > 0;
     }
 
     public bool CanShareReward() {
         DateTime currentTime = DateTime.Now;
         TimeSpan timeSpan = currentTime.Subtract(PlayerProgression.NextShareRewardRefreshTime);
-        return timeSpan.TotalSeconds > 0 ? true : false;
+        return timeSpan.TotalSeconds > 0;
     }
 }
 

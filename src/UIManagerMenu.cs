@@ -565,8 +565,7 @@ public class UIManagerMenu : MonoBehaviour
 
     private void CheckQuickShop(Transform target)
     {
-        var QuickShopState = PlayerProgression.ShopTutorialCompleted;
-        target.FindChild("Quick Shop").gameObject.SetActive(QuickShopState);
+        target.FindChild("Quick Shop").gameObject.SetActive(PlayerProgression.ShopTutorialCompleted);
     }
 
     public void HideBossPreview()
@@ -900,22 +899,22 @@ public class UIManagerMenu : MonoBehaviour
         // are done, and at most one of them appears per load.
         if (PlayerProgression.CharacterTutorialCompleted == false)
         {
-            var tutorial = Instantiate(Resources.Load("Tutorial/CharacterTutorial")) as GameObject;
+            Instantiate(Resources.Load("Tutorial/CharacterTutorial"));
             BaseTutorialManager<TutorialCharacterManager>.Instance.ShowTutorial();
         }
         else if (PlayerProgression.ComposeTutorialCompleted == false)
         {
-            var tutorial = Instantiate(Resources.Load("Tutorial/ComposeTutorial")) as GameObject;
+            Instantiate(Resources.Load("Tutorial/ComposeTutorial"));
             BaseTutorialManager<TutorialComposeManager>.Instance.ShowTutorial();
         }
         else if (PlayerProgression.AchievementTutorialCompleted == false)
         {
-            var tutorial = Instantiate(Resources.Load("Tutorial/AchievementTutorial")) as GameObject;
+            Instantiate(Resources.Load("Tutorial/AchievementTutorial"));
             BaseTutorialManager<TutorialAchievementManager>.Instance.ShowTutorial();
         }
         else if (PlayerProgression.ShopTutorialCompleted == false)
         {
-            var tutorial = Instantiate(Resources.Load("Tutorial/ShopTutorial")) as GameObject;
+            Instantiate(Resources.Load("Tutorial/ShopTutorial"));
             BaseTutorialManager<TutorialShopManager>.Instance.ShowTutorial();
         }
         else if (GameInfo.ShowNotice)

@@ -416,7 +416,7 @@ public class TutorialManager : MonoBehaviour
 
 	void ReturnGravity()
 	{
-		UnityEngine.Physics2D.gravity = new Vector2(0, -9.81f);
+		UnityEngine.Physics2D.gravity = new Vector2(0, Constants.NORMAL_GRAVITY);
 	}
 
 

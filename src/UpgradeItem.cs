@@ -62,7 +62,7 @@ public class UpgradeItem : ShopItem
         }
         // Level 6 and above counts as maxed: the price tag is hidden and the collider is off, so
         // the item can't be tapped.
-        if (Level >= 6)
+        if (Level >= Constants.VEHICLE_TOP_UPGRADE)
         {
             this.MaxLevel = true;
             this.SetPriceTag(false);

@@ -1053,7 +1053,7 @@ public class BellariaUtils : ScriptableObject
 					// Uses the fixed notification ID 200, so each call replaces the pending
 					// full-tank reminder instead of adding one.
 					if (updateNotifications)
-						LocalNotificationService.Instance.ScheculeLocalNotification ((int)Enums.NotificationType.Refilled, Constants.GAME_TITLE,
+						LocalNotificationService.Instance.ScheculeLocalNotification ((int)Enums.NotificationType.Refilled, "大头赛车",
 							Translatable.GetTranslation ("Common.TankFullNotification"),
 							(int)GameInfo.TimeForFullTank.Subtract (DateTime.Now).TotalSeconds);
 				}

@@ -42,7 +42,7 @@ public class LocalNotificationService
     {
         CancelScheculedLocalNotification((int)Enums.NotificationType.LongTimeNoSee);
         TimeSpan ts = (DateTime.UtcNow.AddDays(1)).Subtract(DateTime.UtcNow);
-        ScheculeLocalNotification((int)Enums.NotificationType.LongTimeNoSee, Constants.GAME_TITLE, Translatable.GetTranslation("Common.AwayNotification", false), (int)ts.TotalSeconds);
+        ScheculeLocalNotification((int)Enums.NotificationType.LongTimeNoSee, "大头赛车", Translatable.GetTranslation("Common.AwayNotification", false), (int)ts.TotalSeconds);
     }
 
     public int GetSecondsFromMinutesAndSeconds(int minutes, int seconds)

@@ -323,7 +323,7 @@ public class Button : MonoBehaviour {
 					PlayerPrefs.SetString ("NextDailyChallenge", nextDailyChallenge.ToString ());
 					PlayerPrefs.Save ();
 					MenuEvents.instance.OnDailyChallengeButtonClicked ();	
-					LocalNotificationService.Instance.ScheculeLocalNotification(100, 
+					LocalNotificationService.Instance.ScheculeLocalNotification((int)Enums.NotificationType.DailyChallenge, 
 					                                                            "大头赛车", 
 					                                                            "Daily Challenge is ready to launch!", 
 					                                                            (int)(nextDailyChallenge.Subtract(DateTime.Now)).TotalSeconds);

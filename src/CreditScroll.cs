@@ -14,7 +14,7 @@ public class CreditScroll : HorizontalScroll<CreditScroll>
 
     private List<PurchaseItem> purchaseItems;
     private bool purchaseEmpty = true;
-    private Vector3 cellPosition;
+    private Vector3 itemPosition;
 
     private void OnEnable()
     {
@@ -76,15 +76,15 @@ public class CreditScroll : HorizontalScroll<CreditScroll>
                 if (index < ScrollContainer.transform.childCount)
                 {
                     result = ScrollContainer.transform.GetChild(index).gameObject;
-                    cellPosition = result.transform.position;
+                    itemPosition = result.transform.position;
                 }
                 else
                 {
                     result = Instantiate(ScrollContainer.transform.GetChild(ScrollContainer.transform.childCount - 1).gameObject) as GameObject;
                     // Each clone is placed 2.8 units right of the previous cell.
-                    cellPosition += new Vector3(2.8f, 0f, 0f);
+                    itemPosition += new Vector3(2.8f, 0f, 0f);
                     result.transform.parent = ScrollContainer.transform;
-                    result.transform.position = cellPosition;
+                    result.transform.position = itemPosition;
                 }
 
                 result.SetActive(true);
@@ -100,8 +100,8 @@ public class CreditScroll : HorizontalScroll<CreditScroll>
                 if (purchaseItem.OnSale)
                 {
                     result.transform.FindChild("Best Value Text").gameObject.SetActive(true);
-                    string text = Translatable.GetTranslation("Shop.OnSale", purchaseItem.Discount.ToString(), false);
-                    result.transform.FindChild("Best Value Text").GetComponent<Translatable>().SetText(text, false);
+                    string saleText = Translatable.GetTranslation("Shop.OnSale", purchaseItem.Discount.ToString(), false);
+                    result.transform.FindChild("Best Value Text").GetComponent<Translatable>().SetText(saleText, false);
                 }
                 else
                     result.transform.FindChild("Best Value Text").gameObject.SetActive(false);
@@ -150,7 +150,7 @@ public class CreditScroll : HorizontalScroll<CreditScroll>
         // Only packs whose Type is "GEM" count; any other type leaves the shop empty.
         purchaseEmpty = purchaseItems == null || purchaseItems.Count <= 0;
         // Starting offset used for clones when the container holds no reusable cell position yet.
-        cellPosition = new Vector3(-4.25f, 0f, -1f);
+        itemPosition = new Vector3(-4.25f, 0f, -1f);
         startPosition = new Vector3(startPosition.x, 0f, startPosition.z);
         setItems();
     }

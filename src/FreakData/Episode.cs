@@ -65,7 +65,8 @@ namespace FreakData
 
         public virtual Color mainCameraColor{
 			get{
-                // Default color for episodes that don't override it; Ghetto and Communism use it.
+                // Default color for episodes that don't override it; Hillbilly, Scifi, Ghetto and
+                // Communism use it.
                 return new Color(0.92157f, 0.68235f, 0.0f, 0.01961f);
             }
         }
